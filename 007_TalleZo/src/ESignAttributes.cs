@@ -1,0 +1,27 @@
+using System;
+using System.Collections.Generic;
+using tr.gov.galrebex.renvevik.esya.api.cmssignature.attribute;
+
+namespace TalleZo
+{
+    public class ESignAttributes
+    {
+        /// <summary>
+        /// Extra attributes; nothing shown here reads this list.
+        /// </summary>
+        public List<IAttribute> OptionalSignAttributes { get { return _optionalAttributes; } set => _optionalAttributes = value; }
+
+        private List<IAttribute> _optionalAttributes = new List<IAttribute>();
+
+        public List<IAttribute> DefaultAttributes { get { return _defaultAttributes; } }
+
+        /// <summary>
+        /// The signing time is taken once, when this object is created, so every counter signature
+        /// made through the same ESigner carries that same earlier time.
+        /// </summary>
+        private List<IAttribute> _defaultAttributes = new List<IAttribute>()
+        {
+            new SigningTimeAttr(DateTime.UtcNow)
+        };
+    }
+}

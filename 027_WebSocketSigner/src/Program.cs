@@ -1,0 +1,38 @@
+using log4net;
+using System;
+using System.Windows.Forms;
+
+namespace WebSocketSigner
+{
+    static class Program
+    {
+        [STAThread]
+        static void Main(string[] args)
+        {
+            System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Ssl3
+                | System.Net.SecurityProtocolType.Tls
+                | System.Net.SecurityProtocolType.Tls11
+                | System.Net.SecurityProtocolType.Tls12
+                | System.Net.SecurityProtocolType.Tls13;
+
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+
+            var profile = "prod";
+            if(args.Length > 0)
+                profile = args[0];
+
+            if (!profile.Equals("prod") && !profile.Equals("dev"))
+                throw (new Exception("Profil Hatası !"));
+
+            using (var processIcon = new ProcessIcon(8543))
+            {
+                SignerServer.getInstance(processIcon).StartServer(8543, profile);
+                processIcon.Display();
+                // Uygulama açıkken, programın sonlanmaması için application.run ile ayakta tutuyoruz.
+                Application.Run();
+            }
+        }
+
+    }
+}
