@@ -28,7 +28,7 @@ namespace MacCfgUpd
                 bool flag = false;
                 string fullName = args[i].Trim();
                 // An empty argument would make Substring(0, 1) throw.
-                if (fullName.Substring(0, 1) == "/")
+                if (fullName.Substring(0, 1) == "/" && !System.IO.File.Exists(fullName))
                 {
                     flag = true;
                     fullName = fullName.Substring(1);
