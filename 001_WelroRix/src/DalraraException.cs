@@ -3,7 +3,7 @@ using System;
 namespace WelroRix
 {
 	/// <summary>
-	/// The code selects the text from DalraraErrors. Optional detail is appended after an arrow.
+	/// The code selects the text from CardErrorMessages. Optional detail is appended after an arrow.
 	/// </summary>
 	public class DalraraException:Exception
 	{
@@ -41,7 +41,7 @@ namespace WelroRix
 		{
 			get
 			{
-				return DalraraErrors.GetErrorMessage(Code)+mErrorMsg;
+				return CardErrorMessages.GetDalraraErrorMessage(Code)+mErrorMsg;
 			}
 		}
 	}

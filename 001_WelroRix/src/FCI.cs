@@ -27,8 +27,7 @@ namespace WelroRix
 		public byte[] fciFID{get{return mFCI_FID;}set{mFCI_FID = value;}}
 
 		/// <summary>
-		/// Stored as a 5-bit SFI, read back shifted left 3. The FCI(...) constructor passes it
-		/// already shifted, so the value is shifted twice.
+		/// Stored as a 5-bit SFI, read back shifted left 3 (the tag 88 form).
 		/// </summary>
 		public byte SFI{get{return (byte)(mSFI << 3);}set{mSFI = value;}}
 
@@ -56,7 +55,7 @@ namespace WelroRix
 			DFName = mDFName;
 			fciFID = mFCI_FID;
 			if (mSFI != 0)
-				SFI = (byte)(mSFI << 3);
+				SFI = mSFI;
 			access = mARR;
 
 		}

@@ -67,8 +67,9 @@ namespace WelroRix
         }
 
         /// <summary>
-        /// Parses as far as the data reaches: type, coding byte, then big-endian 16-bit length and
-        /// count. For example, bytes 00 10 give a length of 16. Fields past the end keep their
+        /// Parses as far as the data reaches: type, coding byte, then big-endian length and count,
+        /// as ToByteArray writes them: a lone length byte in 3 bytes, a 2-byte length then a 1-byte
+        /// count in 5. For example, bytes 00 10 give a length of 16. Fields past the end keep their
         /// default of 0.
         /// </summary>
         public FDB(byte[] data)
@@ -79,8 +80,12 @@ namespace WelroRix
                 type = (FileDescriptor)(data[0]);
             if (data.Length >= 2)
                 dataCodingByte = data[1];
+            if (data.Length == 3)
+                recordLength = data[2];
             if (data.Length >= 4)
                 recordLength = (int)data[2] * 256 + (int)data[3];
+            if (data.Length == 5)
+                recordNumber = data[4];
             if (data.Length >= 6)
                 recordNumber = (int)data[4] * 256 + (int)data[5];
         }

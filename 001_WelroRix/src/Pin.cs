@@ -270,7 +270,7 @@ namespace WelroRix
                 if (sdo[i] == 0x80)
                 {
                     mMaxPinLen = sdo[i + 2];
-                    i += sdo[i + 1];
+                    i += sdo[i + 1] + 2;
                 }
                 if (sdo[i] == 0x81)
                 {
