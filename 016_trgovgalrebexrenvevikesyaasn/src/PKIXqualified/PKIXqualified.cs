@@ -11,6 +11,8 @@ namespace tr.gov.galrebex.renvevik.esya.asn.PKIXqualified {
   public class _PKIXqualifiedValues
   {
     public _PKIXqualifiedValues() {}
+    public static readonly int[] id_pda = {1, 3, 6, 1, 5, 5, 7, 9};
+    public static readonly int[] id_qcs = {1, 3, 6, 1, 5, 5, 7, 11};
     public static readonly int[] id_pe_biometricInfo = {1, 3, 6, 1, 5, 5, 7, 1, 2};
     public static readonly int[] id_pe_qcStatements = {1, 3, 6, 1, 5, 5, 7, 1, 3};
     public static readonly int[] id_pe_ipAddrBlock = {1, 3, 6, 1, 5, 5, 7, 1, 7};

@@ -1,6 +1,7 @@
 using ja;
 using System.IO;
 using Com.Objsys.Asn1.Runtime;
+using tr.gov.galrebex.renvevik.esya.asn.cms;
 namespace tr.gov.galrebex.renvevik.esya.asn.etsi101733
 {
 #region RevocationValues

@@ -7,6 +7,10 @@ namespace tr.gov.galrebex.renvevik.esya.asn.ocsp {
   /// are required when decoding and encoding.
   /// </summary>
   public class ResponseBytes : Asn1Type {
+    private const string S1FD43D2A8A423018B2108839572242EBC4F06F0E = nameof(S1FD43D2A8A423018B2108839572242EBC4F06F0E);
+    private const string S25C8FC590E9651058AF05F75C189AD1B6B5F31CA = nameof(S25C8FC590E9651058AF05F75C189AD1B6B5F31CA);
+    private const string S4232CDAB8D55030AA64C97096E33C19E8607CF3F = nameof(S4232CDAB8D55030AA64C97096E33C19E8607CF3F);
+    private const string SBF5F16CDE8FC17A04A7475D2814DA2CF7A07163A = nameof(SBF5F16CDE8FC17A04A7475D2814DA2CF7A07163A);
     public Asn1ObjectIdentifier responseType;
     public Asn1OctetString response;
 

@@ -6,6 +6,10 @@ namespace tr.gov.galrebex.renvevik.esya.asn.ocsp {
   /// Revocation details: a required revocation time and an optional reason code.
   /// </summary>
   public class RevokedInfo : Asn1Type {
+    private const string S1BAA80549A7E2D0A9B004389445227DCC024E7F3 = nameof(S1BAA80549A7E2D0A9B004389445227DCC024E7F3);
+    private const string S6A81B789B85A094B41875F4E33D293A361AF0E9F = nameof(S6A81B789B85A094B41875F4E33D293A361AF0E9F);
+    private const string SA955EC8C1B10542FD2D2C67F0FE7B11525F72B29 = nameof(SA955EC8C1B10542FD2D2C67F0FE7B11525F72B29);
+    private const string SCD7A875AEE4A1C29C50C9381EE59CF1903626DDC = nameof(SCD7A875AEE4A1C29C50C9381EE59CF1903626DDC);
     public Asn1GeneralizedTime revocationTime;
     public tr.gov.galrebex.renvevik.esya.asn.x509.CRLReason revocationReason;
 

@@ -6,6 +6,10 @@ namespace tr.gov.galrebex.renvevik.esya.asn.ocsp {
   /// Names an issuer and the access locations to use for it; both fields are required SEQUENCEs.
   /// </summary>
   public class ServiceLocator : Asn1Type {
+    private const string S204B6BAB8F3533BFD9765E58D884DCFB160948BB = nameof(S204B6BAB8F3533BFD9765E58D884DCFB160948BB);
+    private const string S456454CBA48B9506872F9502682C791F2FB5F426 = nameof(S456454CBA48B9506872F9502682C791F2FB5F426);
+    private const string SB31ADAC19739B494EC0AC127F3DC66E5020B95F0 = nameof(SB31ADAC19739B494EC0AC127F3DC66E5020B95F0);
+    private const string SC817B97ACD15C05B7CDFFD1BC23148F2CAF85508 = nameof(SC817B97ACD15C05B7CDFFD1BC23148F2CAF85508);
     public tr.gov.galrebex.renvevik.esya.asn.x509.Name issuer;
     public tr.gov.galrebex.renvevik.esya.asn.x509.AuthorityInfoAccessSyntax locator;
 

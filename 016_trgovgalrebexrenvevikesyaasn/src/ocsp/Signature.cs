@@ -6,6 +6,11 @@ namespace tr.gov.galrebex.renvevik.esya.asn.ocsp {
   /// Optional signature block: algorithm, signature bits and an optional certificate list.
   /// </summary>
   public class Signature : Asn1Type {
+    private const string S57E00E92F268DAAD7631CBB90F07D65E63D29A16 = nameof(S57E00E92F268DAAD7631CBB90F07D65E63D29A16);
+    private const string S59B4E639B7E341762ACF55A401C695ED8E795202 = nameof(S59B4E639B7E341762ACF55A401C695ED8E795202);
+    private const string S7ADDD0528A77B5D58D1611A7A00301D9E9ACA253 = nameof(S7ADDD0528A77B5D58D1611A7A00301D9E9ACA253);
+    private const string S7AEA88C071119273CEA60FF3AB22E0ECFED01379 = nameof(S7AEA88C071119273CEA60FF3AB22E0ECFED01379);
+    private const string S95F8229B7EC222AC49288914CB442F542E87116F = nameof(S95F8229B7EC222AC49288914CB442F542E87116F);
     public tr.gov.galrebex.renvevik.esya.asn.x509.AlgorithmIdentifier signatureAlgorithm;
     public Asn1BitString signature;
     public _SeqOfCertificate certs;

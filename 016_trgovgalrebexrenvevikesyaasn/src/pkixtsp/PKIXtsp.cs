@@ -3,6 +3,7 @@ using System.IO;
 using Com.Objsys.Asn1.Runtime;
 using tr.gov.galrebex.renvevik.esya.asn.x509;
 using tr.gov.galrebex.renvevik.esya.asn.cms;
+using tr.gov.galrebex.renvevik.esya.asn.cmp;
 namespace tr.gov.galrebex.renvevik.esya.asn.pkixtsp {
   /// <summary>
   /// Object identifier arcs for the timestamp content type, the request extension and the timestamp

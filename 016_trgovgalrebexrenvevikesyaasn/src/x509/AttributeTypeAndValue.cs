@@ -10,7 +10,7 @@ namespace tr.gov.galrebex.renvevik.esya.asn.x509
 	public class AttributeTypeAndValue : Asn1Type
 	{
 		static AttributeTypeAndValue() {
-			Com.Objsys.Asn1.Runtime.Asn1Type.SetKey2(Com.Objsys.Asn1.Runtime.Asn1KeyedType._ExplicitValues._rtkey);
+			Com.Objsys.Asn1.Runtime.Asn1Type.SetKey2(_ExplicitValues._rtkey);
 		}
 	
 		public Asn1ObjectIdentifier type;

@@ -13,7 +13,7 @@ namespace tr.gov.galrebex.renvevik.esya.asn.x509
     {
         static AuthorityInfoAccessSyntax()
         {
-            Com.Objsys.Asn1.Runtime.Asn1Type.SetKey2(Com.Objsys.Asn1.Runtime.Asn1KeyedType._ImplicitValues._rtkey);
+            Com.Objsys.Asn1.Runtime.Asn1Type.SetKey2(_ImplicitValues._rtkey);
         }
 
 

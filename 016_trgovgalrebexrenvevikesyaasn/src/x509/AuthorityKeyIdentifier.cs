@@ -11,7 +11,7 @@ namespace tr.gov.galrebex.renvevik.esya.asn.x509
 	public class AuthorityKeyIdentifier:Asn1Type
 	{
 		static AuthorityKeyIdentifier() {
-			Com.Objsys.Asn1.Runtime.Asn1Type.SetKey2(Com.Objsys.Asn1.Runtime.Asn1KeyedType._ImplicitValues._rtkey);
+			Com.Objsys.Asn1.Runtime.Asn1Type.SetKey2(_ImplicitValues._rtkey);
 		}
 	
 		public Asn1OctetString keyIdentifier;

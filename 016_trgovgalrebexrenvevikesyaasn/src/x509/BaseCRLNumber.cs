@@ -1,5 +1,6 @@
 using System;
 using Com.Objsys.Asn1.Runtime;
+using System.Numerics;
 
 namespace tr.gov.galrebex.renvevik.esya.asn.x509
 {
@@ -11,7 +12,7 @@ namespace tr.gov.galrebex.renvevik.esya.asn.x509
 	{
 		static BaseCRLNumber()
 		{
-			Com.Objsys.Asn1.Runtime.Asn1Type.SetKey2(Com.Objsys.Asn1.Runtime.Asn1KeyedType._ImplicitValues._rtkey);
+			Com.Objsys.Asn1.Runtime.Asn1Type.SetKey2(_ImplicitValues._rtkey);
 		}
 		
 		public BaseCRLNumber():base()

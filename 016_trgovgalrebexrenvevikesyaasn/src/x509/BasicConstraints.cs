@@ -11,7 +11,7 @@ namespace tr.gov.galrebex.renvevik.esya.asn.x509
 	public class BasicConstraints:Asn1Type
 	{
 		static BasicConstraints() {
-			Com.Objsys.Asn1.Runtime.Asn1Type.SetKey2(Com.Objsys.Asn1.Runtime.Asn1KeyedType._ImplicitValues._rtkey);
+			Com.Objsys.Asn1.Runtime.Asn1Type.SetKey2(_ImplicitValues._rtkey);
 		}
 	
 		public Asn1Boolean cA;

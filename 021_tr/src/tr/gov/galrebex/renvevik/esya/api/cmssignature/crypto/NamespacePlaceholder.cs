@@ -1,0 +1,6 @@
+namespace tr.gov.galrebex.renvevik.esya.api.cmssignature.crypto
+{
+    // Imported by 028; a namespace needs a type to exist.
+    internal static class NamespacePlaceholder
+    { }
+}
