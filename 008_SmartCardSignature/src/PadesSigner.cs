@@ -33,7 +33,7 @@ namespace SmartCardSignature
             Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
             ICollection<ICrlClient> crlClient = null;
             IOcspClient ocspClient = null;
-            ITSAClient tsaClient = null;
+            ITsaClient tsaClient = null;
 
             var externalSignature = new SmartCardSignatureHelper(cert.asX509Certificate2(), baseSigner, "SHA-256");
 
@@ -51,7 +51,7 @@ namespace SmartCardSignature
             var reader = new PdfReader(pdfDoc);
             var stamper = PdfStamper.CreateSignature(reader, ms, '\0', null, true);
             var appearance = stamper.SignatureAppearance;
-            MakeSignature.SignDetached(appearance, externalSignature, chains, crlClient, ocspClient, tsaClient, 0, CryptoStandard.CMS);
+            MakeSignature.SignDetached(appearance, externalSignature, chains, crlClient, ocspClient, tsaClient, 0, CryptoStandard.Cms);
 
             stamper.Close();
             var signedFile = ms.ToArray();

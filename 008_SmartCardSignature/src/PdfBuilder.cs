@@ -14,7 +14,7 @@ namespace SmartCardSignature
     /// </summary>
     class PdfBuilder
     {
-        private iTextSharp.text.Font smallBold = new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.TIMES_ROMAN, 12, iTextSharp.text.Font.BOLD);
+        private iTextSharp.text.Font smallBold = new iTextSharp.text.Font(iTextSharp.text.Font.TIMES_ROMAN, 12, iTextSharp.text.Font.BOLD);
 
         /// <summary>
         /// A light grey fill, used only behind the e-Defter section headings.
@@ -183,10 +183,10 @@ namespace SmartCardSignature
             ListItem liitem = new ListItem("e-Defter Uygulaması ile ilgili yayımlanan genel tebliğ ve diğer ilgili düzenlemelerle getirilecek usul ve esasların tümüne uyacağımı, e-Defter Uygulamasının kullanımı ile ilgili her türlü sorumluluğu kabul ettiğimi", fontSmaller);
             liitem.Alignment = Element.ALIGN_JUSTIFIED;
             list.Add(liitem);
-            liitem = new ListItem("e-Defter Uygulamasında oluşturulan kullanıcı hesabımın yetkisiz ve ilgisiz kişilerce kullanımına izin vermeyeceğimi ve kullanıcı hesabı ile ilgili bilgilerimi kimseye devretmeyeceğimi, kiralamayacağımı, satmayacağımı ve mAddi-gayrimAddi herhangi bir menfaate konu etmeyeceğimi, kullanıcı hesabım ile başkaları tarafından işlem yapıldığını öğrendiğim anda durumu Gelir İdaresi Başkanlığına bildireceğimi,", fontSmaller);
+            liitem = new ListItem("e-Defter Uygulamasında oluşturulan kullanıcı hesabımın yetkisiz ve ilgisiz kişilerce kullanımına izin vermeyeceğimi ve kullanıcı hesabı ile ilgili bilgilerimi kimseye devretmeyeceğimi, kiralamayacağımı, satmayacağımı ve maddi-gayrimaddi herhangi bir menfaate konu etmeyeceğimi, kullanıcı hesabım ile başkaları tarafından işlem yapıldığını öğrendiğim anda durumu Gelir İdaresi Başkanlığına bildireceğimi,", fontSmaller);
             liitem.Alignment = Element.ALIGN_JUSTIFIED;
             list.Add(liitem);
-            liitem = new ListItem("e-Defter oluşturma, imzalama/mühürleme, muhafaza etme işlemlerimi sadece başvuru eDefterBasvuruModel.PdfElementsu ekinde bildirdiğim yazılımla yerine getireceğimi, bunlar dışında başka yazılım, program ve araçları kullanmayacağımı, bildirdiğim yazılımı/yazılımları değiştirmek istemem halinde başvurumu yenileyeceğimi, ", fontSmaller);
+            liitem = new ListItem("e-Defter oluşturma, imzalama/mühürleme, muhafaza etme işlemlerimi sadece başvuru formu ekinde bildirdiğim yazılımla yerine getireceğimi, bunlar dışında başka yazılım, program ve araçları kullanmayacağımı, bildirdiğim yazılımı/yazılımları değiştirmek istemem halinde başvurumu yenileyeceğimi, ", fontSmaller);
             liitem.Alignment = Element.ALIGN_JUSTIFIED;
             list.Add(liitem);
             liitem = new ListItem("e-Defter Uygulamasını başka amaçlarla kullanmayacağımı, belirlenen kurallar dışında e-Defter ve/veya e-Defter beratı göndermeyeceğimi aksi durumda doğacak her türlü sorumluluğun tarafıma ait olduğunu, ", fontSmaller);
@@ -326,7 +326,7 @@ namespace SmartCardSignature
             {
                 // The personal branch prints name and surname in one cell. A null part
                 // concatenates as an empty string, leaving just the space between them.
-                table.AddCell(new Paragraph("T.C. Kimlik Numaras:", fontNormal));
+                table.AddCell(new Paragraph("T.C. Kimlik Numarası :", fontNormal));
                 table.AddCell(new Paragraph(eFaturaBasvuruModel.PdfElements.tckn, fontNormal));
                 table.AddCell(new Paragraph("Ad Soyad :", fontNormal));
                 table.AddCell(new Paragraph(eFaturaBasvuruModel.PdfElements.ad + " " + eFaturaBasvuruModel.PdfElements.soyad, fontNormal));

@@ -19,7 +19,8 @@ namespace tr.gov.galrebex.renvevik.esya.api.xmlsignature
         }
 
         /// <summary>
-        /// A folder or file path (or a URI); relative references are resolved against it.
+        /// A folder or file path (or a URI); relative references are resolved against it. The config
+        /// is read from xmlsignature-config.xml in that folder (the file's folder) when it is there.
         /// </summary>
         public Context(string aBaseUri) : this()
         {
@@ -28,6 +29,9 @@ namespace tr.gov.galrebex.renvevik.esya.api.xmlsignature
                 mBaseUri = uri;
             else if (!string.IsNullOrEmpty(aBaseUri))
                 mBaseUri = new Uri(Path.GetFullPath(aBaseUri) + (Directory.Exists(aBaseUri) ? Path.DirectorySeparatorChar.ToString() : ""));
+            string configFile = mBaseUri != null && mBaseUri.IsFile ? Path.Combine(Path.GetDirectoryName(mBaseUri.LocalPath), "xmlsignature-config.xml") : null;
+            if (configFile != null && File.Exists(configFile))
+                Config = new Config(configFile);
         }
 
         public Context(Uri aBaseUri) : this()

@@ -588,7 +588,7 @@ namespace tr.gov.galrebex.renvevik.esya.api.xmlsignature
         /// <summary>
         /// The first ds:X509Certificate of KeyInfo, or null.
         /// </summary>
-        private X509Certificate signerCertificate()
+        internal X509Certificate signerCertificate()
         {
             XmlElement keyInfo = XmlSignatureUtil.child(mElement, XmlSignatureUtil.NS_DS, "KeyInfo");
             if (keyInfo == null)

@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.IO;
 using System.Net;
 using System.Net.Http;
@@ -46,14 +47,14 @@ namespace SmartCardSignature.WindowsForm
 
             if (eDefterBasvuruModel.PdfElements.mukellefTipi == "Tuzel")
             {
-                request = new HttpRequestMessage(method, "https://portal.efatura.gov.tr/efaturabasvuru/dispatch?cmd=BASVURU_SORGULA")
+                request = new HttpRequestMessage(method, ConfigurationManager.AppSettings["EDefterBasvuruSorguAddress"])
                 {
                     Content = new StringContent("vkn=" + eDefterBasvuruModel.PdfElements.vkn, Encoding.UTF8, "application/x-www-form-urlencoded")
                 };
             }
             else
             {
-                request = new HttpRequestMessage(method, "https://portal.efatura.gov.tr/efaturabasvuru/dispatch?cmd=BASVURU_SORGULA")
+                request = new HttpRequestMessage(method, ConfigurationManager.AppSettings["EDefterBasvuruSorguAddress"])
                 {
                     Content = new StringContent("tckn=" + eDefterBasvuruModel.PdfElements.tckn, Encoding.UTF8, "application/x-www-form-urlencoded")
                 };

@@ -29,7 +29,7 @@ namespace tr.gov.galrebex.renvevik.esya.api.signature.config
                 foreach (CultureInfo cultureInfo in CultureInfo.GetCultures(CultureTypes.SpecificCultures))
                 {
                     RegionInfo regionInfo = new RegionInfo(cultureInfo.LCID);
-                    if (regionInfo.ThreeLetterISORegionName.ToUpper() == currentCulture.Name)
+                    if (cultureInfo.Name == currentCulture.Name)
                         country = regionInfo.TwoLetterISORegionName;
                 }
             }

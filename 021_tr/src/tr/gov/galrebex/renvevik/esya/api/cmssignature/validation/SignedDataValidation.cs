@@ -60,7 +60,7 @@ namespace tr.gov.galrebex.renvevik.esya.api.cmssignature.validation
                 description.ToString().TrimEnd());
         }
 
-        private static bool check(Signer aSigner, string aName, string aIndent, Func<DigestAlg, byte[]> aDigestOf,
+        internal static bool check(Signer aSigner, string aName, string aIndent, Func<DigestAlg, byte[]> aDigestOf,
             DerObjectIdentifier aContentType, ValidationPolicy aPolicy, StringBuilder aDescription)
         {
             SignerInfo signerInfo = aSigner.getBCSignerInfo();

@@ -1,0 +1,8 @@
+using System;
+namespace SmartCardSignature
+{
+    public class SaveSignedAccountAppFileModel
+    {
+        public Guid CustomerId { get; set; }
+    }
+}
