@@ -177,7 +177,7 @@ namespace DrasaRex
 						bsc = new P11SmartCard(CardType.SAFESIGN);
 						break;
 				}
-				bsc.openSession(Convert.ToInt64(selectedIndex + 1));
+				bsc.openSession(SmartOp.getSlotAndCardType(selectedSlot).getmObj1());
 				mSerialNumber = StringUtil.ToString(bsc.getSerial());
 				SessionOpen = true;
 			} catch (SmartCardException ex) {
@@ -1016,6 +1016,13 @@ namespace DrasaRex
 			modDrasaRex.IniFile iniDosya;
 			var bRet = true;
 
+			if (InputFiles != null) { // Imza.Imzala (COM) gave the card type and files: results go beside the files
+				modDrasaRex.tmpDir = new FileInfo(InputFiles[0]).DirectoryName;
+				iniSonuc = new modDrasaRex.IniFile(modDrasaRex.tmpDir + "\\imzasonuc.ini");
+				txtPin.Tag = "";
+				SertifikaDoldur();
+				return;
+			}
 			ReadOnlyCollection<string> cmdArgs = MyProject.Application.CommandLineArgs;
 			if (cmdArgs.Count > 0) {
 				setLicence();

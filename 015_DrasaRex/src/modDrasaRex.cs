@@ -142,8 +142,8 @@ namespace DrasaRex
                 iniSonuc.WriteValue("imza", "bitis", cert.getNotAfter().ToString());
                 iniSonuc.WriteValue("imza", "zaman", d.ToString());
             }
-            strSonuc = "OK";
-            iniSonuc.WriteValue("imza", "sonuc", "OK");
+            strSonuc = bExtractOnly || bValidationOk ? "OK" : "";
+            iniSonuc.WriteValue("imza", "sonuc", strSonuc);
             return bValidationOk;
         }
         public static SignedDataValidationResult validateSign(byte[] signature, ISignable externalContent)

@@ -63,10 +63,10 @@ namespace Security.Tests.SmartCard
         }
 
         /// <summary>
-        /// Makes a self-signed certificate for the key pair with the given key usage (KeyUsage bits) and puts the
+        /// Makes a self-signed certificate for the key pair with the given key usage (KeyUsage bits) and the caller's further extensions, and puts the
         /// private key and the certificate on the token under one CKA_ID.
         /// </summary>
-        public X509Certificate AddKeyAndCertificate(AsymmetricCipherKeyPair aKeys, string aSubject, int aKeyUsage)
+        public X509Certificate AddKeyAndCertificate(AsymmetricCipherKeyPair aKeys, string aSubject, int aKeyUsage, Action<X509V3CertificateGenerator> aExtensions = null)
         {
             X509V3CertificateGenerator generator = new X509V3CertificateGenerator();
             generator.SetSerialNumber(new BigInteger(64, sRandom).Add(BigInteger.One));
@@ -76,6 +76,7 @@ namespace Security.Tests.SmartCard
             generator.SetNotAfter(DateTime.UtcNow.AddYears(1));
             generator.SetPublicKey(aKeys.Public);
             generator.AddExtension(X509Extensions.KeyUsage, true, new KeyUsage(aKeyUsage));
+            aExtensions?.Invoke(generator);
             string signatureAlg = aKeys.Private is RsaKeyParameters ? "SHA256WITHRSA" : "SHA256WITHECDSA";
             X509Certificate cert = generator.Generate(new Asn1SignatureFactory(signatureAlg, aKeys.Private));
 
