@@ -89,6 +89,7 @@ namespace DalroNex
                 StreamReader sr = new StreamReader(request.GetResponse().GetResponseStream());
                 while (!sr.EndOfStream)
                     returnAllValues = returnAllValues + sr.ReadLine();
+                sr.Close();
 
                 string returnString = returnAllValues;
                 returnAllValues = returnAllValues.Replace("\"", "");
@@ -194,6 +195,7 @@ namespace DalroNex
                 StreamReader sr = new StreamReader(request.GetResponse().GetResponseStream());
                 while (!sr.EndOfStream)
                     empty = empty + sr.ReadLine();
+                sr.Close();
 
                 processing = false;
             }
@@ -212,6 +214,9 @@ namespace DalroNex
                 setExternalParameter = new SetExternalParameters();
                 if (!xlong)
                 {
+                    setExternalParameter.ExternalMethod = "InitiliazeCert";
+                    setExternalParameter.Result = true;
+                    CallSetExternal(setExternalParameter);
                     return true;
                 }
                 //timestamp param

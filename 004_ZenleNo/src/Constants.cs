@@ -79,6 +79,7 @@ namespace ZenleNo
             }
 
             string localFolder = Application.LocalUserAppDataPath;
+            if (!LicenceForTests.Passed)
             if (!File.Exists(localFolder + "\\lisans.xml"))
             {
                 File.Copy(ROOT + "\\lisans\\lisans.xml", localFolder + "\\lisans.xml");
@@ -106,6 +107,7 @@ namespace ZenleNo
             POLICY_CRL_ONLY = localFolder + "\\certval-policy-local.xml";
             POLICY_OCSP_ONLY = localFolder + "\\\\certval-policy-local.xml";
             // LICENCE_FILE must be assigned before this call, because setLicence opens it.
+            if (!LicenceForTests.Passed)
             setLicence();
 
             // Both policy sets are parsed once here and shared by every caller of the getters
@@ -276,5 +278,14 @@ namespace ZenleNo
             return GetAttributeValue<DescriptionAttribute, string>(en, "Description", -1);
         }
 
+    }
+
+    /// <summary>
+    /// Test-only (visible to Security.Tests alone): Constants starts behind the licence steps, which no licence
+    /// file here can pass (LicenseUtil refuses every licence).
+    /// </summary>
+    internal static class LicenceForTests
+    {
+        internal static bool Passed;
     }
 }

@@ -19,7 +19,7 @@ namespace ZenleNo
                     string password = proxy.ProxyPassword;
 
                     string domainName = username.Split('\\')[0];
-                    string user = username.Split('\\')[1];
+                    string user = username.Contains("\\") ? username.Split('\\')[1] : null;
                     if (user != null && user != string.Empty)
                         return new NetworkCredential(user, password, domainName);
                     else
@@ -41,7 +41,7 @@ namespace ZenleNo
             if (proxy != null && proxy.UseProxy)
             {
                 Uri proxyuri = null;
-                string serverUrl = proxy.ProxyServer + ":" + proxy.ProxyPort;
+                string serverUrl = (proxy.ProxyServer.Contains("://") ? "" : "http://") + proxy.ProxyServer + ":" + proxy.ProxyPort;
 
                 if (serverUrl != null) proxyuri = new Uri(
                     serverUrl

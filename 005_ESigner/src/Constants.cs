@@ -9,6 +9,8 @@ using System.IO;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 
+[assembly: InternalsVisibleTo("Security.Tests")]
+
 namespace ESigner {
     public class Constants {
         private static readonly string _configBaseEmbeded = "ESigner.Config.";
@@ -32,6 +34,15 @@ namespace ESigner {
             if (_initialized)
                 return;
             SetLicence();
+            ReadCards();
+            _initialized = true;
+        }
+
+        /// <summary>
+        /// Test-only (visible to Security.Tests alone): the steps of Init behind the licence, which
+        /// no licence file here can pass.
+        /// </summary>
+        internal static void InitBehindLicenceForTests() {
             ReadCards();
             _initialized = true;
         }

@@ -12,8 +12,12 @@ namespace ESigner {
         /// <summary>
         /// Values start at 1, so default(SignatureTypes), which is 0, matches no named member.
         /// </summary>
-        public enum SignatureTypes { CADES = 1, XADES = 2, PADES = 3 }
-        public enum SignModes { BES = 1, T = 2, C = 3, X = 4, XL = 5, A = 6 }
+        public enum SignatureTypes { CADES = 1, XADES = 2, PADES = 3, SIGNATURE_PADES = PADES }
+        /// <summary>
+        /// EXTERNAL_OLD (027's XML and PDF signing) is a BES signature whose value is made outside the
+        /// document library: for PADES, the iText 4 PreClose/Close reservation that SignAsPades uses.
+        /// </summary>
+        public enum SignModes { BES = 1, T = 2, C = 3, X = 4, XL = 5, A = 6, EXTERNAL_OLD = 7 }
 
         /// <summary>
         /// This is the only member that can be changed after construction.

@@ -328,7 +328,9 @@ namespace ESigner
                 parameters[EParameters.P_CERT_VALIDATION_POLICY] = Constants.GetPolicy();
             }
 
-            BaseSigner signer = smartCardManager.GetSigner(selectedTerminalPassword, selectedTerminalCertificate, document.SignatureAlgorithm);
+            BaseSigner signer = IsPfx
+                ? SmartCardManager.GetPfxSigner(PfxFilePath, selectedTerminalPassword, document.DigestAlgoritm)
+                : smartCardManager.GetSigner(selectedTerminalPassword, selectedTerminalCertificate, document.SignatureAlgorithm);
 
             try
             {
@@ -430,7 +432,7 @@ namespace ESigner
 
                 if (IsPfx)
                 {
-                    baseSigner = SmartCardManager.GetPfxSigner(PfxFilePath, selectedTerminalPassword, document.SignatureAlgorithm);
+                    baseSigner = SmartCardManager.GetPfxSigner(PfxFilePath, selectedTerminalPassword, document.DigestAlgoritm);
                 }
                 else
                 {
@@ -510,7 +512,9 @@ namespace ESigner
         private byte[] SignAsPades(Document document)
         {
             int estimatedSize = 12 * 1024;
-            BaseSigner baseSigner = smartCardManager.GetSigner(selectedTerminalPassword, selectedTerminalCertificate, document.SignatureAlgorithm);
+            BaseSigner baseSigner = IsPfx
+                ? SmartCardManager.GetPfxSigner(PfxFilePath, selectedTerminalPassword, document.DigestAlgoritm)
+                : smartCardManager.GetSigner(selectedTerminalPassword, selectedTerminalCertificate, document.SignatureAlgorithm);
             PdfReader reader = null;
 
             // A non-empty Path takes precedence over Data.
@@ -526,8 +530,9 @@ namespace ESigner
             using (MemoryStream signedPdfMs = new MemoryStream())
             {
                 // '\0' keeps the source PDF version, and append mode writes the signature as an
-                // incremental update, leaving earlier revisions and signatures unchanged.
-                PdfStamper stamper = PdfStamper.CreateSignature(reader, signedPdfMs, '\0', Path.GetTempFileName(), true);
+                // incremental update, leaving earlier revisions and signatures unchanged. No temporary
+                // file (null): the port reopens it in PreClose while its own stream still holds it.
+                PdfStamper stamper = PdfStamper.CreateSignature(reader, signedPdfMs, '\0', null, true);
                 try
                 {
                     PdfSignatureAppearance appearance = stamper.SignatureAppearance;
@@ -538,11 +543,11 @@ namespace ESigner
 
                     // Prepare pre-close reservation for Contents placeholder (<CMS_HEX>)
 
-                    var reserved = new System.Collections.Hashtable();
+                    var reserved = new System.util.NullValueDictionary<PdfName, int>();
                     // Hex writing turns each byte into two characters and adds the two angle
                     // brackets, so 12 * 1024 = 12288 bytes reserve 24578 characters. This must
                     // stay in step with the padded length below.
-                    reserved[PdfName.CONTENTS] = (estimatedSize * 2) + 2; // hex yazımı için iki katı + 2 byte
+                    reserved[PdfName.Contents] = (estimatedSize * 2) + 2; // hex yazımı için iki katı + 2 byte
                     // PreClose fixes the byte ranges. RangeStream is valid only after this call
                     // and covers the file except the Contents placeholder, so the digest is taken
                     // here, before Close.
@@ -575,7 +580,7 @@ namespace ESigner
                     // the Contents space reserved at PreClose.
                     Array.Copy(cms, cmsPadded, cms.Length);
                     var dict = new PdfDictionary();
-                    dict.Put(PdfName.CONTENTS, new PdfString(cmsPadded).SetHexWriting(true));
+                    dict.Put(PdfName.Contents, new PdfString(cmsPadded).SetHexWriting(true));
 
                     // Insert CMS into placeholder and update digest
                     appearance.Close(dict);

@@ -40,7 +40,7 @@ namespace ESigner
             // PPKLite is the filter and ETSI.CAdES.detached the sub-filter. Sign produces CMS with
             // no embedded content to match.
             var filter = new PdfName("ETSI.CAdES.detached");
-            var sig = new PdfSignature(PdfName.ADOBE_PPKLITE, filter);
+            var sig = new PdfSignature(PdfName.AdobePpklite, filter);
 
             // initial value of signing date.
             sig.Date = new PdfDate(DateTime.Now);

@@ -285,7 +285,7 @@ namespace TalleZo
             container
                 .getSignatures()
                 .LastOrDefault()
-                .upgrade(upgradeType);
+                .upgrade((SignatureType)(int)upgradeType);
 
             MemoryStream resultStream = new MemoryStream();
             container.write(resultStream);
@@ -346,7 +346,7 @@ namespace TalleZo
             {
                 upgradeSignatureAndCounterSignatures(
                     signature,
-                    upgradeType
+                    (SignatureType)(int)upgradeType
                 );
             }
 
@@ -386,7 +386,7 @@ namespace TalleZo
             {
                 upgradeSignatureAndCounterSignatures(
                     signature,
-                    upgradeType
+                    (SignatureType)(int)upgradeType
                 );
             }
 

@@ -19,8 +19,9 @@ namespace TalleZo
         {
             var context = ESigner.createContext();
             SignatureContainer container = SignatureFactory.readContainer((SignatureFormat)Enum.Parse(typeof(SignatureFormat), format.ToString()), source, context);
-            // The ESignatureTypes name must exist in SignatureType, or Enum.Parse throws.
-            container.getSignatures().FirstOrDefault().upgrade((SignatureType)Enum.Parse(typeof(SignatureType), upgradeType.ToString()));
+            // ESignatureTypes names (TYPE_EST…) differ from SignatureType's (ES_T…): mapped through the library's
+            // ESignatureType, whose order is that of SignatureType (ES-A and its v2 form are both ES_A).
+            container.getSignatures().FirstOrDefault().upgrade((SignatureType)Math.Min(Array.IndexOf(ESignatureType.values(), ESigner.GetESignatureTypeObject(upgradeType)), (int)SignatureType.ES_A));
             using (FileStream fstr = new FileStream(newFilePath, FileMode.CreateNew))
             {
                 container.write(fstr);

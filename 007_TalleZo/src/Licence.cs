@@ -1,6 +1,9 @@
 using System;
 using System.Globalization;
 using System.Linq;
+using System.Runtime.CompilerServices;
+
+[assembly: InternalsVisibleTo("Security.Tests")]
 
 namespace TalleZo
 {
@@ -24,6 +27,15 @@ namespace TalleZo
         /// With module null only the key and expiry are checked; with a module, All or that module
         /// must also be present.
         /// </summary>
+        /// <summary>
+        /// Test-only entry into the licensed state (visible to Security.Tests alone): every module,
+        /// no expiry; false removes the licence again.
+        /// </summary>
+        internal static void SetLicensedForTests(bool licensed)
+        {
+            CurrentLicence = licensed ? new Licence(null) { licenceKey = "tests", Title = "tests", LastValidDate = DateTime.MaxValue, AvailableLicenceModules = new[] { LicenceModules.All } } : null;
+        }
+
         internal static void CheckLicence(LicenceModules? module = null)
         {
             if (CurrentLicence == null)
@@ -55,7 +67,7 @@ namespace TalleZo
                 throw new LicenceException("Geçersiz lisans anahtarı.");
             }
 
-            var decryptedLicenceParts = decryptedLicence.Split('|');
+            var decryptedLicenceParts = (decryptedLicence ?? "").Split('|');
             if (decryptedLicenceParts.Length < 4)
                 throw new LicenceException("Geçersiz lisans anahtarı.");
             if (decryptedLicenceParts[3] != "TalleZo")

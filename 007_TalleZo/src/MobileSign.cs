@@ -72,7 +72,8 @@ namespace TalleZo
         {
             RALROVAN,
             AVEA,
-            VODAFONE
+            VODAFONE,
+            RENVEZO
         }
     }
 }

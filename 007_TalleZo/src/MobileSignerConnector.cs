@@ -64,15 +64,15 @@ namespace TalleZo
         /// <summary>
         /// Each call asks the service again; nothing is cached.
         /// </summary>
-        public virtual ECertificate getSigningCert() => new ECertificate(Convert.FromBase64String(Client.getSigningCert(PhoneNumberAndOperator.getOperator())));
+        public virtual ECertificate getSigningCert() => new ECertificate(Convert.FromBase64String(Client.getSigningCert((MobileSignatureService.Operator)(int)PhoneNumberAndOperator.getOperator())));
 
-        public SigningCertificate getSigningCertAttr() => (SigningCertificate)new ESigningCertificate(Convert.FromBase64String(Client.getSigningCert(PhoneNumberAndOperator.getOperator())))?.getObject();
+        public SigningCertificate getSigningCertAttr() => (SigningCertificate)new ESigningCertificate(Convert.FromBase64String(Client.getSigningCert((MobileSignatureService.Operator)(int)PhoneNumberAndOperator.getOperator())))?.getObject();
 
-        public SigningCertificateV2 getSigningCertAttrv2() => (SigningCertificateV2)new ESigningCertificateV2(Convert.FromBase64String(Client.getSigningCertAttrv2(PhoneNumberAndOperator.getOperator()))).getObject();
+        public SigningCertificateV2 getSigningCertAttrv2() => (SigningCertificateV2)new ESigningCertificateV2(Convert.FromBase64String(Client.getSigningCertAttrv2((MobileSignatureService.Operator)(int)PhoneNumberAndOperator.getOperator()))).getObject();
 
-        public ESignerIdentifier getSignerIdentifier() => new ESignerIdentifier(Convert.FromBase64String(Client.getSignerIdentifier(PhoneNumberAndOperator.getOperator())));
+        public ESignerIdentifier getSignerIdentifier() => new ESignerIdentifier(Convert.FromBase64String(Client.getSignerIdentifier((MobileSignatureService.Operator)(int)PhoneNumberAndOperator.getOperator())));
 
-        public DigestAlg getDigestAlg() => DigestAlg.fromName(Client.getDigestAlg(PhoneNumberAndOperator.getOperator()));
+        public DigestAlg getDigestAlg() => DigestAlg.fromName(Client.getDigestAlg((MobileSignatureService.Operator)(int)PhoneNumberAndOperator.getOperator()));
 
         /// <summary>
         /// Multiple signing always throws NotSupportedException.

@@ -1,4 +1,3 @@
-using com.itextpdf.text.pdf.security;
 using Com.Objsys.Asn1.Runtime;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
@@ -18,6 +17,7 @@ using tr.gov.galrebex.renvevik.esya.api.crypto.alg;
 using tr.gov.galrebex.renvevik.esya.api.crypto.util;
 using tr.gov.galrebex.renvevik.esya.api.infra.tsclient;
 using tr.gov.galrebex.renvevik.esya.api.smartcard.pkcs11;
+using OcspClientBouncyCastle = iTextSharp.text.pdf.security.OcspClientBouncyCastle;
 
 namespace TalleZo
 {

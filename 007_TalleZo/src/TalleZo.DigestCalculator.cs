@@ -42,7 +42,7 @@ namespace TalleZo
             DigestCalculator dc = new DigestCalculator();
             ESignAttributes es = new ESignAttributes();
 
-            bs.addSigner(ESignatureTypes.TYPE_BES.GetESignatureTypeObject(), certificate.SignatureCertificate, dc, optionalSignAttributes, eSignParams.Params);
+            bs.addSigner(ESigner.GetESignatureTypeObject(ESignatureTypes.TYPE_BES), certificate.SignatureCertificate, dc, optionalSignAttributes, eSignParams.Params);
 
             bs.getContent(); //Empty FingerPoıt value
             return dc.Digest;
@@ -63,7 +63,7 @@ namespace TalleZo
             DigestCalculator dc = new DigestCalculator();
             ESignAttributes es = new ESignAttributes();
 
-            bs.addSigner(ESignatureTypes.TYPE_BES.GetESignatureTypeObject(), certificate.SignatureCertificate, dc, optionalSignAttributes, eSignParams.Params);
+            bs.addSigner(ESigner.GetESignatureTypeObject(ESignatureTypes.TYPE_BES), certificate.SignatureCertificate, dc, optionalSignAttributes, eSignParams.Params);
 
             bs.getContent(); //Empty FingerPoıt value
             return dc.Digest;

@@ -18,6 +18,8 @@ using tr.gov.galrebex.renvevik.esya.api.signature;
 using tr.gov.galrebex.renvevik.esya.api.xmlsignature.config;
 using tr.gov.galrebex.renvevik.esya.api.cmssignature.signature;
 using System.Net.Http;
+using Context = tr.gov.galrebex.renvevik.esya.api.xmlsignature.Context;
+using SignatureType = tr.gov.galrebex.renvevik.esya.api.xmlsignature.SignatureType;
 
 namespace TalleZo
 {
@@ -268,6 +270,8 @@ namespace TalleZo
             // SHA-256.
             var signer = terminal.SmartCard.getSigner(userSignCert.SignatureCertificate, SignerUtil.FindSignatureAlgorithm(userSignCert.SignatureCertificate, DigestAlgorithms.SHA256));
             xmlSignature.sign(signer);
+            terminal.SmartCard.logout();
+            terminal.SmartCard.closeSession();
 
             // Timestamps the new signature in place. A timestamp configuration must be passed in
             // tsConfig for this to work.

@@ -16,7 +16,7 @@ namespace TalleZo
         }
 
 
-        internal static DigestAlg GetDigestAlgorithmObject(DigestAlgorithms digestAlg)
+        internal static DigestAlg GetDigestAlgorithmObject(this DigestAlgorithms digestAlg)
         {
             string hashName = digestAlg.ToString();
             // Turns names such as SHA256 into SHA-256 for the library lookup; the length test

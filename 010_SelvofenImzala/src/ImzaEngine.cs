@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Globalization;
 using System.Text;
 using Selvofen.Imzala.Forms;
 using System.IO;
@@ -132,7 +133,7 @@ namespace Selvofen.Imzala
 
                 var egitimSuresi = doc.CreateElement(string.Empty, "egitimSuresi", string.Empty);
                 // Whole durations get ".0" appended, so 2 is written "2.0" while 1.5 stays "1.5".
-                var egitimSuresiText = doc.CreateTextNode(item.Suresi.ToString().Contains(".") ? item.Suresi.ToString() : item.Suresi.ToString() + ".0");
+                var egitimSuresiText = doc.CreateTextNode(item.Suresi.ToString(CultureInfo.InvariantCulture).Contains(".") ? item.Suresi.ToString(CultureInfo.InvariantCulture) : item.Suresi.ToString(CultureInfo.InvariantCulture) + ".0");
                 egitimSuresi.AppendChild(egitimSuresiText);
                 egitimObject.AppendChild(egitimSuresi);
             }

@@ -2,10 +2,12 @@ using System;
 using System.IO;
 using System.IO.Ports;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using GarviRen.EImza.SignLib;
 using tr.gov.galrebex.renvevik.esya.api.common.util;
 using tr.gov.galrebex.renvevik.esya.api.common;
+
+[assembly: InternalsVisibleTo("Security.Tests")]
 
 namespace SignLib
 {
@@ -29,6 +31,9 @@ namespace SignLib
 
         public static void LoadFullLicense()
         {
+            // Test runs only (setLicensedForTests): no licence file is read.
+            if (testLicenseLoaded)
+                return;
             // Strips the executable name before taking the directory, so the licence is looked up
             // in a Lisans folder beside the entry assembly.
             String entryPath = Path.GetDirectoryName(Assembly.GetEntryAssembly().Location.ToString().Replace("GarviRen.exe", ""));
@@ -36,6 +41,14 @@ namespace SignLib
             // The licence must be set before any signing call; the file stream is handed to the
             // library and not closed here.
             LicenseUtil.setLicenseXml(new FileStream(licensePath, FileMode.Open, FileAccess.Read));
+        }
+
+        /// <summary>
+        /// Test-only entry into the licensed state (visible to Security.Tests alone).
+        /// </summary>
+        internal static void setLicensedForTests(bool aLicensed)
+        {
+            testLicenseLoaded = aLicensed;
         }
     }
 }

@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
-using GarviRen.EImza.SignLib;
+using tr.gov.galrebex.renvevik.esya.api.cmssignature.example.util;
 using System.Collections.Generic;
 using tr.gov.galrebex.renvevik.esya.api.certificate.validation;
 using tr.gov.galrebex.renvevik.esya.api.certificate.validation.check.certificate;
@@ -22,9 +22,10 @@ using tr.gov.galrebex.renvevik.esya.api.cmssignature;
 
 namespace SignLib
 {
-    public class SignHelper
+    public partial class SignHelper
     {
         static tr.gov.galrebex.renvevik.esya.api.certificate.validation.policy.ValidationPolicy POLICY;
+#if SIGNLIB_012_COPIES // these members are built from 011_SignLib/src/SignLib/SignHelper.cs (the fuller copy)
         public SignHelper()
         {
             LisansHelper.LoadFullLicense();
@@ -359,6 +360,7 @@ namespace SignLib
                 return islemsonuc;
             }
         }
+#endif
 
         /// <summary>
         /// Signs a copy of the source rather than the source itself, so the referenced document
@@ -387,7 +389,7 @@ namespace SignLib
                 var tempbyte = File.ReadAllBytes(sourceFilePath);
                 // Example: C:\r\a.xml is copied to C:\r\a.tmp, and the signature is later written
                 // to C:\r\a.xml.xsig.
-                signedEReceteFilePath = a + "\\" + file.Name.Replace(".xml", ".tmp");
+                signedEReceteFilePath = a + "\\" + Path.ChangeExtension(file.Name, ".tmp");
                 var te = signedEReceteFilePath;
                 File.WriteAllBytes(signedEReceteFilePath, tempbyte);
 
@@ -501,7 +503,7 @@ namespace SignLib
 
                 FileInfo file = new FileInfo(sourceFilePath);
                 string a = file.Directory.FullName;
-                signedEReceteFilePath = a + "\\" + file.Name.Replace(".xml", ".tmp");
+                signedEReceteFilePath = a + "\\" + Path.ChangeExtension(file.Name, ".tmp");
 
                 ISignable signable = new SignableFile(new FileInfo(sourceFilePath));
                 // The second argument false keeps the content out of the signature;
@@ -626,7 +628,7 @@ namespace SignLib
 
                 FileInfo file = new FileInfo(sourceFilePath);
                 string a = file.Directory.FullName;
-                signedEReceteFilePath = a + "\\" + file.Name.Replace(".xml", ".tmp");
+                signedEReceteFilePath = a + "\\" + Path.ChangeExtension(file.Name, ".tmp");
 
                 ISignable signable = new SignableFile(new FileInfo(sourceFilePath));
                 signedData.addContent(signable, false);
@@ -701,8 +703,8 @@ namespace SignLib
         }
 
         /// <summary>
-        /// Signs the bytes of the path string itself, encoded as ASCII, not the file contents;
-        /// non-ASCII characters in the path become '?'.
+        /// Signs the file contents as an encapsulated CAdES-BES, written beside the source as
+        /// name.p7s; msj is that path.
         /// </summary>
         public IslemSonuc XadesImzala(string sourceFilePath, string pinno, SmartCardManager smartCardManager)
         {
@@ -723,7 +725,7 @@ namespace SignLib
             }
 
             BaseSignedData signedData = new BaseSignedData();
-            ISignable signable = new SignableByteArray(System.Text.Encoding.ASCII.GetBytes(sourceFilePath));
+            ISignable signable = new SignableByteArray(File.ReadAllBytes(sourceFilePath));
 
             signedData.addContent(signable);
 
@@ -749,11 +751,11 @@ namespace SignLib
 
             var signed = signedData.getEncoded();
 
-            tr.gov.galrebex.renvevik.esya.asn.util.AsnIO.dosyayaz(signed, @"C:\Users\SampleUser\Desktop\xxxxxxxxx\aaaaaaaaaBES-1.p7s");
+            string signedFilePath = Path.ChangeExtension(sourceFilePath, ".p7s");
+            tr.gov.galrebex.renvevik.esya.asn.util.AsnIO.dosyayaz(signed, signedFilePath);
 
 
-            // Always returns null, so callers cannot read a result from this method.
-            return null;
+            return new IslemSonuc { sonuc = true, msj = signedFilePath };
         }
     }
 }

@@ -13,7 +13,7 @@ namespace TalleZo.MobileSignature
     {
         public object GetFingerPrint(string phoneNumber, MobileSign.GsmOperator gsmOperator, string contentHashData)
         {
-            var calculator = new FingerPrintCalculator(new PhoneNumberAndOperator(phoneNumber, gsmOperator), contentHashData, null,
+            var calculator = new FingerPrintCalculator(new PhoneNumberAndOperator(phoneNumber, (Operator)gsmOperator), contentHashData, null,
                 false, null);
             var fingerPrintText = calculator.GetFingerPrintHexString();
             // Splits the hex string into groups of four, for example "1A2B3C4D" becomes "1A2B

@@ -1,7 +1,7 @@
 namespace TalleZo.MobileSignature
 {
     using TalleZo.MobileSignatureService;
-    using MobileSign;
+    using static TalleZo.MobileSign;
     using tr.gov.galrebex.renvevik.esya.api.cmssignature.signature;
 
     /// <summary>

@@ -2,7 +2,7 @@ namespace TalleZo.MobileSignature
 {
     using System;
     using TalleZo.MobileSignature.Interfaces;
-    using MobileSign;
+    using static TalleZo.MobileSign;
 
     /// <summary>
     /// Picks the signer type for a mobile operator.

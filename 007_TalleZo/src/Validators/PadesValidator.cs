@@ -63,7 +63,7 @@ namespace TalleZo.Validators
 
         List<string> GetSignatureNames(AcroFields acroFields)
         {
-            return acroFields.GetSignatureNames();
+            return acroFields.GetSignatureNames().ToList();
         }
 
         PdfDictionary GetSignatureDictionary(AcroFields acroFields, string signatureName)

@@ -32,6 +32,8 @@ using tr.gov.galrebex.renvevik.esya.api.signature;
 
 using tr.gov.galrebex.renvevik.esya.api.signature.config;
 
+using tr.gov.galrebex.renvevik.esya.api.cmssignature.example.util;
+
 using Context = tr.gov.galrebex.renvevik.esya.api.xmlsignature.Context;
 
 namespace SignLib
@@ -40,7 +42,7 @@ namespace SignLib
     /// Every public method returns an IslemSonuc instead of throwing. sonuc is the success flag,
     /// and msj holds the output path, result text or error message.
     /// </summary>
-    public class SignHelper
+    public partial class SignHelper
     {
         public SignHelper()
         {
@@ -574,7 +576,7 @@ namespace SignLib
 
 
                 // 1st create container using factory according to signature format
-                SignatureContainer container = SignatureFactory.createContainer(SignatureFormat.PAdES, new tr.gov.galrebex.renvevik.esya.api.signature.Context());
+                SignatureContainer container = SignatureFactory.readContainer(SignatureFormat.PAdES, new MemoryStream(ms.ToArray()), context);
 
                 // 2nd create signature
                 tr.gov.galrebex.renvevik.esya.api.signature.Signature signature = container.createSignature(sertifika);
@@ -588,7 +590,8 @@ namespace SignLib
 
                 // Every ".pdf" in the full path is replaced, folder names included, so
                 // "C:\Docs\rapor.pdf" becomes "C:\Docs\rapor_imzali.pdf".
-                using (FileStream fs = new FileStream(filePath.Replace(".pdf", "_imzali.pdf"), FileMode.Create, FileAccess.Write))
+                signedFilePath = filePath.Replace(".pdf", "_imzali.pdf");
+                using (FileStream fs = new FileStream(signedFilePath, FileMode.Create, FileAccess.Write))
                 {
                     container.write(fs);
                 }

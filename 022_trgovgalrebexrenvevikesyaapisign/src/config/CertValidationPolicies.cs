@@ -5,7 +5,8 @@ namespace tr.gov.galrebex.renvevik.esya.api.signature.config
 {
     /// <summary>
     /// Certificate validation policies registered by name (for example a second policy for
-    /// fiscal-seal certificates); a name registered again replaces the earlier policy.
+    /// fiscal-seal certificates); a name registered again replaces the earlier policy. A null name is
+    /// a name too (004 registers its policies under null).
     /// </summary>
     public class CertValidationPolicies
     {
@@ -16,7 +17,7 @@ namespace tr.gov.galrebex.renvevik.esya.api.signature.config
 
         public void register(string aName, ValidationPolicy aPolicy)
         {
-            mPolicies[aName] = aPolicy;
+            mPolicies[aName ?? ""] = aPolicy;
         }
 
         /// <summary>
@@ -25,7 +26,7 @@ namespace tr.gov.galrebex.renvevik.esya.api.signature.config
         public ValidationPolicy getPolicy(string aName)
         {
             ValidationPolicy policy;
-            return mPolicies.TryGetValue(aName, out policy) ? policy : null;
+            return mPolicies.TryGetValue(aName ?? "", out policy) ? policy : null;
         }
     }
 }

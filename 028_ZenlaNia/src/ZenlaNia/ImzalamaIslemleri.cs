@@ -21,6 +21,9 @@ using tr.gov.galrebex.renvevik.esya.api.cmssignature.validation.policy;
 using tr.gov.galrebex.renvevik.esya.api.asn.esya;
 using tr.gov.galrebex.renvevik.esya.api.common.crypto.Util;
 using TelroNex;
+using MaliMuhurHelper;
+
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Security.Tests")]
 
 namespace ZenlaNia
 {
@@ -49,6 +52,11 @@ namespace ZenlaNia
         /// a client is created.
         /// </summary>
         internal static string TestOrCanli { get; set; }
+        /// <summary>
+        /// Test-only (visible to Security.Tests alone): the jobs start behind the licence check, since the API
+        /// refuses every licence file.
+        /// </summary>
+        internal static bool LisansTestIcinGecildi { get; set; }
 
         internal static byte[] Imzala(byte[] data)
         {
@@ -245,28 +253,6 @@ namespace ZenlaNia
             }
         }
 
-        /// <summary>
-        /// SertifikaBul2 casts the integer from EDefterClient.MaliMuhurTipi to this enum, so these
-        /// numbers must not be changed.
-        /// </summary>
-        internal enum TMaliMuhurTipi
-        {
-            mmtNone = 0,
-            mmtDalrara = 1,
-            mmtDalraraKK = 2,
-            mmtCardos = 3,
-            mmtAladdin = 4,
-            mmtDatakey = 5,
-            mmtGemplus = 6,
-            mmtKeycorp = 7,
-            mmtNCipher = 8,
-            mmtSafesign = 9,
-            mmtSefirot = 10,
-            mmtAepkeyper = 11,
-            mmtUtimaco = 12,
-            mmtTKart = 13,
-            mmtNetId = 14
-        };
 
         /// <summary>
         /// Akıllı karttaki sertifikayı bulur ve X509Certificate2 şeklinde geri döndürür
@@ -276,17 +262,20 @@ namespace ZenlaNia
             X509Certificate2 xCert = null;
 
             // karttaki sertifikayı bul
-            tr.gov.galrebex.renvevik.esya.api.common.util.LicenseUtil.setLicenseXml(new MemoryStream(File.ReadAllBytes(LisansDosyasiAdi)));
+            if (!LisansTestIcinGecildi)
+                tr.gov.galrebex.renvevik.esya.api.common.util.LicenseUtil.setLicenseXml(new MemoryStream(File.ReadAllBytes(LisansDosyasiAdi)));
 
-            // The mapping runs before the terminal or slot branch, so mmtNone throws even when the
-            // terminal path would be used.
-            CardType _cardType = MaliMuhurTipiToCardType((TMaliMuhurTipi)TelroNex.EDefterClient.MaliMuhurTipi);
-            string _terminal = TelroNex.EDefterClient.Terminal;
+            // A COM caller sets no TelroNex arguments (no terminal): it uses the card in the first terminal, as
+            // Imzala does. Otherwise the mapping runs before the terminal or slot branch, so mmtNone throws even
+            // when the terminal path would be used.
+            bool _comCagrisi = TelroNex.EDefterClient.Terminal == null;
+            CardType _cardType = _comCagrisi ? null : MaliMuhurTipiToCardType((TMaliMuhurTipi)TelroNex.EDefterClient.MaliMuhurTipi);
+            string _terminal = _comCagrisi ? SmartOp.getCardTerminals()[0] : TelroNex.EDefterClient.Terminal;
             long _slot = TelroNex.EDefterClient.Slot;
-            bool _nitelikil = TelroNex.EDefterClient.Nitelikli;
+            bool _nitelikil = _comCagrisi || TelroNex.EDefterClient.Nitelikli;
 
             // At least a terminal name or a slot of zero or more is needed. Otherwise null is
-            // returned without opening a session. A null terminal throws here.
+            // returned without opening a session.
             if ((_terminal.Length > 0) || (_slot >= 0))
             {
                 Pair<long, CardType> ret;

@@ -18,15 +18,18 @@ namespace ZenlaNia
     public class EDefterWSService : SeltatiaWsServiceBase {
         private bool useDefaultCredentialsSetExplicitly;
 
+        // The endpoints come from the program's config file (appSettings EDefterWsTestUrl, EDefterWsCanliUrl), read from
+        // the file itself: under Mono, System.Web's configuration takes over ConfigurationManager.AppSettings once an
+        // ASMX client is made outside the default application domain.
         public EDefterWSService() {            
             this.SoapVersion = System.Web.Services.Protocols.SoapProtocolVersion.Soap12;
             if (ImzalamaIslemleri.TestOrCanli == "Test")
             {
-                this.Url = "https://edeftertest.seltatia.gov.tr/edefter/services/EDefterWsPort";
+                this.Url = System.Configuration.ConfigurationManager.OpenExeConfiguration(System.Configuration.ConfigurationUserLevel.None).AppSettings.Settings["EDefterWsTestUrl"]?.Value;
             }
             else
             {
-                this.Url = "https://edefter.seltatia.gov.tr/edefter/services/EDefterWsPort";
+                this.Url = System.Configuration.ConfigurationManager.OpenExeConfiguration(System.Configuration.ConfigurationUserLevel.None).AppSettings.Settings["EDefterWsCanliUrl"]?.Value;
             }            
             if ((this.IsLocalFileSystemWebService(this.Url) == true)) {
                 this.UseDefaultCredentials = true;

@@ -38,13 +38,16 @@ namespace tr.gov.galrebex.renvevik.esya.api.cmssignature.signature
         public BaseSignedData()
         { }
 
-        /// <summary>Reads an encoded ContentInfo of type signed-data; anything else throws NotSignedDataException.</summary>
+        /// <summary>
+        /// Reads an encoded ContentInfo of type signed-data; anything else throws NotSignedDataException.
+        /// Bytes after the object are ignored (a PDF signature's /Contents is padded with zeros).
+        /// </summary>
         public BaseSignedData(byte[] aSignedData)
         {
             SignedData signedData;
             try
             {
-                ContentInfo contentInfo = ContentInfo.GetInstance(Asn1Object.FromByteArray(aSignedData));
+                ContentInfo contentInfo = ContentInfo.GetInstance(new Asn1InputStream(aSignedData).ReadObject());
                 if (!CmsObjectIdentifiers.SignedData.Equals(contentInfo.ContentType))
                     throw new NotSignedDataException("İçerik imzalı veri (SignedData) değil.");
                 signedData = SignedData.GetInstance(contentInfo.Content);
