@@ -271,6 +271,8 @@ namespace imza
                                 catch (Exception we)
                                 {
                                     log.write("Hata: " + we.Message, true, islem, RecordCode, isgUrl);
+                                    sonuc = false;
+                                    return sonuc;
                                 }
                             }
                         }
@@ -355,6 +357,13 @@ namespace imza
                         log.write("imzalama işlemi başlatılıyor.", false, "", "", "");
 
                         imzalidosya = islemler.CadesImzala(dosya, pin, islem, RecordCode, zamanDamgasi, isgUrl);
+                    }
+                    else if (islemKodu % 100 == 2)
+                    {
+                        // 302…802 query IBYS for the number given in the document; nothing is signed.
+                        Gonder(islemKodu, null, dosya, apiUrl != "" ? apiUrl : apiadres);
+                        sonuc = true;
+                        return sonuc;
                     }
 
                     // A null result means signing failed; no delivery is attempted.
@@ -558,7 +567,7 @@ namespace imza
             {
                 dosyaUrl = dosyaStr;
 
-                if (isgUrl == "")
+                if (isgUrl == "" && pos > -1)
                     isgUrl = dosyaStr.Substring(0, pos);
 
             }

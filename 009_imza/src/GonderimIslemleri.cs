@@ -1,3 +1,5 @@
+using System;
+using System.Text;
 using Org.BouncyCastle.Asn1.Pkcs;
 using tr.gov.galrebex.renvevik.esya.api.cmssignature;
 using tr.gov.galrebex.renvevik.esya.api.common.util;
@@ -69,18 +71,33 @@ namespace imza
         {
             ibysIslemleri ibysIslemleri = new ibysIslemleri();
 
-            // Only 301/401 and 302/402 are handled here; any other code returns the shared result
-            // unchanged.
+            // Training (3xx/4xx) and examination (5xx/6xx) reports: x01 sends the document with its
+            // signature, x02 queries the number given in the document; other codes are out of range.
             switch (islemkodu)
             {
                 case "301":
                 case "401":
-                    sonuc = ibysIslemleri.EgitimGonder(apiUrl, tckimlikno, "","");
+                    sonuc = ibysIslemleri.EgitimGonder(apiUrl, tckimlikno, Convert.ToBase64String(imzasizdosya), Encoding.UTF8.GetString(imzaliDosya));
                     break;
 
                 case "302":
                 case "402":
-                    sonuc = ibysIslemleri.EgitimSorgula(apiUrl, tckimlikno, paramstr);
+                    sonuc = ibysIslemleri.EgitimSorgula(apiUrl, tckimlikno, Encoding.UTF8.GetString(imzasizdosya));
+                    break;
+
+                case "501":
+                case "601":
+                    sonuc = ibysIslemleri.MuayeneGonder(apiUrl, tckimlikno, Convert.ToBase64String(imzasizdosya), Encoding.UTF8.GetString(imzaliDosya));
+                    break;
+
+                case "502":
+                case "602":
+                    sonuc = ibysIslemleri.MuayeneSorgula(apiUrl, tckimlikno, Encoding.UTF8.GetString(imzasizdosya));
+                    break;
+
+                default:
+                    sonuc.sonucKodu = "-1";
+                    sonuc.sonucMesaji = "işlem kodu parametresi değer aralıkları dışında:" + islemkodu;
                     break;
             }
 

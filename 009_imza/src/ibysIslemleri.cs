@@ -119,8 +119,20 @@ namespace imza
         }
 
         /// <summary>
-        /// Each of the following methods posts an empty body to a fixed endpoint name appended to
-        /// apiUrl.
+        /// The API's answer as the result to report: "0" when a reply was read, else "-1"; the reply
+        /// itself in uyariMesaji.
+        /// </summary>
+        private Log.Sonuc SonucAl()
+        {
+            sonuc.sonucKodu = apiresult.state ? "0" : "-1";
+            sonuc.sonucMesaji = apiresult.message;
+            sonuc.uyariMesaji = apiresult.data;
+            return sonuc;
+        }
+
+        /// <summary>
+        /// Each of the following methods posts to a fixed endpoint name appended to apiUrl: the
+        /// workplace calls an empty body, the training and examination calls their data as JSON.
         /// </summary>
         public Log.Sonuc isyeriBildir(string apiUrl, string kullanici, string veriseti)
         {
@@ -138,26 +150,26 @@ namespace imza
 
         public Log.Sonuc EgitimGonder(string apiUrl, string kullanici, string veriseti, string imazaliveriseti)
         {
-            apiresult = ApiGonderim(apiUrl + "/EgitimBilgisiBildirXml","");
-            return sonuc;
+            apiresult = ApiGonderim(apiUrl + "/EgitimBilgisiBildirXml", Newtonsoft.Json.JsonConvert.SerializeObject(new { kullanici, veriseti, imzaliveriseti = imazaliveriseti }));
+            return SonucAl();
         }
 
         public Log.Sonuc EgitimSorgula(string apiUrl, string kullanici, string sorguno)
         {
-            apiresult = ApiGonderim(apiUrl + "/CalletorEgitimSorgula","");
-            return sonuc;
+            apiresult = ApiGonderim(apiUrl + "/CalletorEgitimSorgula", Newtonsoft.Json.JsonConvert.SerializeObject(new { kullanici, sorguno }));
+            return SonucAl();
         }
 
         public Log.Sonuc MuayeneGonder(string apiUrl, string kullanici, string veriseti, string imazaliveriseti)
         {
-            apiresult = ApiGonderim(apiUrl + "/MuayeneBildirXml", "");
-            return sonuc;
+            apiresult = ApiGonderim(apiUrl + "/MuayeneBildirXml", Newtonsoft.Json.JsonConvert.SerializeObject(new { kullanici, veriseti, imzaliveriseti = imazaliveriseti }));
+            return SonucAl();
         }
 
         public Log.Sonuc MuayeneSorgula(string apiUrl, string kullanici, String sorguno)
         {
-            apiresult = ApiGonderim(apiUrl + "/CalletorMuayeneSorgula","");
-            return sonuc;
+            apiresult = ApiGonderim(apiUrl + "/CalletorMuayeneSorgula", Newtonsoft.Json.JsonConvert.SerializeObject(new { kullanici, sorguno }));
+            return SonucAl();
         }
     }
 }

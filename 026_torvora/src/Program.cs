@@ -35,7 +35,7 @@ namespace torvora
                 Console.Title = "torvora-eimzaUygulamsı";
                 var ConsoleWindowHandle = FindWindow(null, "torvora-eimzaUygulamsı");
                 ShowWindow(ConsoleWindowHandle, 0);
-            }catch(Win32Exception){
+            }catch(Exception){ // also the EntryPointNotFoundException of a system without user32 (Mono on Linux)
 
             }
 
@@ -132,7 +132,7 @@ namespace torvora
             try
             {
                 Assembly imzaAssembly = Assembly.LoadFile(appPath + "\\imza.dll");
-                Type imzaType = imzaAssembly.GetType("imza.eimza");
+                Type imzaType = imzaAssembly.GetType("imza.ESigner");
                 dynamic imzaClass = Activator.CreateInstance(imzaType);
                 dynamic ret = imzaClass.imzalaGonder(args[0],parametreGoster,webisgUrl,apiUrl,ibysGonderimYap,usetoken,inputPath);
                 if (ret)
