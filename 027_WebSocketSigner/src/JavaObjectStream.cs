@@ -413,7 +413,7 @@ namespace WebSocketSigner
         /// type1 : tr.com.cs.eyeks.security.esign.ObjectHolder 
         /// type2 : tr.com.cs.basvuru.esign.ObjectHolder 
         /// </summary>
-        public void WriteObject(string str, int holderType)
+        public void WriteObject(string str, int holderType = 2)
         {
             // new object
             response.Write(new byte[] { TC_OBJECT }, 0, 1);

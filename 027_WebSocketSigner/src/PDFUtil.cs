@@ -31,7 +31,7 @@ namespace WebSocketSigner
         /// Light grey (RGB 204,204,204) background for section header cells. The e-invoice form
         /// leaves its header cells at the default instead.
         /// </summary>
-        static iTextSharp.text.Color cellHeadarBackgroundColor = new iTextSharp.text.Color(204, 204, 204);
+        static iTextSharp.text.BaseColor cellHeadarBackgroundColor = new iTextSharp.text.BaseColor(204, 204, 204);
         /// <summary>
         /// Elektronik Fatura Başvuru İşlemleri için Pdf 
         /// Hazırlar.

@@ -55,6 +55,8 @@ namespace WebSocketSigner
         public void StartServer(int port, string profile)
         {
             SignerUtils.ControlAndSaveDefaultCertStore(WebSocketLogger.GetLogger());
+            if (profile.Equals("prod")) // dev serves ws:// and needs no certificate
+            {
             X509Store store = new X509Store(StoreName.Root, StoreLocation.LocalMachine);//Computer certificates
             store.Open(OpenFlags.ReadOnly);
             X509Certificate2 cert = GetCertificate();
@@ -62,6 +64,7 @@ namespace WebSocketSigner
                 AddCertificateToStore(cert, store);
             else
                 _logger.Information(GetType(), "Sertifika zaten yüklenmiş durumda");
+            }
 
             _serverThread = new Thread(new ParameterizedThreadStart(StartServerThread));
             _serverThread.Start(new List<object> { port, profile });
@@ -96,7 +99,7 @@ namespace WebSocketSigner
                         server.Listen(port, cert);
                         ProcessIcon.ShowToolTip("BRIREDOR E-İmza Uygulaması (Web Socket) başlatıldı", ToolTipIcon.Info);
                         _stop = false;
-                        Process.Start("https://localhost:" + port);
+                        Process.Start("explorer", "https://localhost:" + port);
                         while (!_stop)
                             Thread.Sleep(1000);
                     }
@@ -104,7 +107,7 @@ namespace WebSocketSigner
                     {
                         server.Listen(port);
                         ProcessIcon.ShowToolTip("BRIREDOR E-İmza Uygulaması (Web Socket) başlatıldı", ToolTipIcon.Info);
-                        Process.Start("http://localhost:" + port);
+                        Process.Start("explorer", "http://localhost:" + port);
                         while (!_stop)
                             Thread.Sleep(1000);
                     }

@@ -21,7 +21,7 @@ namespace WebSocketSigner
     public class SignerUtils
     {
 
-        private static readonly string CERTIFICATE_STORE_URL = "http://depo.kamusm.gov.tr/depo/SertifikaDeposu.svt";
+        private static readonly string CERTIFICATE_STORE_URL = System.Configuration.ConfigurationManager.AppSettings["CertificateStoreUrl"]; // http://depo.kamusm.gov.tr/depo/SertifikaDeposu.svt
         private static readonly string CERTIFICATE_STORE_FILE_NAME = "SertifikaDeposu.svt";
         private static readonly string CERTIFICATE_STORE_FOLDER =
                         Environment.GetFolderPath(Environment.SpecialFolder.UserProfile) + "\\.sertifikadeposu";

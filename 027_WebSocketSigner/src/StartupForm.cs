@@ -31,7 +31,7 @@ namespace WebSocketSigner
                 etaxProg = Directory.GetParent(etaxProg).ToString() + "\\SELTATIAWebSocketSigner";
             }
             string logFolder = etaxProg + "\\logs";
-            Process.Start("explorer", logFolder);
+            Process.Start("explorer", "\"" + logFolder + "\""); // quoted: the path is one argument (Mono's argument parsing drops unquoted backslashes)
         }
 
         private void btnExit_Click(object sender, EventArgs e)
@@ -53,7 +53,7 @@ namespace WebSocketSigner
         private void panel1_DoubleClick(object sender, EventArgs e)
         {
             // Opens the local endpoint on the port passed to the constructor.
-            Process.Start("https://localhost:" + this._port);
+            Process.Start("explorer", "https://localhost:" + this._port);
         }
     }
 }

@@ -156,7 +156,7 @@ namespace WebSocketSigner
             }
         }
 
-        static string VERSION_FILE_URL = "https://signer-updates.example/EFaturaWebSocketWin/versiyon.txt";
+        static string VERSION_FILE_URL = System.Configuration.ConfigurationManager.AppSettings["VersionFileUrl"]; // https://signer-updates.example/EFaturaWebSocketWin/versiyon.txt
         public static string VersionControl(ILog logger)
         {
             Stream stream = null;

@@ -134,6 +134,7 @@ namespace WebSocketSigner
                 JavaObjectStream inStream = new JavaObjectStream(conn.Request.GetResponse().GetResponseStream(), true);
 
                 Object[] readObjects = inStream.Read();
+                inStream.Close(); // lets the connection go back to the pool (the next request to the portal waits for it)
 
                 String control = (String)readObjects[0];
                 if (control == null || control.Equals("HATA"))
@@ -204,6 +205,7 @@ namespace WebSocketSigner
                 outStream.Flush();
                 JavaObjectStream inStream = new JavaObjectStream(conn.Request.GetResponse().GetResponseStream(), true);
                 Object[] readObjects = inStream.Read();
+                inStream.Close(); // lets the connection go back to the pool (the next request to the portal waits for it)
                 if (readObjects[0].Equals("HATA"))
                 {
                     return (String)readObjects[1];
@@ -331,6 +333,7 @@ namespace WebSocketSigner
                     outStream.Flush();
                     JavaObjectStream inStream = new JavaObjectStream(conn.Request.GetResponse().GetResponseStream(), true);
                     Object[] readObjects = inStream.Read();
+                    inStream.Close(); // lets the connection go back to the pool (the next request to the portal waits for it)
                     String hataString = (String)readObjects[0];
 
                     if (!"1".Equals(hataString))
@@ -417,6 +420,7 @@ namespace WebSocketSigner
                     outStream.Flush();
                     JavaObjectStream inStream = new JavaObjectStream(conn.Request.GetResponse().GetResponseStream(), true);
                     Object[] readObjects = inStream.Read();
+                    inStream.Close(); // lets the connection go back to the pool (the next request to the portal waits for it)
 
                     if (readObjects[0].Equals("1")) //Doğrulanan record düzeyinde izlemek için loguna yazıldı.  
                         WebSocketLogger.GetLogger().Info(xmlData[2] + " Doğrulandı");
@@ -496,6 +500,7 @@ namespace WebSocketSigner
 
                     JavaObjectStream inStream = new JavaObjectStream(conn.Request.GetResponse().GetResponseStream(), true);
                     Object[] readObjects = inStream.Read();
+                    inStream.Close(); // lets the connection go back to the pool (the next request to the portal waits for it)
 
                     if (readObjects[0].Equals("1")) //Doğrulanan record düzeyinde izlemek için loguna yazıldı.  
                         WebSocketLogger.GetLogger().Info(xmlFields[2] + " İmzalandı ve kaydedildi.");
@@ -551,6 +556,7 @@ namespace WebSocketSigner
                     outStream.Flush();
                     JavaObjectStream inStream = new JavaObjectStream(conn.Request.GetResponse().GetResponseStream(), true);
                     Object[] readObjects = inStream.Read();
+                    inStream.Close(); // lets the connection go back to the pool (the next request to the portal waits for it)
                     String hataString = (String)readObjects[0];
 
                     if (!"1".Equals(hataString))

@@ -32,7 +32,7 @@ namespace WebSocketSigner.Basvuru
                 }
                 else
                 {
-                    eFaturaBasvuru.BasvuruTipi = (int)jo["B_TIP"];
+                    eFaturaBasvuru.BasvuruTipi = Convert.ToInt32(jo["B_TIP"]);
                 }
                 
                 eFaturaBasvuru.MaliMuhurIstedi = 0;
