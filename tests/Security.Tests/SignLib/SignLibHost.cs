@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.IO;
 using System.Reflection;
 using System.Reflection.Emit;
@@ -94,14 +93,7 @@ namespace Security.Tests.SignLib
         public static void ReleaseCards()
         {
             typeof(SmartCardManager).GetField("mSCManager", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-            Type moduleType = typeof(CardType).Assembly.GetType("tr.gov.galrebex.renvevik.esya.api.smartcard.pkcs11.Pkcs11Module");
-            IDictionary modules = (IDictionary)moduleType.GetField("sModules", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-            lock (modules)
-            {
-                foreach (object module in modules.Values)
-                    ((IDisposable)moduleType.GetField("mLibrary", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(module)).Dispose();
-                modules.Clear();
-            }
+            SoftHsmToken.ReleaseModules();
         }
 
         public void Dispose()

@@ -109,6 +109,22 @@ namespace Security.Tests.SmartCard
             }
         }
 
+        /// <summary>
+        /// Finalises every PKCS#11 module the API has loaded, as a program's exit would, so the next test's token is
+        /// seen: a card manager dropped with its session still open keeps the module loaded with the old token.
+        /// </summary>
+        public static void ReleaseModules()
+        {
+            Type moduleType = typeof(tr.gov.galrebex.renvevik.esya.api.smartcard.pkcs11.CardType).Assembly.GetType("tr.gov.galrebex.renvevik.esya.api.smartcard.pkcs11.Pkcs11Module");
+            System.Collections.IDictionary modules = (System.Collections.IDictionary)moduleType.GetField("sModules", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+            lock (modules)
+            {
+                foreach (object module in modules.Values)
+                    ((IDisposable)moduleType.GetField("mLibrary", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(module)).Dispose();
+                modules.Clear();
+            }
+        }
+
         public void Dispose()
         {
             Directory.Delete(Folder, true);

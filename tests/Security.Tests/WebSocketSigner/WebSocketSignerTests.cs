@@ -141,14 +141,7 @@ namespace Security.Tests.WebSocketSigner
             Card.Dispose();
             // Each card dialog rescans (InitTerminals), which drops the card manager with its session still open: the
             // module stays loaded with this token, so it is finalised for the next test's token, as the program's exit would.
-            Type module = typeof(tr.gov.galrebex.renvevik.esya.api.smartcard.pkcs11.CardType).Assembly.GetType("tr.gov.galrebex.renvevik.esya.api.smartcard.pkcs11.Pkcs11Module");
-            System.Collections.IDictionary modules = (System.Collections.IDictionary)module.GetField("sModules", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
-            lock (modules)
-            {
-                foreach (object loaded in modules.Values)
-                    ((IDisposable)module.GetField("mLibrary", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(loaded)).Dispose();
-                modules.Clear();
-            }
+            SoftHsmToken.ReleaseModules();
             Directory.Delete(Folder, true);
         }
     }
