@@ -3,6 +3,7 @@ using System.IO;
 using System.Security.Cryptography;
 using System.Text;
 using Org.BouncyCastle.Asn1.X509;
+using Security.Tests.SmartCard;
 using tr.gov.galrebex.renvevik.esya.api.asn.x509;
 using tr.gov.galrebex.renvevik.esya.api.common.crypto;
 using tr.gov.galrebex.renvevik.esya.api.common.license;
@@ -119,14 +120,19 @@ namespace Security.Tests.ApiBase
         }
     }
 
+    // In the serial collection: the licensed state is process-wide and other tests set it.
+    [Collection(SoftHsmToken.Collection)]
     public class LicenseUtilTests
     {
         [Fact]
-        public void SetLicenseXmlRefusesTheLicence()
+        public void SetLicenseXmlRefusesTheLicenceUnlessATestLicensedTheApi()
         {
             var licence = new MemoryStream(Encoding.UTF8.GetBytes("<lisans><musteri>Test</musteri></lisans>"));
 
+            LicenseUtil.setLicensedForTests(false);
             Assert.Throws<LicenseException>(() => LicenseUtil.setLicenseXml(licence));
+            LicenseUtil.setLicensedForTests(true);
+            LicenseUtil.setLicenseXml(licence);
         }
     }
 }

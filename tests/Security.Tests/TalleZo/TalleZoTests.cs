@@ -57,14 +57,13 @@ namespace Security.Tests.TalleZo
             }
         }
 
-        // In the test domain: licence for the tests, the files SetRequirements writes (it stops at the API licence,
-        // which is refused here), the test certificate as trusted root, and the card's terminal and certificate.
+        // In the test domain: licence for the tests, the files SetRequirements writes, the test certificate as
+        // trusted root, and the card's terminal and certificate.
         private static Tuple<Terminal, Certificate, X509Certificate> Prepare()
         {
             Licence.SetLicensedForTests(true);
             LicenseUtil.setLicensedForTests(true);
-            Exception refused = Record.Exception(() => RequiremenetsHandler.SetRequirements(true));
-            Assert.Contains("LicenseException", refused.Message);
+            RequiremenetsHandler.SetRequirements(true);
             X509Certificate cert = new X509CertificateParser().ReadCertificate((byte[])TalleZoDomain.Args[0]);
             File.WriteAllBytes(Path.Combine(new TrustedCertificadesFiles().FolderPath, "test-root.crt"), cert.GetEncoded());
             foreach (Terminal terminal in EasySigner.GetTerminals())
@@ -338,14 +337,6 @@ namespace Security.Tests.TalleZo
             Assert.Throws<LicenceException>(() => new ESigner(Content.ContentFromByteArray(Data), null, DigestAlgorithms.SHA256));
             Assert.Throws<LicenceException>(() => Licence.SetLicence("bm90IGEgbGljZW5jZSBrZXk="));
             Assert.Throws<LicenceException>(() => Licence.SetLicence("not a licence key"));
-            var card = Prepare();
-            // The API licence written out by SetRequirements is refused, so the container upgrades and mobile
-            // signing (which load it first) stop there.
-            Exception upgrade = Record.Exception(() => ESigner.Upgrade(new MemoryStream(Data), SignatureFormats.CAdES, SignatureTypes.ES_T));
-            Assert.Contains("LicenseException", upgrade.Message);
-            Exception mobile = Record.Exception(() => new MobileSign().Sign(Data, "5551112233", MobileSign.GsmOperator.RENVEZO, "imza"));
-            Assert.Contains("LicenseException", mobile.Message);
-            Assert.True(File.Exists(new PolicyFile().FileFullName));
         }
     }
 }
