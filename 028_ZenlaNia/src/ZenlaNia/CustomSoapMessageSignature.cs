@@ -192,7 +192,7 @@ namespace ZenlaNia
             {
                 byte[] imza = ImzalamaIslemleri.Imzala(data);
                 // The card session is closed after each successful signature.
-                tr.gov.galrebex.renvevik.esya.api.cmssignature.example.util.SmartCardManager.getInstance().logout();
+                ImzalamaIslemleri.BulunanKart.logout();
                 return imza;
             }
             public override bool Verify(byte[] signature, Stream data)

@@ -57,15 +57,17 @@ namespace ZenlaNia
         /// refuses every licence file.
         /// </summary>
         internal static bool LisansTestIcinGecildi { get; set; }
+        /// <summary>
+        /// The card (its session left open) and the certificate that SertifikaBul2 found last: the WS-Security
+        /// header's certificate, which Imzala signs with.
+        /// </summary>
+        internal static IBaseSmartCard BulunanKart { get; set; }
+        internal static ECertificate BulunanSertifika { get; set; }
 
         internal static byte[] Imzala(byte[] data)
         {
-            // Always uses the first card terminal reported. If no terminal is present, indexing
-            // the result fails.
-            P11SmartCard smartCard = new P11SmartCard(SmartOp.getSlotAndCardType(SmartOp.getCardTerminals()[0]).getmObj2());
-
-            ECertificate _certificate = SmartCardManager.getInstance().getSignatureCertificate(false, false);
-            return SmartCardManager.getInstance().getSigner(ImzalamaIslemleri.SmartCardPin, _certificate).sign(data);
+            BulunanKart.login(ImzalamaIslemleri.SmartCardPin);
+            return BulunanKart.getSigner(BulunanSertifika, Algorithms.SIGNATURE_RSA_SHA256).sign(data);
         }
 
         /// <summary>
@@ -265,8 +267,8 @@ namespace ZenlaNia
             if (!LisansTestIcinGecildi)
                 tr.gov.galrebex.renvevik.esya.api.common.util.LicenseUtil.setLicenseXml(new MemoryStream(File.ReadAllBytes(LisansDosyasiAdi)));
 
-            // A COM caller sets no TelroNex arguments (no terminal): it uses the card in the first terminal, as
-            // Imzala does. Otherwise the mapping runs before the terminal or slot branch, so mmtNone throws even
+            // A COM caller sets no TelroNex arguments (no terminal): it uses the card in the first terminal.
+            // Otherwise the mapping runs before the terminal or slot branch, so mmtNone throws even
             // when the terminal path would be used.
             bool _comCagrisi = TelroNex.EDefterClient.Terminal == null;
             CardType _cardType = _comCagrisi ? null : MaliMuhurTipiToCardType((TMaliMuhurTipi)TelroNex.EDefterClient.MaliMuhurTipi);
@@ -320,7 +322,9 @@ namespace ZenlaNia
                     ECertificate _cert = new ECertificate(sertifikaByte);
 
                     xCert = _cert.asX509Certificate2();
+                    BulunanSertifika = _cert;
                 }               
+                BulunanKart = smartCard;
             }                       
 
             return xCert;

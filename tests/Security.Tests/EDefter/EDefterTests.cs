@@ -30,8 +30,7 @@ namespace Security.Tests.EDefter
         {
             mFolder = ProgramRunner.NewTempDir();
             mToken = new SoftHsmToken("Mali Muhur", "1234");
-            mToken.AddKeyAndCertificate(SoftHsmToken.NewRsaKeyPair(), "CN=Test Firma Mali Muhur", KeyUsage.DigitalSignature | KeyUsage.NonRepudiation,
-                g => g.AddExtension(X509Extensions.CertificatePolicies, false, new CertificatePolicies(new PolicyInformation(new Org.BouncyCastle.Asn1.DerObjectIdentifier(FiscalSealPolicy)))));
+            AddSeal(mToken, "CN=Test Firma Mali Muhur");
             TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;
@@ -56,6 +55,12 @@ namespace Security.Tests.EDefter
             Directory.Delete(mFolder, true);
         }
 
+        private static void AddSeal(SoftHsmToken aToken, string aSubject)
+        {
+            aToken.AddKeyAndCertificate(SoftHsmToken.NewRsaKeyPair(), aSubject, KeyUsage.DigitalSignature | KeyUsage.NonRepudiation,
+                g => g.AddExtension(X509Extensions.CertificatePolicies, false, new CertificatePolicies(new PolicyInformation(new Org.BouncyCastle.Asn1.DerObjectIdentifier(FiscalSealPolicy)))));
+        }
+
         /// <summary>Runs a job in a domain of its own with the program's config; returns the runner's answer.</summary>
         private string InDomain(bool aBehindLicence, Func<JobRunner, string> aJob)
         {
@@ -73,10 +78,10 @@ namespace Security.Tests.EDefter
             }
         }
 
-        /// <summary>TelroNex's 11 arguments for a job on the token (qualified: the terminal; else card type and slot).</summary>
-        private string[] Args(JobRunner aRunner, string aJob, string aResultFile, string aFileOrId, bool aQualified)
+        /// <summary>TelroNex's 11 arguments for a job on the token, or on the token of that label (qualified: the terminal; else card type and slot).</summary>
+        private string[] Args(JobRunner aRunner, string aJob, string aResultFile, string aFileOrId, bool aQualified, string aLabel = null)
         {
-            string[] terminal = aRunner.Terminal(mToken.Label);
+            string[] terminal = aRunner.Terminal(aLabel ?? mToken.Label);
             return new[] { aJob, mToken.Pin, "Test", aResultFile, aFileOrId, mFolder, Path.Combine(mFolder, "lisans.xml"), "1", terminal[0], terminal[1], aQualified ? "1" : "0" };
         }
 
@@ -133,6 +138,18 @@ namespace Security.Tests.EDefter
             Assert.Equal("1", Line(result, "Sonuc"));
             string id = Line(result, "Açıklama");
             Assert.Equal(File.ReadAllBytes(Path.Combine(mFolder, "defter.zip")), File.ReadAllBytes(Path.Combine(mFolder, "server", id, "defter.zip")));
+        }
+
+        [Fact]
+        public void BeratGonderSignsWithTheSealOfTheSecondTerminalThatTheArgumentsName()
+        {
+            // A second token with a seal of its own; SoftHSM orders the two terminals.
+            SoftHsmToken other = new SoftHsmToken("Diger Mali Muhur", mToken.Pin, mToken);
+            AddSeal(other, "CN=Diger Firma Mali Muhur");
+            string result = Path.Combine(mFolder, "sonuc.txt");
+            string zip = NewPackage();
+            InDomain(true, r => r.Run(Args(r, "BeratGonder", result, zip, true, r.Terminals()[1].StartsWith(other.Label + " (") ? other.Label : mToken.Label)));
+            Assert.Equal("1", Line(result, "Sonuc"));
         }
 
         [Fact]
@@ -197,6 +214,11 @@ namespace Security.Tests.EDefter
             // Card types read the config now: in a second domain, Mono's System.Web takes over
             // ConfigurationManager.AppSettings once an ASMX client is made (a program's own domain is not affected).
             CardType.getCardTypes();
+        }
+
+        public string[] Terminals()
+        {
+            return SmartOp.getCardTerminals();
         }
 
         public string[] Terminal(string aLabel)

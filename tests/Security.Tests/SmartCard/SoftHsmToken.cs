@@ -36,9 +36,10 @@ namespace Security.Tests.SmartCard
         public string Label { get; }
         public string Pin { get; }
 
-        public SoftHsmToken(string aLabel, string aPin)
+        /// <summary>A token of its own folder, or one more token in aBeside's folder (so the module shows both; aBeside's Dispose deletes it).</summary>
+        public SoftHsmToken(string aLabel, string aPin, SoftHsmToken aBeside = null)
         {
-            Folder = Path.Combine(Path.GetTempPath(), "softhsm-" + Guid.NewGuid().ToString("N"));
+            Folder = aBeside?.Folder ?? Path.Combine(Path.GetTempPath(), "softhsm-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Path.Combine(Folder, "tokens"));
             mConfig = Path.Combine(Folder, "softhsm2.conf");
             File.WriteAllText(mConfig, "directories.tokendir = " + Path.Combine(Folder, "tokens") + "\nobjectstore.backend = file\nlog.level = ERROR\n");
