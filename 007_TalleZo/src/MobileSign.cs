@@ -33,15 +33,12 @@ namespace TalleZo
                 }
                 catch (Exception ex)
                 {
-                    // IndexOf greater than zero only matches when the marker is not at the very
-                    // start of the message.
-                    if (ex.Message.IndexOf("UNKNOWN_CLIENT") > 0)
+                    if (ex.Message.IndexOf("UNKNOWN_CLIENT") >= 0)
                         throw new Exception("Telefon numarası geçersiz veya mobil imza abonesi değil.");
                     // Rethrowing with throw ex resets the stack trace of the original exception.
                     throw ex;
                 }
-                // signCert is null here, so the signer and addSigner get no certificate from this
-                // method.
+                signCert = client.getSigningCert();
                 MobileSigner baseSigner = new MobileSigner((MSSPClientConnector)client, (UserIdentifier)userIdentifier, signCert, textToShow, SignatureAlg.RSA_SHA256.getName(), (IAlgorithmParameterSpec)null);
                 // BES signature with the eSignParams map, which carries only the validation policy
                 // since no timestamp settings were given.

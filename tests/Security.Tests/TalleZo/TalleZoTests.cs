@@ -17,15 +17,11 @@ using TalleZo.MobileSignature;
 using TalleZo.MobileSignatureService;
 using TalleZo.Requirements;
 using TalleZo.Validators;
-using tr.gov.galrebex.renvevik.esya.api.cmssignature;
-using tr.gov.galrebex.renvevik.esya.api.cmssignature.signature;
 using tr.gov.galrebex.renvevik.esya.api.common.util;
 using tr.gov.galrebex.renvevik.esya.api.crypto.alg;
-using tr.gov.galrebex.renvevik.esya.api.infra.mobile;
 using tr.gov.galrebex.renvevik.esya.api.signature;
 using Xunit;
 using Certificate = TalleZo.Certificate;
-using Operator = tr.gov.galrebex.renvevik.esya.api.infra.mobile.Operator;
 using XMLSignature = tr.gov.galrebex.renvevik.esya.api.xmlsignature.XMLSignature;
 using XmlContext = tr.gov.galrebex.renvevik.esya.api.xmlsignature.Context;
 
@@ -183,7 +179,7 @@ namespace Security.Tests.TalleZo
         }
 
         [Fact]
-        public void UpgradeOfTheFirstSignatureToEsT() => WithCard(UpgradeBody, 18462);
+        public void UpgradesToEsTOfTheFirstAndOfAllSignatures() => WithCard(UpgradeBody, 18462);
 
         private static void UpgradeBody()
         {
@@ -194,6 +190,17 @@ namespace Security.Tests.TalleZo
             Esigner.Upgrade(new MemoryStream(bes), SignatureFormats.CAdES, upgraded, ESignatureTypes.TYPE_EST);
             SignerInformation signer = VerifyCms(File.ReadAllBytes(upgraded), null, card.Item3).Single();
             Assert.NotNull(signer.UnsignedAttributes[PkcsObjectIdentifiers.IdAASignatureTimeStampToken]);
+
+            // UpgradeAll: the signature and its counter signature each get a timestamp over their signature value.
+            byte[] serial = NewSigner(Content.ContentFromByteArray(bes)).SignSerial(Pin, card.Item1.Index, card.Item2.CertificateSerialNumber, ESignatureTypes.TYPE_BES);
+            signer = VerifyCms(ESigner.UpgradeAll(new MemoryStream(serial), SignatureFormats.CAdES, SignatureTypes.ES_T).ToArray(), null, card.Item3).Single();
+            foreach (SignerInformation upgradedSigner in new[] { signer, signer.GetCounterSignatures().GetSigners().Single() })
+            {
+                Assert.True(upgradedSigner.Verify(card.Item3));
+                Asn1Encodable token = upgradedSigner.UnsignedAttributes[PkcsObjectIdentifiers.IdAASignatureTimeStampToken].AttrValues[0];
+                Assert.Equal(DigestUtilities.CalculateDigest("SHA-256", upgradedSigner.GetSignature()),
+                    new Org.BouncyCastle.Tsp.TimeStampToken(new CmsSignedData(token.GetEncoded())).TimeStampInfo.GetMessageImprintDigest());
+            }
         }
 
         [Fact]
@@ -288,25 +295,18 @@ namespace Security.Tests.TalleZo
         {
             using (MobileSignatureServer.MobileSignatureServer broker = new MobileSignatureServer.MobileSignatureServer(18463, "5551112233"))
             using (TalleZoDomain domain = new TalleZoDomain(18463))
-                domain.Run(MobileBody, broker.CaCertificate.GetEncoded());
+                domain.Run(MobileBody, broker.GetCertificate("5551112233").GetEncoded());
         }
 
         private static void MobileBody()
         {
             LicenseUtil.setLicensedForTests(true);
-            X509Certificate ca = new X509CertificateParser().ReadCertificate((byte[])TalleZoDomain.Args[0]);
+            X509Certificate cert = new X509CertificateParser().ReadCertificate((byte[])TalleZoDomain.Args[0]);
 
-            // CAdES-BES whose hash the broker signs with the subscriber's key.
-            MobileSignerConnector connector = new MobileSignerConnector("5551112233", Operator.RENVEZO);
-            connector.setCertificateInitials(connector.PhoneNumberAndOperator);
-            X509Certificate cert = new X509CertificateParser().ReadCertificate(connector.getSigningCert().getBytes());
-            cert.Verify(ca.GetPublicKey());
-            Assert.Equal("SHA-256", connector.getDigestAlg().getName());
-            BaseSignedData signedData = new BaseSignedData();
-            signedData.addContent(new SignableByteArray(Data), true);
-            signedData.addSigner(ESignatureType.TYPE_BES, connector.getSigningCert(),
-                new MobileSigner(connector, connector.PhoneNumberAndOperator, connector.getSigningCert(), "imza", SignatureAlg.RSA_SHA256.getName()), null, null);
-            VerifyCms(signedData.getEncoded(), null, cert);
+            // MobileSign: CAdES-BES whose hash the broker signs with the subscriber's key, carrying their certificate.
+            byte[] signed = new MobileSign().Sign(Data, "5551112233", MobileSign.GsmOperator.RENVEZO, "imza");
+            VerifyCms(signed, null, cert);
+            Assert.Equal(cert, new CmsSignedData(signed).GetCertificates().EnumerateMatches(null).Single());
 
             // The fingerprint shown on the phone, in groups of four hex digits.
             string hash = Convert.ToBase64String(DigestUtilities.CalculateDigest("SHA-256", Data));
@@ -316,8 +316,8 @@ namespace Security.Tests.TalleZo
             // Vodafone: fingerprint from the broker, then the broker's detached CMS over the content.
             IMobileSignerTest(hash, cert);
 
-            Exception unknown = Record.Exception(() => new MobileSignerConnector("5550000000", Operator.RALROVAN).setCertificateInitials(new PhoneNumberAndOperator("5550000000", Operator.RALROVAN)));
-            Assert.Contains("UNKNOWN_CLIENT", unknown.Message);
+            Exception unknown = Record.Exception(() => new MobileSign().Sign(Data, "5550000000", MobileSign.GsmOperator.RALROVAN, "imza"));
+            Assert.Equal("Telefon numarası geçersiz veya mobil imza abonesi değil.", unknown.Message);
         }
 
         private static void IMobileSignerTest(string aHash, X509Certificate aCert)
