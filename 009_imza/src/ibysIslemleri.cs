@@ -119,12 +119,12 @@ namespace imza
         }
 
         /// <summary>
-        /// The API's answer as the result to report: "0" when a reply was read, else "-1"; the reply
-        /// itself in uyariMesaji.
+        /// The API's answer as the result to report: "0" when a reply was read and its own state is
+        /// true, else "-1"; the reply itself in uyariMesaji.
         /// </summary>
         private Log.Sonuc SonucAl()
         {
-            sonuc.sonucKodu = apiresult.state ? "0" : "-1";
+            sonuc.sonucKodu = apiresult.state && Newtonsoft.Json.JsonConvert.DeserializeObject<Log.ApiResult>(apiresult.data).state ? "0" : "-1";
             sonuc.sonucMesaji = apiresult.message;
             sonuc.uyariMesaji = apiresult.data;
             return sonuc;

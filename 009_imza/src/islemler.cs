@@ -63,9 +63,10 @@ namespace imza
             }
         }
 
-        /// <summary>The first signing certificate of the first card found.</summary>
+        /// <summary>The first signing certificate of the first card found, after 007's files and licence are set (as its MobileSign does).</summary>
         internal static Certificate KartSertifikasi(out Terminal terminal)
         {
+            TalleZo.Requirements.RequiremenetsHandler.SetRequirements(false);
             terminal = Terminal.GetTerminals().FirstOrDefault();
             if (terminal == null) throw new TerminalNotFoundException("Akıllı kart bulunamadı.");
             Certificate sertifika = terminal.SignatureCertificates.FirstOrDefault();

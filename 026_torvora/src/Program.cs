@@ -201,12 +201,7 @@ namespace torvora
                 if (string.IsNullOrEmpty(obj.FILES) || string.IsNullOrEmpty(obj.VERSION)) return;
                 var imzaVersion = FileVersionInfo.GetVersionInfo(appPath + "\\imza.dll");
 
-                string[] splitVersion = obj.VERSION.Split('.');
-                if (imzaVersion.ProductMajorPart < Convert.ToInt16(splitVersion[0]) ||
-                    imzaVersion.ProductMinorPart < Convert.ToInt16(splitVersion[1]) ||
-                    imzaVersion.ProductBuildPart < Convert.ToInt16(splitVersion[3]) ||
-                    imzaVersion.ProductPrivatePart < Convert.ToInt16(splitVersion[2])
-                    )
+                if (new Version(imzaVersion.ProductMajorPart, imzaVersion.ProductMinorPart, imzaVersion.ProductBuildPart, imzaVersion.ProductPrivatePart) < new Version(obj.VERSION))
                 {
                     string[] files = obj.FILES.Split(',');
                     string hedefKlasor = Path.GetFullPath(Directory.GetCurrentDirectory());

@@ -1,5 +1,5 @@
 // Stands in for the İSG web application that starts 009's jobs and the IBYS REST API it sends to:
-// - GET /ibys/<name>: the documents to sign (put with Belge).
+// - GET /ibys/<name>: the documents to sign (put with Belge, else the file of that name in Klasor when set).
 // - POST <any path>/token (grant_type=password, username, password): a bearer token for the calls below.
 // - POST /IbysGonderimDonus: the result callback (JSON of 009's Log.Sonuc), kept in Donusler; with a bearer token
 //   when one is sent (an unknown token is refused).
@@ -28,6 +28,8 @@ namespace HealthServices
         public readonly Dictionary<string, Bildirim> Bildirimler = new Dictionary<string, Bildirim>();
         private readonly Dictionary<string, byte[]> mBelgeler = new Dictionary<string, byte[]>();
         private readonly HashSet<string> mTokenlar = new HashSet<string>();
+        /// <summary>A folder whose files are served under /ibys/ too (the one given at start), or null.</summary>
+        public string Klasor;
 
         public sealed class Bildirim
         {
@@ -54,6 +56,8 @@ namespace HealthServices
             {
                 byte[] belge;
                 lock (mBelgeler) mBelgeler.TryGetValue(path.Substring(6), out belge);
+                string dosya = Klasor == null ? null : System.IO.Path.Combine(Klasor, System.IO.Path.GetFileName(path));
+                if (belge == null && System.IO.File.Exists(dosya)) belge = System.IO.File.ReadAllBytes(dosya);
                 if (belge == null) { aResponse.StatusCode = 404; return ""; }
                 aResponse.OutputStream.Write(belge, 0, belge.Length);
                 return "";

@@ -140,6 +140,29 @@ namespace Security.Tests.ImzaJobs
         }
 
         [Fact]
+        public void Ibys302_OfAnUnknownNumber_IsReportedAsAFailure()
+        {
+            using (ImzaWorld world = new ImzaWorld())
+            {
+                world.Run("i-302#tc-12345678901#k-KAYIT302#d-" + ImzaWorld.B64("EGT-9"));
+
+                Assert.Equal("-1", (string)world.Isg.Donusler.Single()["sonucKodu"]);
+            }
+        }
+
+        [Fact]
+        public void Cades301_OnAFreshWorkingFolder_PostsACmsThatVerifies()
+        {
+            using (ImzaWorld world = new ImzaWorld())
+            {
+                world.Isg.Belge("egitim-2", Encoding.UTF8.GetBytes(ImzaWorld.B64("egitim")));
+                world.Run("i-301#p-" + world.Card.Pin + "#k-KAYIT301#zd-0#d-http://site.example/ibys/egitim-2");
+
+                world.Card.AssertDetachedCms(Convert.FromBase64String((string)world.Isg.Donusler.Single()["uyariMesaji"]), Encoding.UTF8.GetBytes("egitim"));
+            }
+        }
+
+        [Fact]
         public void Cades401_SignsWithoutTimestampAndKeepsTheCmsLocally()
         {
             using (ImzaWorld world = new ImzaWorld())
@@ -155,25 +178,36 @@ namespace Security.Tests.ImzaJobs
         public void UpdateCheck_DownloadsTheFilesOfANewerVersion()
         {
             using (ImzaWorld world = new ImzaWorld())
+                Assert.Equal("yeni sürüm", File.ReadAllText(Guncelle(world, "1.0.0.1")));
+        }
+
+        [Fact]
+        public void UpdateCheck_OfferedAnOlderVersion_DownloadsNothing()
+        {
+            using (ImzaWorld world = new ImzaWorld())
+                Assert.False(File.Exists(Guncelle(world, "0.9.0.0")));
+        }
+
+        /// <summary>Runs 026 with aVersion (imza.dll is 1.0.0.0) offering haber.txt; gives where haber.txt would land.</summary>
+        private static string Guncelle(ImzaWorld aWorld, string aVersion)
+        {
+            string folder = Path.Combine(aWorld.Folder, "apps", "torvora");
+            File.WriteAllText(Path.Combine(folder, "versiyon.txt"), "{\"VERSION\":\"" + aVersion + "\",\"FILES\":\"haber.txt\"}");
+            File.WriteAllText(Path.Combine(folder, "haber.txt"), "yeni sürüm");
+            string work = Path.Combine(aWorld.Folder, "calisma");
+            Directory.CreateDirectory(work);
+            File.Delete(Path.Combine(ImzaWorld.Bin, "guncelleme.dat"));
+            Directory.SetCurrentDirectory(work);
+            try
             {
-                string folder = Path.Combine(world.Folder, "apps", "torvora");
-                File.WriteAllText(Path.Combine(folder, "versiyon.txt"), "{\"VERSION\":\"1.0.0.1\",\"FILES\":\"haber.txt\"}");
-                File.WriteAllText(Path.Combine(folder, "haber.txt"), "yeni sürüm");
-                string work = Path.Combine(world.Folder, "calisma");
-                Directory.CreateDirectory(work);
-                File.Delete(Path.Combine(ImzaWorld.Bin, "guncelleme.dat"));
-                Directory.SetCurrentDirectory(work);
-                try
-                {
-                    world.RunRaw("imza?");
-                }
-                finally
-                {
-                    Directory.SetCurrentDirectory(ImzaWorld.Bin);
-                    File.Delete(Path.Combine(ImzaWorld.Bin, "guncelleme.dat"));
-                }
-                Assert.Equal("yeni sürüm", File.ReadAllText(Path.Combine(work, "haber.txt")));
+                aWorld.RunRaw("imza?");
             }
+            finally
+            {
+                Directory.SetCurrentDirectory(ImzaWorld.Bin);
+                File.Delete(Path.Combine(ImzaWorld.Bin, "guncelleme.dat"));
+            }
+            return Path.Combine(work, "haber.txt");
         }
 
         [Fact]

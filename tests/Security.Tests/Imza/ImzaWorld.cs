@@ -8,25 +8,19 @@ using HealthServices;
 using Security.Tests.SignLib;
 using SignLib;
 using TalleZo;
-using TalleZo.Requirements;
-using Xunit;
 using tr.gov.galrebex.renvevik.esya.api.common.util;
 
 namespace Security.Tests.ImzaJobs
 {
     /// <summary>Starts 026 (torvora.exe) as its user would, in an application domain of its own with the given app.config,
-    /// the signing licences set by the test-only calls and 007's files written; lets the card go afterwards.</summary>
+    /// the signing licences set by the test-only calls; lets the card go afterwards.</summary>
     public sealed class TorvoraInDomain : MarshalByRefObject
     {
-        public void Run(string aExe, string[] aArgs, byte[] aTrusted)
+        public void Run(string aExe, string[] aArgs)
         {
             LicenseUtil.setLicensedForTests(true);
             LisansHelper.setLicensedForTests(true);
             Licence.SetLicensedForTests(true);
-            // 007's files (ESignTemp under TalleZo.WorkingDirectory), as its host writes them; the API licence it then
-            // sets is refused here. The card's certificate is a trusted root of 007's policy.
-            Record.Exception(() => RequiremenetsHandler.SetRequirements(true));
-            File.WriteAllBytes(Path.Combine(new TrustedCertificadesFiles().FolderPath, "kart.crt"), aTrusted);
             try { AppDomain.CurrentDomain.ExecuteAssembly(aExe, aArgs); }
             finally { SignLibCard.ReleaseCards(); }
         }
@@ -84,7 +78,7 @@ namespace Security.Tests.ImzaJobs
             try
             {
                 TorvoraInDomain program = (TorvoraInDomain)domain.CreateInstanceAndUnwrap(typeof(TorvoraInDomain).Assembly.FullName, typeof(TorvoraInDomain).FullName);
-                program.Run(Path.Combine(Bin, "torvora.exe"), new[] { aArgument }, Card.Cert.GetEncoded());
+                program.Run(Path.Combine(Bin, "torvora.exe"), new[] { aArgument });
             }
             finally
             {
