@@ -409,87 +409,95 @@ namespace TalleZo
 
             Prepeare(terminalIndex, certificateSerial, password, out terminal, out signCertificate);
 
-            // No timestamp configuration is used for counter-signing, so the tsConfig and upgrade
-            // arguments have no effect in this method.
-            Context context = createContext(null);
-            
-            XmlNodeList ref_xmlNodeList = document.GetElementsByTagName(signatureReferenceTag);
-            if (ref_xmlNodeList == null || ref_xmlNodeList.Count != 1)
-                throw new InvalidDataException("İmzalanacak XML içerisinde bir tane os:Signature nodu olmalıdır.");
-
-            XmlNode ref_xmlNode = ref_xmlNodeList.Item(0);
-
-            XmlElement signatureElement = null;
-
-            // The tag may name the ds:Signature element itself. Otherwise the last child of the
-            // tagged node is taken as the signature to counter-sign and cast to XmlElement. A last
-            // child that is not an element, such as whitespace, fails that cast.
-            if (ref_xmlNode.LocalName == "Signature" && ref_xmlNode.NamespaceURI == "http://www.w3.org/2000/09/xmldsig#")
-                signatureElement = (XmlElement)ref_xmlNode;
-            else
-                signatureElement = (XmlElement)ref_xmlNode.LastChild;
-
-            XMLSignature signature = new XMLSignature(signatureElement, context);
-            XMLSignature counterSignature = signature.createCounterSignature();
-
-            // Set explicitly to match the card key's algorithm, since the counter-signature's
-            // default is not taken from the certificate.
-            counterSignature.SignedInfo.SignatureMethod = SignatureMethod.fromAlgorithmName(SignerUtil.FindSignatureAlgorithm(signCertificate.SignatureCertificate, DigestAlgorithms.SHA256));
-            counterSignature.SigningTime = DateTime.Now;
-
-            Transforms transforms = new Transforms(context);
-            transforms.addTransform(new Transform(context, TransformType.ENVELOPED.Url));
-
-            for (int i = 0; i < counterSignature.SignedInfo.ReferenceCount; i++)
-            {
-                Reference reference = counterSignature.SignedInfo.getReference(i);
-                // The reference to the counter-signed signature gets an enveloped transform. Its
-                // digest is then generated again, so the stored digest matches the transforms that
-                // are actually listed.
-                if (reference.Type == "http://uri.etsi.org/01903#CountersignedSignature")
-                {
-
-                    if (reference.DigestValue == null)
-                        reference.generateDigestValue();
-                    reference.setTransforms(transforms);
-                    reference.generateDigestValue();
-                    break;
-                }
-            }
-
-            X509Certificate2 x509 = signCertificate.SignatureCertificate.asX509Certificate2();
             try
             {
-                counterSignature.addKeyInfo(x509.PublicKey.Key);
-            }
-            catch (Exception) { }
-            counterSignature.addKeyInfo(signCertificate.SignatureCertificate);
-
-            KeyInfo keyInfo = counterSignature.createOrGetKeyInfo();
-            if (keyInfo.ElementCount == 0)
-                counterSignature.addKeyInfo(signCertificate.SignatureCertificate);
+                // No timestamp configuration is used for counter-signing, so the tsConfig and upgrade
+                // arguments have no effect in this method.
+                Context context = createContext(null);
             
-            for (int i = 0; i < keyInfo.ElementCount; i++)
-            {
-                KeyInfoElement ioeTmp = keyInfo.get(i);
-                if (ioeTmp.GetType().IsAssignableFrom(typeof(X509Data)))
+                XmlNodeList ref_xmlNodeList = document.GetElementsByTagName(signatureReferenceTag);
+                if (ref_xmlNodeList == null || ref_xmlNodeList.Count != 1)
+                    throw new InvalidDataException("İmzalanacak XML içerisinde bir tane os:Signature nodu olmalıdır.");
+
+                XmlNode ref_xmlNode = ref_xmlNodeList.Item(0);
+
+                XmlElement signatureElement = null;
+
+                // The tag may name the ds:Signature element itself. Otherwise the last child of the
+                // tagged node is taken as the signature to counter-sign and cast to XmlElement. A last
+                // child that is not an element, such as whitespace, fails that cast.
+                if (ref_xmlNode.LocalName == "Signature" && ref_xmlNode.NamespaceURI == "http://www.w3.org/2000/09/xmldsig#")
+                    signatureElement = (XmlElement)ref_xmlNode;
+                else
+                    signatureElement = (XmlElement)ref_xmlNode.LastChild;
+
+                XMLSignature signature = new XMLSignature(signatureElement, context);
+                XMLSignature counterSignature = signature.createCounterSignature();
+
+                // Set explicitly to match the card key's algorithm, since the counter-signature's
+                // default is not taken from the certificate.
+                counterSignature.SignedInfo.SignatureMethod = SignatureMethod.fromAlgorithmName(SignerUtil.FindSignatureAlgorithm(signCertificate.SignatureCertificate, DigestAlgorithms.SHA256));
+                counterSignature.SigningTime = DateTime.Now;
+
+                Transforms transforms = new Transforms(context);
+                transforms.addTransform(new Transform(context, TransformType.ENVELOPED.Url));
+
+                for (int i = 0; i < counterSignature.SignedInfo.ReferenceCount; i++)
                 {
-                    X509Data x509Data = (X509Data)ioeTmp;
-                    X509SubjectName x509SubjectName = new X509SubjectName(context, signCertificate.SignatureCertificate.getSubject().stringValue());
-                    x509Data.add(x509SubjectName);
-                    break;
+                    Reference reference = counterSignature.SignedInfo.getReference(i);
+                    // The reference to the counter-signed signature gets an enveloped transform. Its
+                    // digest is then generated again, so the stored digest matches the transforms that
+                    // are actually listed.
+                    if (reference.Type == "http://uri.etsi.org/01903#CountersignedSignature")
+                    {
+
+                        if (reference.DigestValue == null)
+                            reference.generateDigestValue();
+                        reference.setTransforms(transforms);
+                        reference.generateDigestValue();
+                        break;
+                    }
                 }
+
+                X509Certificate2 x509 = signCertificate.SignatureCertificate.asX509Certificate2();
+                try
+                {
+                    counterSignature.addKeyInfo(x509.PublicKey.Key);
+                }
+                catch (Exception) { }
+                counterSignature.addKeyInfo(signCertificate.SignatureCertificate);
+
+                KeyInfo keyInfo = counterSignature.createOrGetKeyInfo();
+                if (keyInfo.ElementCount == 0)
+                    counterSignature.addKeyInfo(signCertificate.SignatureCertificate);
+            
+                for (int i = 0; i < keyInfo.ElementCount; i++)
+                {
+                    KeyInfoElement ioeTmp = keyInfo.get(i);
+                    if (ioeTmp.GetType().IsAssignableFrom(typeof(X509Data)))
+                    {
+                        X509Data x509Data = (X509Data)ioeTmp;
+                        X509SubjectName x509SubjectName = new X509SubjectName(context, signCertificate.SignatureCertificate.getSubject().stringValue());
+                        x509Data.add(x509SubjectName);
+                        break;
+                    }
+                }
+
+                counterSignature.SignedInfo.CanonicalizationMethod = C14nMethod.EXCLUSIVE_WITH_COMMENTS;
+                SignerRole signerRole = new SignerRole(context, new ClaimedRole[] { new ClaimedRole(context, "Tedarikçi") });
+                counterSignature.QualifyingProperties.SignedSignatureProperties.SignerRole = signerRole;
+                var signer = terminal.SmartCard.getSigner(signCertificate.SignatureCertificate, SignerUtil.FindSignatureAlgorithm(signCertificate.SignatureCertificate, DigestAlgorithms.SHA256));
+                counterSignature.sign(signer);
+
+                // The counter-signature is added inside the existing signature, so the owning document
+                // is returned rather than a copy.
+                return signature.Element.OwnerDocument;
             }
-
-            counterSignature.SignedInfo.CanonicalizationMethod = C14nMethod.EXCLUSIVE_WITH_COMMENTS;
-            SignerRole signerRole = new SignerRole(context, new ClaimedRole[] { new ClaimedRole(context, "Tedarikçi") });
-            counterSignature.QualifyingProperties.SignedSignatureProperties.SignerRole = signerRole;
-            var signer = terminal.SmartCard.getSigner(signCertificate.SignatureCertificate, SignerUtil.FindSignatureAlgorithm(signCertificate.SignatureCertificate, DigestAlgorithms.SHA256));
-            counterSignature.sign(signer);
-
-            // The counter-signature is added inside the existing signature, so the owning document
-            // is returned rather than a copy.
-            return signature.Element.OwnerDocument;
+            finally
+            {
+                terminal.SmartCard.logout();
+                terminal.SmartCard.closeSession();
+            }
         }
 
         #endregion
@@ -590,47 +598,55 @@ namespace TalleZo
 
             Prepeare(terminalIndex, certificateSerialNumber, password, out terminal, out userSignCert);
 
-            X509Certificate2 cert = userSignCert.SignatureCertificate.asX509Certificate2();
             try
             {
-                signature.addKeyInfo(cert.PublicKey.Key);
-            }
-            catch (Exception) { }
-
-            signature.addKeyInfo(userSignCert.SignatureCertificate);
-
-            KeyInfo keyInfo = signature.createOrGetKeyInfo();
-
-            // The count is read once and read again only after the fallback, so the loop bound
-            // reflects an added certificate.
-            int keyinfoelementcount = keyInfo.ElementCount;
-            if (keyinfoelementcount == 0)
-            {
-                signature.addKeyInfo(userSignCert.SignatureCertificate);
-                keyinfoelementcount = keyInfo.ElementCount;
-            }
-            for (int i = 0; i < keyinfoelementcount; i++)
-            {
-                KeyInfoElement ioeTmp = keyInfo.get(i);
-                if (ioeTmp.GetType().IsAssignableFrom(typeof(X509Data)))
+                X509Certificate2 cert = userSignCert.SignatureCertificate.asX509Certificate2();
+                try
                 {
-                    X509Data x509Data = (X509Data)ioeTmp;
-                    X509SubjectName x509SubjectName = new X509SubjectName(context, userSignCert.SignatureCertificate.getSubject().stringValue());
-                    x509Data.add(x509SubjectName);
-                    break;
+                    signature.addKeyInfo(cert.PublicKey.Key);
                 }
+                catch (Exception) { }
+
+                signature.addKeyInfo(userSignCert.SignatureCertificate);
+
+                KeyInfo keyInfo = signature.createOrGetKeyInfo();
+
+                // The count is read once and read again only after the fallback, so the loop bound
+                // reflects an added certificate.
+                int keyinfoelementcount = keyInfo.ElementCount;
+                if (keyinfoelementcount == 0)
+                {
+                    signature.addKeyInfo(userSignCert.SignatureCertificate);
+                    keyinfoelementcount = keyInfo.ElementCount;
+                }
+                for (int i = 0; i < keyinfoelementcount; i++)
+                {
+                    KeyInfoElement ioeTmp = keyInfo.get(i);
+                    if (ioeTmp.GetType().IsAssignableFrom(typeof(X509Data)))
+                    {
+                        X509Data x509Data = (X509Data)ioeTmp;
+                        X509SubjectName x509SubjectName = new X509SubjectName(context, userSignCert.SignatureCertificate.getSubject().stringValue());
+                        x509Data.add(x509SubjectName);
+                        break;
+                    }
+                }
+
+                // When no method is given, inclusive canonicalization is used.
+                signature.SignedInfo.CanonicalizationMethod = canonicalizationMethod ?? 
+                    DefaultCanonicalizationForGuarantee;
+
+                signature.QualifyingProperties.SignedSignatureProperties.SignerRole = new SignerRole(context, new ClaimedRole[] { new ClaimedRole(context, "Tedarikçi") });
+
+                var signer = terminal.SmartCard.getSigner(userSignCert.SignatureCertificate, SignerUtil.FindSignatureAlgorithm(userSignCert.SignatureCertificate, DigestAlgorithms.SHA256));
+                signature.sign(signer);
+
+                return document;
             }
-
-            // When no method is given, inclusive canonicalization is used.
-            signature.SignedInfo.CanonicalizationMethod = canonicalizationMethod ?? 
-                DefaultCanonicalizationForGuarantee;
-
-            signature.QualifyingProperties.SignedSignatureProperties.SignerRole = new SignerRole(context, new ClaimedRole[] { new ClaimedRole(context, "Tedarikçi") });
-
-            var signer = terminal.SmartCard.getSigner(userSignCert.SignatureCertificate, SignerUtil.FindSignatureAlgorithm(userSignCert.SignatureCertificate, DigestAlgorithms.SHA256));
-            signature.sign(signer);
-
-            return document;
+            finally
+            {
+                terminal.SmartCard.logout();
+                terminal.SmartCard.closeSession();
+            }
         }
         
         /// <summary>
@@ -690,19 +706,27 @@ namespace TalleZo
 
             Prepeare(terminalIndex, certificateSerialNumber, password, out terminal, out signCertificate);
 
-            Context context = createContext(null);
-            // The first signature found in the document is counter-signed. Only the certificate is
-            // added as key info. Canonicalization, signing time and role are left at the library's
-            // defaults.
-            XMLSignature USignature = XMLSignature.parse(document, context);
-            XMLSignature countSigature = USignature.createCounterSignature();
+            try
+            {
+                Context context = createContext(null);
+                // The first signature found in the document is counter-signed. Only the certificate is
+                // added as key info. Canonicalization, signing time and role are left at the library's
+                // defaults.
+                XMLSignature USignature = XMLSignature.parse(document, context);
+                XMLSignature countSigature = USignature.createCounterSignature();
 
-            countSigature.addKeyInfo(signCertificate.SignatureCertificate);
+                countSigature.addKeyInfo(signCertificate.SignatureCertificate);
 
-            var signer = terminal.SmartCard.getSigner(signCertificate.SignatureCertificate, SignerUtil.FindSignatureAlgorithm(signCertificate.SignatureCertificate, DigestAlgorithms.SHA256));
-            countSigature.sign(signer);
+                var signer = terminal.SmartCard.getSigner(signCertificate.SignatureCertificate, SignerUtil.FindSignatureAlgorithm(signCertificate.SignatureCertificate, DigestAlgorithms.SHA256));
+                countSigature.sign(signer);
 
-            return USignature.Element.OwnerDocument;
+                return USignature.Element.OwnerDocument;
+            }
+            finally
+            {
+                terminal.SmartCard.logout();
+                terminal.SmartCard.closeSession();
+            }
         }
 
         public void UpgradeGuarantee(Stream document, Stream outputStream, bool preserveWhitespace, TimestampConfig tsConfig)

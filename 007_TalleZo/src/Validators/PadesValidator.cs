@@ -8,6 +8,8 @@ using iTextSharp.text;
 using Org.BouncyCastle.X509;
 using Org.BouncyCastle.Asn1;
 using Org.BouncyCastle.Security;
+using Org.BouncyCastle.Cms;
+using Org.BouncyCastle.Tsp;
 using iTextSharp.text.pdf.security;
 using System.Runtime;
 using tr.gov.galrebex.renvevik.esya.api.crypto.alg;
@@ -164,6 +166,38 @@ namespace TalleZo.Validators
             return singleSignatureresult;
         }
 
+        /// <summary>
+        /// A document time-stamp signs its own TSTInfo: it is valid when that signature holds and the
+        /// TSTInfo's imprint is the digest of the byte range.
+        /// </summary>
+        ESignValidateResult ValidateDocumentTimestamp(Stream pdfStream, AcroFields acroFields, string signatureName, PdfPKCS7 pkcs7)
+        {
+            var signatureDictionary = GetSignatureDictionary(acroFields, signatureName);
+            var token = new TimeStampToken(new CmsSignedData(new Asn1InputStream(GetSignatureBytes(signatureDictionary)).ReadObject().GetEncoded()));
+            var certificate = pkcs7.SignCertificateChain.First();
+            string message = null;
+            try
+            {
+                token.Validate(certificate);
+                var rangeDigest = DigestUtilities.CalculateDigest(token.TimeStampInfo.MessageImprintAlgOid, GetBytesForRecalculateHash(pdfStream, GetSignatureByteRangeInfo(signatureDictionary)));
+                if (!rangeDigest.SequenceEqual(token.TimeStampInfo.GetMessageImprintDigest()))
+                    message = "Zaman damgasının özeti belgeyle tutmuyor.";
+            }
+            catch (Exception ex)
+            {
+                message = ex.Message;
+            }
+            return new ESignValidateResult()
+            {
+                SignatureValidationResults = new SignatureValidationInfo[] {
+                    new SignatureValidationInfo(){
+                        Certificate = new Certificate(certificate.GetEncoded()),
+                        Result = message == null ? SignatureValidationInfo.ValidationResultType.Valid : SignatureValidationInfo.ValidationResultType.Invalid,
+                        Message = message ?? string.Empty
+                    }}
+            };
+        }
+
         ESignValidateResult ValidatePadesSignatures(Stream pdfStream)
         {
             ESignValidateResult result = null;
@@ -192,7 +226,7 @@ namespace TalleZo.Validators
                     {
                         pdfStream.Position = 0;
                        
-                        var singManResult = ValidateSignelSignature(pdfStream, acAcroFields, singleSignatureName, signaturePkcs7);
+                        var singManResult = ValidateDocumentTimestamp(pdfStream, acAcroFields, singleSignatureName, signaturePkcs7);
                         singleSignatureresults.Add(singManResult);
                         
                     }

@@ -122,52 +122,60 @@ namespace SignLib
 
                 smartCard.login(session, pinno);
 
-                ECertificate sertifika;
+                try
+                {
+                    ECertificate sertifika;
 
-                List<byte[]> signCerts = smartCard.getSignatureCertificates(session);
-                if (signCerts == null || signCerts.Count == 0)
-                {
-                    islemSonuc.msj = "Kartın içerisinde sertifika bulunamadı.";
-                    islemSonuc.sonuc = false;
-                    return islemSonuc;
-                }
-                sertifika = null;
-                // Card order decides which certificate is used: the first qualified one wins and
-                // later ones are ignored.
-                foreach (byte[] iterCert in signCerts)
-                {
-                    ECertificate signECert = new ECertificate(iterCert);
-                    if (signECert.isQualifiedCertificate())
+                    List<byte[]> signCerts = smartCard.getSignatureCertificates(session);
+                    if (signCerts == null || signCerts.Count == 0)
                     {
-                        sertifika = signECert;
-                        break;
+                        islemSonuc.msj = "Kartın içerisinde sertifika bulunamadı.";
+                        islemSonuc.sonuc = false;
+                        return islemSonuc;
                     }
+                    sertifika = null;
+                    // Card order decides which certificate is used: the first qualified one wins and
+                    // later ones are ignored.
+                    foreach (byte[] iterCert in signCerts)
+                    {
+                        ECertificate signECert = new ECertificate(iterCert);
+                        if (signECert.isQualifiedCertificate())
+                        {
+                            sertifika = signECert;
+                            break;
+                        }
+                    }
+                    if (sertifika == null)
+                    {
+                        islemSonuc.msj = "Kartın içerisinde nitelikli sertifika bulunamadı.";
+                        islemSonuc.sonuc = false;
+                        return islemSonuc;
+                    }
+
+                    // The card key is selected by this certificate's serial number and used with RSA
+                    // and SHA-256.
+                    BaseSigner signer = new SCSignerWithCertSerialNo(smartCard, session, slot, sertifika.getSerialNumber().GetData(), SignatureAlg.RSA_SHA256.getName());
+
+                    // This runs before addKeyInfo and sign, so an invalid certificate ends the method
+                    // with the validation message as msj.
+                    IslemSonuc validCertificateSonuc = isValidCertificate(sertifika);
+
+                    if (validCertificateSonuc.sonuc == false)
+                    {
+                        islemSonuc.msj = validCertificateSonuc.msj;
+                        islemSonuc.sonuc = false;
+                        return islemSonuc;
+                    }
+
+                    signature.addKeyInfo(sertifika);
+
+                    signature.sign(signer);
                 }
-                if (sertifika == null)
+                finally
                 {
-                    islemSonuc.msj = "Kartın içerisinde nitelikli sertifika bulunamadı.";
-                    islemSonuc.sonuc = false;
-                    return islemSonuc;
+                    smartCard.logout(session);
+                    smartCard.closeSession(session);
                 }
-
-                // The card key is selected by this certificate's serial number and used with RSA
-                // and SHA-256.
-                BaseSigner signer = new SCSignerWithCertSerialNo(smartCard, session, slot, sertifika.getSerialNumber().GetData(), SignatureAlg.RSA_SHA256.getName());
-
-                // This runs before addKeyInfo and sign, so an invalid certificate ends the method
-                // with the validation message as msj.
-                IslemSonuc validCertificateSonuc = isValidCertificate(sertifika);
-
-                if (validCertificateSonuc.sonuc == false)
-                {
-                    islemSonuc.msj = validCertificateSonuc.msj;
-                    islemSonuc.sonuc = false;
-                    return islemSonuc;
-                }
-
-                signature.addKeyInfo(sertifika);
-
-                signature.sign(signer);
 
                 // imzalanan e-Reçetenin kayıt edildiği bölüm.
                 FileInfo fileinfo = new FileInfo(eReceteSourceFilePath);

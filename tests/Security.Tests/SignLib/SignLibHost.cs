@@ -87,8 +87,8 @@ namespace Security.Tests.SignLib
         }
 
         /// <summary>
-        /// Lets the card go as a host's exit would: SmartCardManager's session and the one eReceteImzala_SmartCardSigner
-        /// leaves open keep SoftHSM2 loaded with this token, so the module is finalised for the next test's token.
+        /// Lets the card go as a host's exit would: SmartCardManager's session keeps SoftHSM2 loaded with this token, so
+        /// the module is finalised for the next test's token.
         /// </summary>
         public static void ReleaseCards()
         {

@@ -59,6 +59,23 @@ namespace Security.Tests.SignLib
         }
 
         [Fact]
+        public void eReceteImzala_SmartCardSigner_SignsASecondPrescriptionAndTellsAWrongPin()
+        {
+            using (SignLibCard card = new SignLibCard())
+            {
+                SignHelper helper = new SignHelper();
+                IslemSonuc first = helper.eReceteImzala_SmartCardSigner(card.WriteFile("recete.xml", Recete), card.Pin);
+                IslemSonuc second = helper.eReceteImzala_SmartCardSigner(card.WriteFile("recete2.xml", Recete), card.Pin);
+                IslemSonuc wrongPin = helper.eReceteImzala_SmartCardSigner(card.WriteFile("recete3.xml", Recete), "9999");
+
+                Assert.True(first.sonuc, first.msj);
+                Assert.True(second.sonuc, second.msj);
+                Assert.Contains("type=\"VALID\"", Verify(second.msj));
+                Assert.Equal("Hata Oluştu.CKR_PIN_INCORRECT", wrongPin.msj);
+            }
+        }
+
+        [Fact]
         public void eReceteImzala_SmartCardSigner_RefusesACardWithoutQualifiedCertificate()
         {
             using (SignLibCard card = new SignLibCard(false))

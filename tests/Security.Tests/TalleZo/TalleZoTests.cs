@@ -220,6 +220,23 @@ namespace Security.Tests.TalleZo
         }
 
         [Fact]
+        public void XadesSerialSignaturesTwiceInOneProcess() => WithCard(XadesSerialBody);
+
+        // Each counter-signature logs the card in: the second fails unless the first logged out and closed.
+        private static void XadesSerialBody()
+        {
+            var card = Prepare();
+            XmlDocument signed = new XmlDocument();
+            signed.LoadXml("<oa:Belge xmlns:oa=\"urn:test:oa\"><oa:Signature/></oa:Belge>");
+            signed = new XmlSigner().Sign(signed, card.Item1.Index, card.Item2.CertificateSerialNumber, Pin);
+            for (int i = 0; i < 2; i++)
+                signed = new XmlSigner().SignSerial(signed, card.Item1.Index, card.Item2.CertificateSerialNumber, Pin);
+            XMLSignature parsed = XMLSignature.parse(signed, XmlSigner.createContext());
+            Assert.Equal(2, parsed.AllCounterSignatures.Count);
+            Assert.StartsWith("<ValidationResult type=\"VALID\"", parsed.verify().toXml());
+        }
+
+        [Fact]
         public void ValidatorJudgesCadesContainers() => WithCard(ValidationBody);
 
         private static void ValidationBody()
@@ -251,20 +268,16 @@ namespace Security.Tests.TalleZo
             Assert.True(result.IsValid, string.Join("; ", result.SignatureValidationResults.Select(r => r.Result + " " + r.Message)));
             Assert.Equal("TalleZo Imzaci", result.SignatureValidationResults.Single().Certificate.OwnerName);
 
-            // A document timestamp from the stand-in authority on top, checked with BouncyCastle: a token of that
-            // authority over the SHA-256 of the new revision's byte range.
+            // A document timestamp from the stand-in authority on top: valid over the new revision, not once one of its
+            // bytes (covered by the timestamp alone) is changed.
             MemoryStream stamped = new MemoryStream();
             PdfSigner.AddTimestamp(signedPdf, stamped, new tr.gov.galrebex.renvevik.esya.api.infra.tsclient.TSSettings("http://127.0.0.1:18464/", 0, "", DigestAlg.SHA256));
             byte[] stampedBytes = stamped.ToArray();
-            iTextSharp.text.pdf.AcroFields fields = new iTextSharp.text.pdf.PdfReader(stampedBytes).AcroFields;
-            Assert.Equal(2, fields.GetSignatureNames().Count);
-            iTextSharp.text.pdf.PdfDictionary timestamp = fields.GetSignatureDictionary(fields.GetSignatureNames().Last());
-            byte[] contents = timestamp.GetAsString(iTextSharp.text.pdf.PdfName.Contents).GetOriginalBytes();
-            Org.BouncyCastle.Tsp.TimeStampToken token = new Org.BouncyCastle.Tsp.TimeStampToken(new CmsSignedData(new Asn1InputStream(contents).ReadObject().GetEncoded()));
-            token.Validate(token.GetCertificates().EnumerateMatches(token.SignerID).Single());
-            long[] range = timestamp.GetAsArray(iTextSharp.text.pdf.PdfName.Byterange).AsLongArray();
-            byte[] covered = stampedBytes.Skip((int)range[0]).Take((int)range[1]).Concat(stampedBytes.Skip((int)range[2]).Take((int)range[3])).ToArray();
-            Assert.Equal(DigestUtilities.CalculateDigest("SHA-256", covered), token.TimeStampInfo.GetMessageImprintDigest());
+            ESignValidateResult stampedResult = new PadesValidator().ValidateFile(stampedBytes);
+            Assert.Equal(2, stampedResult.SignatureValidationResults.Count());
+            Assert.True(stampedResult.IsValid, string.Join("; ", stampedResult.SignatureValidationResults.Select(r => r.Result + " " + r.Message)));
+            stampedBytes[signedPdf.Length] = (byte)' ';           // the line break that begins the new revision
+            Assert.False(new PadesValidator().ValidateFile(stampedBytes).IsValid);
 
             // Unmerged package: the card's CMS, the digest it signs and the prepared PDF, embedded afterwards.
             UnmergedPdf package = new UnmergedPdf(PdfSigner.SignPdfUnmerged(new MemoryStream(unsigned.ToArray()), card.Item1.Index, card.Item2.CertificateSerialNumber, Pin));

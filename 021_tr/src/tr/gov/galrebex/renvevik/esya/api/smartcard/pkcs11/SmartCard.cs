@@ -177,6 +177,8 @@ namespace tr.gov.galrebex.renvevik.esya.api.smartcard.pkcs11
                 if (wanted)
                     result.Add(encoded);
             }
+            // By their encoded bytes: the token's object order can change when the module is loaded again.
+            result.Sort((a, b) => string.CompareOrdinal(BitConverter.ToString(a), BitConverter.ToString(b)));
             return result;
         }
 
