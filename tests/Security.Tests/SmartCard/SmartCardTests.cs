@@ -56,6 +56,25 @@ namespace Security.Tests.SmartCard
             }
         }
 
+        [Fact]
+        public void CertificatesComeInOneOrderEachTimeTheModuleIsLoaded()
+        {
+            using (SoftHsmToken token = new SoftHsmToken("Imza Karti", "1234"))
+            {
+                for (int i = 0; i < 3; i++)
+                    token.AddKeyAndCertificate(SoftHsmToken.NewEcKeyPair(), "CN=Imza Test " + i, SigningUsage);
+                List<string> orders = new List<string>();
+                for (int load = 0; load < 4; load++)
+                {
+                    P11SmartCard card = OpenCard(token);
+                    orders.Add(string.Join(",", card.getSignatureCertificates().Select(System.Convert.ToBase64String)));
+                    card.closeSession();
+                    SoftHsmToken.ReleaseModules();              // as the program's next start loads it again
+                }
+                Assert.Single(orders.Distinct());
+            }
+        }
+
         [Theory]
         [InlineData(false, Algorithms.SIGNATURE_RSA_SHA256, "SHA256withRSA")]
         [InlineData(true, Algorithms.SIGNATURE_ECDSA_SHA256, "SHA256withECDSA")]
