@@ -64,7 +64,7 @@ namespace DrasaRex
                 return "Hata 9";
             }
         }
-        public string DogrulaVeImzaDetay(string strInputFile, string strKod, string strSerino, string strSahibi, string strVeren, string strBasTar, string strBitTar)
+        public string DogrulaVeImzaDetay(string strInputFile, string strKod, ref string strSerino, ref string strSahibi, ref string strVeren, ref string strBasTar, ref string strBitTar)
         {
             if (modDrasaRex.KodDogrula(strKod))
             {
@@ -104,7 +104,7 @@ namespace DrasaRex
             [DispId(2)]
             string Dogrula(string strInputFile, string strKod);
             [DispId(3)]
-            string DogrulaVeImzaDetay(string strInputFile, string strKod, string strSerino, string strSahibi, string strVeren, string strBasTar, string strBitTar);
+            string DogrulaVeImzaDetay(string strInputFile, string strKod, ref string strSerino, ref string strSahibi, ref string strVeren, ref string strBasTar, ref string strBitTar);
         }
     }
 }

@@ -75,6 +75,7 @@ namespace DrasaRex
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining | System.Runtime.CompilerServices.MethodImplOptions.NoOptimization)]
 		public static void setLicence()
 		{
+			if (modDrasaRex.PassedForTests) return;
 			using (Stream licenceStream = new FileStream(MyProject.Application.Info.DirectoryPath + "\\Bes_lisans.xml", FileMode.Open, FileAccess.Read)) {
 				LicenseUtil.setLicenseXml(licenceStream);
 			}

@@ -160,8 +160,12 @@ namespace DrasaRex
             return result;
         }
 
+        /// <summary>Test-only (visible to Security.Tests alone): tests start behind the day's access code and Bes_lisans.xml, which nothing here can pass.</summary>
+        internal static bool PassedForTests;
+
         public static bool KodDogrula(string strKod)
         {
+            if (PassedForTests) return true;
             string strInput = (DateTime.Now.ToString("ddMMyyyy") + "uzay");
             return Operators.CompareString(strKod, modDrasaRex.ConvertStringToMD5(strInput).Substring(0, 8).ToUpper(), false) == 0;
         }

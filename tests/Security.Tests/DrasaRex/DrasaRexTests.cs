@@ -12,6 +12,7 @@ using Org.BouncyCastle.Asn1.X509;
 using Security.Tests.ApiBase;
 using Security.Tests.SmartCard;
 using tr.gov.galrebex.renvevik.esya.api.cmssignature.signature;
+using tr.gov.galrebex.renvevik.esya.api.cmssignature.validation;
 using tr.gov.galrebex.renvevik.esya.api.common.util;
 using tr.gov.galrebex.renvevik.esya.api.smartcard.config;
 using tr.gov.galrebex.renvevik.esya.api.smartcard.pkcs11;
@@ -20,9 +21,10 @@ using X509Certificate = Org.BouncyCastle.X509.X509Certificate;
 
 namespace Security.Tests.DrasaRex
 {
-    // 015 behind its daily access code and Bes_lisans.xml (both stay in force): frmPin as Imza.Imzala opens it,
-    // modDrasaRex.Dogrula as the INI job runs it. A SoftHSM2 card (LANRITEC) holds a qualified self-signed
-    // certificate, trusted through the shipped policy.xml ("eCerts" of the working folder).
+    // 015 behind its daily access code and Bes_lisans.xml (both stay in force; the tests pass them through the test-only
+    // modDrasaRex.PassedForTests): frmPin as Imza.Imzala opens it, and DrasaRex.exe with an INI from Main. A SoftHSM2
+    // card (LANRITEC) holds a qualified self-signed certificate, trusted through the shipped policy.xml ("eCerts" of the
+    // working folder).
     [Collection(SoftHsmToken.Collection)]
     public class DrasaRexTests : IDisposable
     {
@@ -47,6 +49,7 @@ namespace Security.Tests.DrasaRex
         public void Dispose()
         {
             Environment.CurrentDirectory = workDir;
+            modDrasaRex.PassedForTests = false;
             token.Dispose();
             Directory.Delete(dir, true);
         }
@@ -72,9 +75,12 @@ namespace Security.Tests.DrasaRex
         }
 
         // Shows the form as Imza.Imzala does, runs the user's steps once it is up, and closes (recording) the message boxes.
-        static List<string> Show(string[] aFiles, Action<frmPin> aSteps)
+        static List<string> Show(string[] aFiles, Action<frmPin> aSteps) =>
+            Drive(() => new frmPin { KartTuru = "LANRITEC", InputFiles = aFiles }.ShowDialog(), aSteps);
+
+        // Runs aOpen (which shows frmPin and returns once it is closed), doing the user's steps once the form is up.
+        static List<string> Drive(Action aOpen, Action<frmPin> aSteps)
         {
-            frmPin form = new frmPin { KartTuru = "LANRITEC", InputFiles = aFiles };
             List<string> messages = new List<string>();
             bool started = false;
             using (Timer timer = new Timer { Interval = 100 })
@@ -86,15 +92,27 @@ namespace Security.Tests.DrasaRex
                         messages.Add(box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(box) as string);
                         box.Close();
                     }
-                    if (!started && form.Visible)
+                    frmPin form = Application.OpenForms.OfType<frmPin>().FirstOrDefault(f => f.Visible);
+                    if (!started && form != null)
                     {
                         started = true;
                         form.BeginInvoke(new Action(() => aSteps(form)));
                     }
                 };
                 timer.Start();
-                form.ShowDialog();
+                aOpen();
             }
+            return messages;
+        }
+
+        // DrasaRex.exe is.ini behind the day's code (test-only switch); aIni: the INI's lines after [imza] islemkodu.
+        List<string> Main(string aIni, Action<frmPin> aSteps = null)
+        {
+            string ini = Path.Combine(dir, "is.ini");
+            File.WriteAllText(ini, "[imza]\r\nislemkodu=yok\r\n" + aIni.Replace("\n", "\r\n"));
+            modDrasaRex.PassedForTests = true;
+            List<string> messages = Drive(() => typeof(frmPin).Assembly.EntryPoint.Invoke(null, new object[] { new[] { ini } }), aSteps ?? (f => { }));
+            Application.DoEvents(); // a form closed in its Load leaves Mono's quit message queued (the program's process would end here)
             return messages;
         }
 
@@ -127,39 +145,6 @@ namespace Security.Tests.DrasaRex
         }
 
         [Fact]
-        public void VerifiesAnImzAndExtractsItsContent()
-        {
-            string[] files = Files();
-            Show(files, f => { TypePin(f, token.Pin); f.btnImza.PerformClick(); });
-            string output = Directory.CreateDirectory(Path.Combine(dir, "cikti")).FullName;
-            modDrasaRex.tmpDir = output;
-
-            Assert.True(modDrasaRex.Dogrula(files[0] + ".imz", false));
-
-            Assert.Equal("birinci belge", File.ReadAllText(Path.Combine(output, "a.txt")));
-            Assert.Equal("OK", Result("cikti/dogrulasonuc.ini", "sonuc"));
-            Assert.Equal("Ali Veli", Result("cikti/dogrulasonuc.ini", "sahibi"));
-            Assert.Equal("Test Kurum", Result("cikti/dogrulasonuc.ini", "veren"));
-        }
-
-        [Fact]
-        public void ChangedImzIsExtractedButNotReportedOk()
-        {
-            string[] files = Files();
-            Show(files, f => { TypePin(f, token.Pin); f.btnImza.PerformClick(); });
-            byte[] imz = File.ReadAllBytes(files[0] + ".imz");
-            int at = Encoding.ASCII.GetString(imz).IndexOf("birinci", StringComparison.Ordinal);
-            imz[at] = (byte)'B';
-            File.WriteAllBytes(files[0] + ".imz", imz);
-            modDrasaRex.tmpDir = Directory.CreateDirectory(Path.Combine(dir, "cikti")).FullName;
-
-            Assert.False(modDrasaRex.Dogrula(files[0] + ".imz", false));
-
-            Assert.Equal("Birinci belge", File.ReadAllText(Path.Combine(dir, "cikti", "a.txt")));
-            Assert.Equal("", Result("cikti/dogrulasonuc.ini", "sonuc"));
-        }
-
-        [Fact]
         public void CancelSignsNothing()
         {
             string[] files = Files();
@@ -187,6 +172,54 @@ namespace Security.Tests.DrasaRex
         }
 
         [Fact]
+        public void IniImzaSignsEveryFileStampsThePdfAndReportsOk()
+        {
+            string[] files = Files();
+
+            List<string> messages = Main("tur=imza\nkart=LANRITEC\ndosyasay=3\ndosya1=" + files[0] + "\ndosya2=" + files[1] + "\ndosya3=" + files[2]
+                + "\n[5070]\nmetin=5070\niheight=40\niwidth=200\nl=50\nt=700\nr=500\nb=760\n", f => { TypePin(f, token.Pin); f.btnImza.PerformClick(); });
+
+            Assert.Empty(messages);
+            foreach (string file in files)
+                Assert.Equal(SignedData_Status.ALL_VALID, modDrasaRex.validateSign(File.ReadAllBytes(file + ".imz"), null).getSDStatus());
+            string stamp = new PdfReader(files[2]).GetPageN(1).GetAsArray(PdfName.Annots).GetAsDict(0).GetAsString(PdfName.Contents).ToUnicodeString();
+            Assert.StartsWith("Imzalayan: Ali Veli Seri: " + cert.SerialNumber + " Zaman: ", stamp);
+            Assert.Equal("OK", Result("imzasonuc.ini", "sonuc"));
+        }
+
+        [Fact]
+        public void IniDogrulaReportsAGoodImzOkAndATamperedOneNot()
+        {
+            string[] files = Files();
+            Show(files, f => { TypePin(f, token.Pin); f.btnImza.PerformClick(); });
+            byte[] imz = File.ReadAllBytes(files[1] + ".imz");
+            imz[Encoding.ASCII.GetString(imz).IndexOf("ikinci", StringComparison.Ordinal)] = (byte)'I';
+            File.WriteAllBytes(files[1] + ".imz", imz);
+
+            Main("tur=dogrula\ndosya=" + files[0] + ".imz\nextract=no\n");
+            Assert.Equal("OK", Result("dogrulasonuc.ini", "sonuc"));
+            Assert.Equal("Ali Veli", Result("dogrulasonuc.ini", "sahibi"));
+            Assert.Equal("Test Kurum", Result("dogrulasonuc.ini", "veren"));
+            Main("tur=dogrula\ndosya=" + files[1] + ".imz\nextract=no\n");
+            Assert.Equal("", Result("dogrulasonuc.ini", "sonuc"));
+            Assert.Equal("Ikinci belge", File.ReadAllText(Result("dogrulasonuc.ini", "extractedfilename")));
+        }
+
+        [Fact]
+        public void ComDogrulaVeImzaDetayGivesBackTheSignersDetails()
+        {
+            string[] files = Files();
+            Show(files, f => { TypePin(f, token.Pin); f.btnImza.PerformClick(); });
+            string serino = "", sahibi = "", veren = "", basTar = "", bitTar = "";
+            modDrasaRex.PassedForTests = true;
+
+            Assert.Equal("", new Imza().DogrulaVeImzaDetay(files[0] + ".imz", "yok", ref serino, ref sahibi, ref veren, ref basTar, ref bitTar));
+
+            Assert.Equal(new[] { cert.SerialNumber.ToString(), "Ali Veli", "Test Kurum", cert.NotBefore.ToString(), cert.NotAfter.ToString() },
+                new[] { serino, sahibi, veren, basTar, bitTar });
+        }
+
+        [Fact]
         public void ComCallsWithoutTheDaysCodeAnswerHata9()
         {
             string[] files = Files();
@@ -194,7 +227,8 @@ namespace Security.Tests.DrasaRex
 
             Assert.Equal("Hata 9", imza.Imzala("LANRITEC", files, "yanlis"));
             Assert.Equal("Hata 9", imza.Dogrula(files[0], "yanlis"));
-            Assert.Equal("Hata 9", imza.DogrulaVeImzaDetay(files[0], "yanlis", "", "", "", "", ""));
+            string detail = "";
+            Assert.Equal("Hata 9", imza.DogrulaVeImzaDetay(files[0], "yanlis", ref detail, ref detail, ref detail, ref detail, ref detail));
             Assert.Empty(Directory.GetFiles(dir, "*.imz"));
         }
     }
