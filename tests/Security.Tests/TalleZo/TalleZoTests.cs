@@ -343,7 +343,11 @@ namespace Security.Tests.TalleZo
         }
 
         [Fact]
-        public void LicencesStayInForce() => WithCard(LicenceBody);
+        public void LicencesStayInForce()
+        {
+            using (TalleZoDomain domain = new TalleZoDomain())
+                domain.Run(LicenceBody);
+        }
 
         private static void LicenceBody()
         {
