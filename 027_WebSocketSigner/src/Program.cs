@@ -27,8 +27,9 @@ namespace WebSocketSigner
 
             using (var processIcon = new ProcessIcon(8543))
             {
-                SignerServer.getInstance(processIcon).StartServer(8543, profile);
+                // The tray icon and window are made on this thread before the server thread shows a balloon on them.
                 processIcon.Display();
+                SignerServer.getInstance(processIcon).StartServer(8543, profile);
                 // Uygulama açıkken, programın sonlanmaması için application.run ile ayakta tutuyoruz.
                 Application.Run();
             }

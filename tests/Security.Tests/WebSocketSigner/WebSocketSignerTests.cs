@@ -63,8 +63,8 @@ namespace Security.Tests.WebSocketSigner
                 // As Main does it.
                 using (Icon = new ProcessIcon(Port))
                 {
-                    SignerServer.getInstance(Icon).StartServer(Port, "dev");
                     Icon.Display();
+                    SignerServer.getInstance(Icon).StartServer(Port, "dev");
                     started.Set();
                     Application.Run();
                 }
