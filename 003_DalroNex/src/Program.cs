@@ -106,7 +106,7 @@ namespace DalroNex
                     else
                         if (returnArray[i].IndexOf("Pin") != -1) serviceReturnParameter.Pin = returnArray[i].Split(':')[1];
                         else
-                            if (returnArray[i].IndexOf("TimeStamp") != -1) serviceReturnParameter.TimeStamp = returnArray[i].Split(':')[1];
+                            if (returnArray[i].IndexOf("TimeStamp") != -1) serviceReturnParameter.TimeStamp = returnArray[i].Split(new[] { ':' }, 2)[1];
                             else
                                 if (returnArray[i].IndexOf("Xlong") != -1) serviceReturnParameter.Xlong = Convert.ToBoolean(returnArray[i].Split(':')[1]);
                                 else
