@@ -56,11 +56,11 @@ namespace SmartCardSignature
 
                             throw new Exception("Hata: Verilen slot numarasında herhangi bir smartkart takılı değil.");
                         }
-                        catch (Exception)
+                        catch (Exception e)
                         {
                             context.Response.StatusCode = 422;
 
-                            throw new Exception("Hata: Pin kodu hatalı.");
+                            throw new Exception("Hata: " + e.Message);
                         }
                     }
                 };
