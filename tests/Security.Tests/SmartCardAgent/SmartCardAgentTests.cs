@@ -164,20 +164,24 @@ namespace Security.Tests.SmartCardAgent
         }
 
         [Fact]
-        public void Login_AcceptsTheRightPin()
+        public void Login_AcceptsTheRightPinAndGivesTheCardsOwnRefusalOfASecond()
         {
             Tuple<int, string> answer = Login(IndexOf("Birinci"), mAgent.Card.Pin);
             Assert.Equal(200, answer.Item1);
             Assert.Equal("Pin kodu doğru", (string)JObject.Parse(answer.Item2)["Data"]);
+            Tuple<int, string> second = Login(IndexOf("Ikinci"), mAgent.Card.Pin);
+            Assert.Equal(422, second.Item1);
+            Assert.Equal("Hata: CKR_USER_ALREADY_LOGGED_IN", (string)JObject.Parse(second.Item2)["Message"]);
         }
 
         [Fact]
-        public void Login_RefusesAWrongPinWith422AndAnEmptyOneWith400()
+        public void Login_RefusesAWrongPinWith422AndNoCertificateAndAnEmptyOneWith400()
         {
             int index = IndexOf("Birinci");
             Tuple<int, string> wrong = Login(index, "9999");
             Assert.Equal(422, wrong.Item1);
             Assert.Equal("Hata: Pin kodu hatalı.", (string)JObject.Parse(wrong.Item2)["Message"]);
+            Assert.Equal(500, mAgent.Send("GET", "getcertificatedata").Item1);
             Tuple<int, string> empty = Login(index, " ");
             Assert.Equal(400, empty.Item1);
             Assert.Equal("Hata: Pin kodu boş gönderilmiş.", (string)JObject.Parse(empty.Item2)["Message"]);
@@ -188,6 +192,7 @@ namespace Security.Tests.SmartCardAgent
         {
             int index = IndexOf("Ikinci");
             Login(index, mAgent.Card.Pin);
+            Login(7, mAgent.Card.Pin);     // no certificate 7: the login fails and leaves the one logged in with
             JObject data = JObject.Parse(mAgent.Send("GET", "getcertificatedata").Item2);
             Assert.Equal(mAgent.Second.GetEncoded(), Convert.FromBase64String((string)data["CertificateStr"]));
             Assert.Equal(index, (int)data["CertId"]);
