@@ -34,6 +34,8 @@ namespace WebSocketSigner
             string logDir = parentOfAPPDATA + "\\logs";
             if (!Directory.Exists(logDir))
                 Directory.CreateDirectory(logDir);
+            log4net.GlobalContext.Properties["LogDir"] = logDir;
+            log4net.Config.XmlConfigurator.Configure(new FileInfo(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "log4net.xml")));
 
             ProcessIcon = processIcon;
             _logger = new WebSocketLogger();

@@ -220,8 +220,10 @@ namespace Security.Tests.WebSocketSigner
             Assert.True(form.Visible);
             form.Invoke(new Action(() => typeof(StartupForm).GetMethod("panel1_DoubleClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
                 .Invoke(form, new object[] { form, EventArgs.Empty })));
-            // explorer runs on its own: its record is waited for
-            SignerProgram.WaitFor(() => mProgram.Explored().Contains(mProgram.Folder + "\\SELTATIAWebSocketSigner\\logs"), 10);
+            // explorer runs on its own: its record is waited for; the folder it opens holds the log
+            string logs = mProgram.Folder + "\\SELTATIAWebSocketSigner\\logs";
+            SignerProgram.WaitFor(() => mProgram.Explored().Contains(logs), 10);
+            Assert.Contains("Server started listening on port " + mProgram.Port, File.ReadAllText(logs + "\\WebSocketSigner.log"));
             SignerProgram.WaitFor(() => mProgram.Explored().Contains("https://localhost:" + mProgram.Port), 10);
         }
 
