@@ -27,6 +27,7 @@ namespace ZenleNo
         public const string infoText = "Seçtiğiniz akıllı kartın PIN kodunu ve web sayfasında görünen 6 hanelik şifreyi giriniz";
         public const string keypadBackColor = "#d7d7d7";
         public const string mainBackColor = "#ececec";
+        public const string noCertificateText = "Sertifika seçilmedi";
         public const string textColor = "#656565";
 
         #endregion

@@ -126,7 +126,7 @@ namespace ZenleNo
             // 
             // lblStatus
             // 
-            this.lblStatus.ForeColor = System.Drawing.ColorTranslator.FromHtml(Constants.footerTextColor);
+            this.lblStatus.ForeColor = System.Drawing.ColorTranslator.FromHtml(Constants.textColor);
             this.lblStatus.Location = new System.Drawing.Point(12, 282);
             this.lblStatus.Name = "lblStatus";
             this.lblStatus.Size = new System.Drawing.Size(360, 20);

@@ -83,7 +83,7 @@ namespace ZenleNo
                 SmartCardManager.reset();
                 manager = SmartCardManager.getInstance((Terminals)cmbTerminals.SelectedItem);
                 certificate = manager.getSignatureCertificate(Constants.getCheckQCStatement(), false);
-                lblCertificate.Text = certificate.getSubject().getCommonNameAttribute();
+                lblCertificate.Text = certificate == null ? Constants.noCertificateText : certificate.getSubject().getCommonNameAttribute();
             }
             catch (Exception ex)
             {
@@ -117,6 +117,8 @@ namespace ZenleNo
         {
             try
             {
+                if (certificate == null)
+                    throw new Exception(Constants.noCertificateText);
                 BaseSigner signer = manager.getSigner(txtPin.Text, certificate);
                 try
                 {

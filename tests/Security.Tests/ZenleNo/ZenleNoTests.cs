@@ -12,6 +12,7 @@ using Microsoft.Win32;
 using Org.BouncyCastle.Asn1.X509;
 using Security.Tests.SmartCard;
 using tr.gov.galrebex.renvevik.esya.api.common.util;
+using tr.gov.galrebex.renvevik.esya.api.smartcard.gui;
 using Xunit;
 using ZenleNo;
 using Timer = System.Windows.Forms.Timer;
@@ -140,15 +141,27 @@ namespace Security.Tests.ZenleNo
                 Assert.Equal(new[] { "POST " + kep.Url + "kep/" + Code, "GET " + kep.Url + "kep/timestamp", "POST " + kep.Url + "kep/" + Code + "/signature" }, proxy.Forwarded);
             }
         }
+
+        [Fact]
+        public void CancelledCertificateChoiceSignsNothingAndTheNextChoiceSigns()
+        {
+            token.AddKeyAndCertificate(SoftHsmToken.NewRsaKeyPair(), "CN=Ayse Yilmaz Muhur,SERIALNUMBER=" + Tc, KeyUsage.NonRepudiation | KeyUsage.DigitalSignature);
+            // The proxy screen saved without a proxy starts the window over, and the choice is asked again.
+            List<string> seen = InProgram(true, "choice:İptal", "pin:1234", "code:" + Code, "sign", "proxy::::", "choice:Tamam", "pin:1234", "code:" + Code, "sign");
+
+            Assert.Contains("message: Sertifika seçilmedi", seen);
+            Assert.Contains("status: İmza kabul edildi.", seen);
+            Assert.True(kep.Accepted.ContainsKey(Code));
+        }
     }
 
     /// <summary>Runs in the program's own domain: the window as Program.Main shows it, and the user's steps on it.</summary>
     public sealed class ZenleNoRunner : MarshalByRefObject
     {
         /// <summary>
-        /// Steps: "pin:1234" (keypad), "code:123456", "sign", "proxy:server:port:user:password" (Proxy screen, saved),
-        /// "proxy" (Proxy screen read back, cancelled). Returns the message boxes' texts (each closed) and, at the end,
-        /// the readers, certificate and status shown.
+        /// Steps: "pin:1234" (keypad), "code:123456", "sign", "proxy:server:port:user:password" (Proxy screen, saved; "proxy::::"
+        /// saves no proxy), "proxy" (Proxy screen read back, cancelled), "choice:Tamam"/"choice:İptal" (the certificate choice's
+        /// button). Returns the message boxes' texts (each closed) and, at the end, the readers, certificate and status shown.
         /// </summary>
         public List<string> Run(bool aBehindLicence, string[] aSteps)
         {
@@ -165,10 +178,16 @@ namespace Security.Tests.ZenleNo
                 {
                     Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
                     Proxy proxy = Application.OpenForms.OfType<Proxy>().FirstOrDefault();
+                    SlotList choice = Application.OpenForms.OfType<SlotList>().FirstOrDefault();
                     if (box != null)
                     {
                         seen.Add("message: " + box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
                         box.Close();
+                    }
+                    else if (choice != null && choice.Visible)
+                    {
+                        string button = steps.Dequeue().Split(':')[1];
+                        choice.Controls.OfType<Button>().Single(b => b.Text == button).PerformClick();
                     }
                     else if (proxy != null && proxy.Visible)
                         OnProxyScreen(proxy, ref proxyValues, seen);
@@ -217,14 +236,14 @@ namespace Security.Tests.ZenleNo
                 Find<Button>(aProxy, "btnCancel").PerformClick();
                 return;
             }
-            Find<CheckBox>(aProxy, "chkUseProxy").Checked = true;
+            Find<CheckBox>(aProxy, "chkUseProxy").Checked = aValues[1] != "";
             Find<TextBox>(aProxy, "txtProxyAddress").Text = aValues[1];
             Find<TextBox>(aProxy, "txtProxyPort").Text = aValues[2];
             Find<CheckBox>(aProxy, "chkUseProxyUser").Checked = true;
             Find<TextBox>(aProxy, "txtProxyUserName").Text = aValues[3];
             Find<TextBox>(aProxy, "txtProxyPassword").Text = aValues[4];
             aValues = null;
-            Find<Button>(aProxy, "btnSave").PerformClick();
+            aProxy.BeginInvoke(new Action(Find<Button>(aProxy, "btnSave").PerformClick)); // after this tick: a restart may ask for the certificate
         }
 
         static T Find<T>(Control aParent, string aName) where T : Control
