@@ -1,12 +1,11 @@
 using System;
 using System.Drawing;
-using System.Threading;
 using System.Windows.Forms;
 
 namespace WebSocketSigner
 {
     /// <summary>
-    /// A small modal window with a message and an image, shown while the given work runs on a worker thread;
+    /// A small modal window with a message and an image, shown while the given work runs;
     /// it closes itself when the work ends.
     /// </summary>
     public partial class LoadingForm : Form
@@ -27,7 +26,9 @@ namespace WebSocketSigner
         {
             if (_owner != null && _owner.Visible)
                 Location = new Point(_owner.Left + (_owner.Width - Width) / 2, _owner.Top + (_owner.Height - Height) / 2);
-            new Thread(() =>
+            // The work runs on this form's own thread once it is shown (its dialogs are modal over it): Mono's
+            // X11 windowing crashes now and then when a third thread opens windows beside this one's.
+            BeginInvoke(new Action(() =>
             {
                 try
                 {
@@ -35,10 +36,9 @@ namespace WebSocketSigner
                 }
                 finally
                 {
-                    if (IsHandleCreated)
-                        BeginInvoke(new Action(Close));
+                    Close();
                 }
-            }) { IsBackground = true }.Start();
+            }));
         }
 
         private void InitializeComponent()
