@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 
 namespace Security.Tests
 {
@@ -29,6 +31,16 @@ namespace Security.Tests
                 p.WaitForExit();
                 return output;
             }
+        }
+
+        /// <summary>A loopback port that is free now, for a stand-in or server that a test starts.</summary>
+        public static int FreePort()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
         }
 
         public static string NewTempDir()

@@ -141,14 +141,8 @@ namespace Security.Tests.ESigner
 
         private Document PdfToSign()
         {
-            MemoryStream pdf = new MemoryStream();
-            iTextSharp.text.Document document = new iTextSharp.text.Document();
-            PdfWriter.GetInstance(document, pdf);
-            document.Open();
-            document.Add(new iTextSharp.text.Paragraph("Imzalanacak belge"));
-            document.Close();
             string digestAlg = mManager.GetDigestAlgorithm();
-            return Document.CreateForSignFileData("pades", pdf.ToArray(), "belge.pdf", digestAlg, mManager.GetSignatureAlgorithm(digestAlg),
+            return Document.CreateForSignFileData("pades", TestPdf.WithText("Imzalanacak belge"), "belge.pdf", digestAlg, mManager.GetSignatureAlgorithm(digestAlg),
                 Document.SignatureTypes.SIGNATURE_PADES, Document.SignModes.EXTERNAL_OLD);
         }
 

@@ -6,7 +6,6 @@ using iTextSharp.text.pdf;
 using Newtonsoft.Json.Linq;
 using Security.Tests.SmartCard;
 using Xunit;
-using PdfDocument = iTextSharp.text.Document;
 
 namespace Security.Tests.ImzaJobs
 {
@@ -77,13 +76,7 @@ namespace Security.Tests.ImzaJobs
         {
             using (ImzaWorld world = new ImzaWorld())
             {
-                MemoryStream pdf = new MemoryStream();
-                PdfDocument document = new PdfDocument();
-                PdfWriter.GetInstance(document, pdf);
-                document.Open();
-                document.Add(new iTextSharp.text.Paragraph("Rapor"));
-                document.Close();
-                world.Isg.Belge("rapor.pdf", pdf.ToArray());
+                world.Isg.Belge("rapor.pdf", TestPdf.WithText("Rapor"));
                 world.Run("i-90#p-" + world.Card.Pin + "#k-KAYIT90#d-http://site.example/ibys/rapor.pdf");
 
                 JObject donus = world.Isg.Donusler.Single();

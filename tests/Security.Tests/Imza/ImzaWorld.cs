@@ -1,7 +1,5 @@
 using System;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Text.RegularExpressions;
 using HealthServices;
@@ -36,10 +34,10 @@ namespace Security.Tests.ImzaJobs
         public static readonly string Bin = SignLibCard.HostFolder;
         public readonly SignLibCard Card = new SignLibCard();
         public readonly string Folder = ProgramRunner.NewTempDir();
-        public readonly MedulaServer Medula = new MedulaServer(FreePort());
-        public readonly IsgServer Isg = new IsgServer(FreePort());
+        public readonly MedulaServer Medula = new MedulaServer(ProgramRunner.FreePort());
+        public readonly IsgServer Isg = new IsgServer(ProgramRunner.FreePort());
         public readonly RecetemServer Recetem;
-        public readonly TimestampServer.TimestampServer Tsa = new TimestampServer.TimestampServer(FreePort());
+        public readonly TimestampServer.TimestampServer Tsa = new TimestampServer.TimestampServer(ProgramRunner.FreePort());
         public readonly DocumentServer.DocumentServer Updates;
 
         public ImzaWorld()
@@ -47,9 +45,9 @@ namespace Security.Tests.ImzaJobs
             byte[] key = new byte[32];
             new Random().NextBytes(key);
             File.WriteAllText(Path.Combine(Bin, "renkli.key"), Convert.ToBase64String(key));
-            Recetem = new RecetemServer(FreePort(), key);
+            Recetem = new RecetemServer(ProgramRunner.FreePort(), key);
             Directory.CreateDirectory(Path.Combine(Folder, "apps", "torvora"));
-            Updates = new DocumentServer.DocumentServer(FreePort(), Folder);
+            Updates = new DocumentServer.DocumentServer(ProgramRunner.FreePort(), Folder);
             Directory.CreateDirectory(Path.Combine(Bin, "temp"));
             foreach (string log in Directory.GetFiles(Path.Combine(Bin, "temp"), "*_imzali.txt")) File.Delete(log);
         }
@@ -90,15 +88,6 @@ namespace Security.Tests.ImzaJobs
         public static string B64(string aText)
         {
             return Convert.ToBase64String(Encoding.UTF8.GetBytes(aText));
-        }
-
-        public static int FreePort()
-        {
-            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
         }
 
         public void Dispose()

@@ -73,7 +73,7 @@ namespace Security.Tests.KamuSM
         [Fact]
         public void TrayTakesTheJobRunsItWithTheCardAndReports()
         {
-            string host = mWorld.StartHost(KamuSMWorld.FreePort(), true);
+            string host = mWorld.StartHost(ProgramRunner.FreePort(), true);
             using (Process dalroNex = StartDalroNex(host))
             {
                 try
@@ -101,7 +101,7 @@ namespace Security.Tests.KamuSM
         [Fact]
         public void TimeStampedJobGivesAnEsXLongStampedByTheServerSent()
         {
-            string host = mWorld.StartHost(KamuSMWorld.FreePort(), true);
+            string host = mWorld.StartHost(ProgramRunner.FreePort(), true);
             StartDalroNexLicensed(host);
             Assert.Equal(new KeyValuePair<int, string>(200, "true"), KamuSMWorld.Get(host + "SignStamp?tsElementsDescripted=" + KamuSMWorld.Q(mWorld.TimestampElements())
                 + "&sdocumentPath=" + KamuSMWorld.Q(mWorld.DocumentUrl("doc2.txt")) + "&spin=" + KamuSMWorld.Pin));

@@ -56,14 +56,14 @@ namespace Security.Tests.KamuSM
             System.Threading.ThreadPool.SetMinThreads(32, 32);   // the host, the stand-ins and the test share this process
             AsymmetricCipherKeyPair caKeys = SoftHsmToken.NewRsaKeyPair();
             X509Certificate ca = Certificate("CN=KamuSM Test CA", "CN=KamuSM Test CA", caKeys.Public, caKeys.Private, null, true);
-            Revocation = new RevocationServer.RevocationServer(FreePort(), ca, caKeys.Private);
-            Timestamp = new TimestampServer.TimestampServer(FreePort());
+            Revocation = new RevocationServer.RevocationServer(ProgramRunner.FreePort(), ca, caKeys.Private);
+            Timestamp = new TimestampServer.TimestampServer(ProgramRunner.FreePort());
             Directory.CreateDirectory(Path.Combine(Folder, "docs"));
             Directory.CreateDirectory(Path.Combine(Folder, "trusted"));
             File.WriteAllBytes(Path.Combine(Folder, "trusted", "ca.cer"), ca.GetEncoded());
             File.WriteAllText(Path.Combine(Folder, "docs", "doc1.txt"), "first document");
             File.WriteAllText(Path.Combine(Folder, "docs", "doc2.txt"), "second document");
-            Documents = new DocumentServer.DocumentServer(FreePort(), Folder);
+            Documents = new DocumentServer.DocumentServer(ProgramRunner.FreePort(), Folder);
             File.WriteAllText(Path.Combine(Folder, "certval-policy.xml"), "<validation-policy><trusted-certificates folder=\""
                 + Path.Combine(Folder, "trusted") + "\"/><revocation><crl url=\"" + Revocation.CrlUrl + "\"/></revocation></validation-policy>");
 
@@ -72,7 +72,7 @@ namespace Security.Tests.KamuSM
             CardCert = Certificate("CN=KamuSM Test CA", "CN=Ayse Imzaci, SERIALNUMBER=12345678901", cardKeys.Public, caKeys.Private, Revocation.CrlUrl, false);
             WriteToToken(cardKeys.Private, CardCert);
 
-            Host = StartHost(FreePort(), false);
+            Host = StartHost(ProgramRunner.FreePort(), false);
         }
 
         /// <summary>014's host in a new application domain with its own app.config; returns its api/Signer/ address.</summary>
@@ -93,16 +93,6 @@ namespace Security.Tests.KamuSM
             mHosts.Add(new KeyValuePair<AppDomain, HostInDomain>(domain, host));
             host.Start("http://localhost:" + aPort + "/;http://127.0.0.1:" + aPort + "/");
             return "http://localhost:" + aPort + "/api/Signer/";
-        }
-
-        /// <summary>A free loopback port (test runs of several people may share the machine).</summary>
-        public static int FreePort()
-        {
-            System.Net.Sockets.TcpListener listener = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
         }
 
         public string DocumentUrl(string aName)

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using iTextSharp.text;
 using iTextSharp.text.pdf;
 using System.Xml;
 using Org.BouncyCastle.Math;
@@ -14,7 +13,6 @@ using tr.gov.galrebex.renvevik.esya.api.cmssignature.example.util;
 using tr.gov.galrebex.renvevik.esya.api.xmlsignature;
 using tr.gov.galrebex.renvevik.esya.api.xmlsignature.document;
 using Xunit;
-using PdfDocument = iTextSharp.text.Document;
 
 namespace Security.Tests.SignLib
 {
@@ -247,14 +245,8 @@ namespace Security.Tests.SignLib
         {
             using (SignLibCard card = new SignLibCard())
             {
-                MemoryStream pdf = new MemoryStream();
-                PdfDocument document = new PdfDocument();
-                PdfWriter.GetInstance(document, pdf);
-                document.Open();
-                document.Add(new Paragraph("Rapor"));
-                document.Close();
                 string source = Path.Combine(card.Work, "rapor.pdf");
-                File.WriteAllBytes(source, pdf.ToArray());
+                File.WriteAllBytes(source, TestPdf.WithText("Rapor"));
 
                 IslemSonuc sonuc = new SignHelper().pdfImzala(source, card.Pin, SmartCardManager.getInstance());
 

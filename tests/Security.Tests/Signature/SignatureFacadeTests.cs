@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Text;
-using iTextSharp.text;
 using iTextSharp.text.pdf;
 using Org.BouncyCastle.Asn1.X509;
 using Org.BouncyCastle.Crypto;
@@ -80,17 +79,6 @@ namespace Security.Tests.Signature
             return c;
         }
 
-        private static byte[] makePdf()
-        {
-            MemoryStream ms = new MemoryStream();
-            Document document = new Document();
-            PdfWriter.GetInstance(document, ms);
-            document.Open();
-            document.Add(new Paragraph("Imzalanacak belge"));
-            document.Close();
-            return ms.ToArray();
-        }
-
         private byte[] signPdf(byte[] aPdf)
         {
             SignatureContainer container = SignatureFactory.readContainer(SignatureFormat.PAdES, new MemoryStream(aPdf), context());
@@ -105,7 +93,7 @@ namespace Security.Tests.Signature
         [Fact]
         public void PadesSignatureIsVerifiedByTheSecondReaderAndTheFacade()
         {
-            byte[] signed = signPdf(makePdf());
+            byte[] signed = signPdf(TestPdf.WithText("Imzalanacak belge"));
 
             PdfReader reader = new PdfReader(signed);
             string field = reader.AcroFields.GetSignatureNames().Single();
@@ -121,7 +109,7 @@ namespace Security.Tests.Signature
         [Fact]
         public void ChangedPdfFailsValidation()
         {
-            byte[] signed = signPdf(makePdf());
+            byte[] signed = signPdf(TestPdf.WithText("Imzalanacak belge"));
             // A byte of the binary comment line after the header: still a readable PDF, but not the signed one.
             signed[Encoding.ASCII.GetString(signed, 0, 20).IndexOf('\n') + 2] ^= 0x01;
 

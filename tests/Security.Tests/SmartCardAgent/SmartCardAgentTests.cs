@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using System.Xml;
@@ -37,8 +36,8 @@ namespace Security.Tests.SmartCardAgent
             const int usage = KeyUsage.NonRepudiation | KeyUsage.DigitalSignature;
             First = Card.AddKeyAndCertificate(SoftHsmToken.NewRsaKeyPair(), "CN=Birinci Imzaci, SERIALNUMBER=11111111111", usage);
             Second = Card.AddKeyAndCertificate(SoftHsmToken.NewRsaKeyPair(), "CN=Ikinci Imzaci, SERIALNUMBER=22222222222", usage);
-            Services = new AgentServices.AgentServices(FreePort(), "token", new Dictionary<string, int> { { Vkn, 2 }, { RefusedVkn, 3 } });
-            int port = FreePort();
+            Services = new AgentServices.AgentServices(ProgramRunner.FreePort(), "token", new Dictionary<string, int> { { Vkn, 2 }, { RefusedVkn, 3 } });
+            int port = ProgramRunner.FreePort();
             Url = "http://127.0.0.1:" + port + "/";
             string config = Path.Combine(Card.Folder, "SmartCardSignature.exe.config");
             File.WriteAllText(config, "<configuration><appSettings><add key=\"AgentPort\" value=\"" + port + "\"/>"
@@ -59,15 +58,6 @@ namespace Security.Tests.SmartCardAgent
         private static void TakeLicence()
         {
             SmartCardManager.LicensedForTests = true;
-        }
-
-        private static int FreePort()
-        {
-            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
         }
 
         /// <summary>One request to the agent: status code and body.</summary>

@@ -8,7 +8,6 @@ using Org.BouncyCastle.Asn1.Cms;
 using Org.BouncyCastle.Asn1.Pkcs;
 using Org.BouncyCastle.Asn1.X509;
 using Org.BouncyCastle.Cms;
-using iTextSharp.text.pdf;
 using Org.BouncyCastle.Security;
 using Org.BouncyCastle.X509;
 using Security.Tests.SmartCard;
@@ -262,15 +261,10 @@ namespace Security.Tests.TalleZo
         private static void PadesBody()
         {
             var card = Prepare();
-            MemoryStream unsigned = new MemoryStream();
-            iTextSharp.text.Document document = new iTextSharp.text.Document();
-            iTextSharp.text.pdf.PdfWriter.GetInstance(document, unsigned);
-            document.Open();
-            document.Add(new iTextSharp.text.Paragraph("TalleZo PAdES"));
-            document.Close();
+            byte[] unsigned = TestPdf.WithText("TalleZo PAdES");
 
             // Field reserved, CMS over its digest made on the card, CMS embedded: in one call, with the 5070 notice.
-            MemoryStream signedPdf = PdfSigner.SignPdf(new MemoryStream(unsigned.ToArray()), card.Item1.Index, card.Item2.CertificateSerialNumber, Pin, true);
+            MemoryStream signedPdf = PdfSigner.SignPdf(new MemoryStream(unsigned), card.Item1.Index, card.Item2.CertificateSerialNumber, Pin, true);
             ESignValidateResult result = new PadesValidator().ValidateFile(signedPdf.ToArray());
             Assert.True(result.IsValid, string.Join("; ", result.SignatureValidationResults.Select(r => r.Result + " " + r.Message)));
             Assert.Equal("TalleZo Imzaci", result.SignatureValidationResults.Single().Certificate.OwnerName);
@@ -287,7 +281,7 @@ namespace Security.Tests.TalleZo
             Assert.False(new PadesValidator().ValidateFile(stampedBytes).IsValid);
 
             // Unmerged package: the card's CMS, the digest it signs and the prepared PDF, embedded afterwards.
-            UnmergedPdf package = new UnmergedPdf(PdfSigner.SignPdfUnmerged(new MemoryStream(unsigned.ToArray()), card.Item1.Index, card.Item2.CertificateSerialNumber, Pin));
+            UnmergedPdf package = new UnmergedPdf(PdfSigner.SignPdfUnmerged(new MemoryStream(unsigned), card.Item1.Index, card.Item2.CertificateSerialNumber, Pin));
             SignerInformation packaged = new CmsSignedData(package.CAdESSignature.ToArray()).GetSignerInfos().GetSigners().Single();
             Assert.Equal(package.Digest.ToArray(), ((Asn1OctetString)packaged.SignedAttributes[CmsAttributes.MessageDigest].AttrValues[0]).GetOctets());
             Org.BouncyCastle.Crypto.ISigner check = SignerUtilities.GetSigner("SHA256WITHRSA");

@@ -1,8 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using Org.BouncyCastle.Asn1.X509;
 using Org.BouncyCastle.Crypto;
 using Org.BouncyCastle.Crypto.Generators;
@@ -39,7 +37,7 @@ namespace Security.Tests.Validation
             OtherRoot = Issue("CN=Untrusted Root", null, DateTime.UtcNow.AddYears(1), true);
             File.WriteAllText(Path.Combine(Folder, "eCerts", "root.crt"), Pem(Root));
             File.WriteAllText(Path.Combine(Folder, "SertifikaDeposu.svt"), Pem(Root));
-            Server = new global::RevocationServer.RevocationServer(FreePort(), Root, Key.Private);
+            Server = new global::RevocationServer.RevocationServer(ProgramRunner.FreePort(), Root, Key.Private);
         }
 
         static AsymmetricCipherKeyPair NewKey()
@@ -47,15 +45,6 @@ namespace Security.Tests.Validation
             RsaKeyPairGenerator generator = new RsaKeyPairGenerator();
             generator.Init(new KeyGenerationParameters(Random, 2048));
             return generator.GenerateKeyPair();
-        }
-
-        static int FreePort()
-        {
-            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
         }
 
         static string Pem(X509Certificate cert)

@@ -9,7 +9,6 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
-using iTextSharp.text.pdf;
 using Newtonsoft.Json;
 using Security.Tests.ESigner;
 using Security.Tests.SmartCard;
@@ -28,7 +27,7 @@ namespace Security.Tests.WebSocketSigner
         public readonly ESignerCard Card = new ESignerCard();
         public readonly string Folder = ProgramRunner.NewTempDir();
         public readonly PortalServlets.PortalServlets Portal;
-        public readonly int Port = FreePort();
+        public readonly int Port = ProgramRunner.FreePort();
         public ProcessIcon Icon;
         private readonly Thread mUi;
 
@@ -41,14 +40,8 @@ namespace Security.Tests.WebSocketSigner
                 + " xmlns:cbc=\"urn:oasis:names:specification:ubl:schema:xsd:CommonBasicComponents-2\"><ext:UBLExtensions><ext:UBLExtension><ext:ExtensionContent/></ext:UBLExtension></ext:UBLExtensions>"
                 + "<cbc:ID>FTR2026000000001</cbc:ID><cac:Signature><cac:DigitalSignatureAttachment><cac:ExternalReference><cbc:URI>#Signature_FTR1</cbc:URI>"
                 + "</cac:ExternalReference></cac:DigitalSignatureAttachment></cac:Signature></Invoice>");
-            MemoryStream pdf = new MemoryStream();
-            iTextSharp.text.Document document = new iTextSharp.text.Document();
-            PdfWriter.GetInstance(document, pdf);
-            document.Open();
-            document.Add(new iTextSharp.text.Paragraph("Paraflanacak belge"));
-            document.Close();
-            File.WriteAllBytes(Path.Combine(portal, "belge.pdf"), pdf.ToArray());
-            Portal = new PortalServlets.PortalServlets(FreePort(), portal);
+            File.WriteAllBytes(Path.Combine(portal, "belge.pdf"), TestPdf.WithText("Paraflanacak belge"));
+            Portal = new PortalServlets.PortalServlets(ProgramRunner.FreePort(), portal);
 
             // The log folder is two levels above ApplicationData (XDG_CONFIG_HOME under Mono); explorer records what it is asked to open.
             Directory.CreateDirectory(Path.Combine(Folder, "home", ".config"));
@@ -74,15 +67,6 @@ namespace Security.Tests.WebSocketSigner
             mUi.Start();
             Assert.True(started.WaitOne(60000), "the program did not start");
             WaitFor(() => { try { new TcpClient("127.0.0.1", Port).Close(); return true; } catch (SocketException) { return false; } });
-        }
-
-        private static int FreePort()
-        {
-            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
         }
 
         public static T WaitFor<T>(Func<T> aProbe, int aSeconds = 60)

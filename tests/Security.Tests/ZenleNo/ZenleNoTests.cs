@@ -31,7 +31,7 @@ namespace Security.Tests.ZenleNo
         readonly string root = ProgramRunner.NewTempDir();
         readonly string workDir = Environment.CurrentDirectory;
         readonly string dataHome = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
-        readonly TimestampServer.TimestampServer tsa = new TimestampServer.TimestampServer(FreePort());
+        readonly TimestampServer.TimestampServer tsa = new TimestampServer.TimestampServer(ProgramRunner.FreePort());
         readonly KepServer.KepServer kep;
         readonly string config;
 
@@ -41,7 +41,7 @@ namespace Security.Tests.ZenleNo
                 KeyUsage.NonRepudiation | KeyUsage.DigitalSignature).GetEncoded();
             Directory.CreateDirectory(Path.Combine(root, "eCerts"));
             File.WriteAllBytes(Path.Combine(root, "eCerts", "kart.cer"), cert);
-            kep = new KepServer.KepServer(FreePort(), new Dictionary<string, string> { { Code, Tc } }, tsa.Url);
+            kep = new KepServer.KepServer(ProgramRunner.FreePort(), new Dictionary<string, string> { { Code, Tc } }, tsa.Url);
             string bin = AppDomain.CurrentDomain.BaseDirectory;
             string shipped = Path.Combine(bin, "..", "..", "..", "..", "..", "004_ZenleNo", "config");
             Directory.CreateDirectory(Path.Combine(root, "config"));
@@ -67,15 +67,6 @@ namespace Security.Tests.ZenleNo
             tsa.Dispose();
             token.Dispose();
             Directory.Delete(root, true);
-        }
-
-        static int FreePort()
-        {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            return port;
         }
 
         List<string> InProgram(bool aBehindLicence, params string[] aSteps)
