@@ -10,11 +10,8 @@ namespace WebSocketSigner
     /// </summary>
     public partial class TerminalLoginForm : Form
     {
-        private readonly Form _owner;
-
         public TerminalLoginForm(Form owner)
         {
-            _owner = owner;
             InitializeComponent();
             cmbTerminal.Items.AddRange(ESignerManager.GetInstance().GetTerminalNames().ToArray());
             if (cmbTerminal.Items.Count > 0)
