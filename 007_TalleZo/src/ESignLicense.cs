@@ -16,8 +16,8 @@ namespace TalleZo
                 path = licencePath;
             try
             {
-                // The file stream is not disposed here.
-                LicenseUtil.setLicenseXml(new FileStream(path, FileMode.Open, FileAccess.Read));
+                using (FileStream stream = new FileStream(path, FileMode.Open, FileAccess.Read))
+                    LicenseUtil.setLicenseXml(stream);
             }
             catch (Exception ex)
             {

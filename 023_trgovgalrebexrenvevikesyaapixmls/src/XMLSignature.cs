@@ -137,7 +137,8 @@ namespace tr.gov.galrebex.renvevik.esya.api.xmlsignature
         private static string freeId(XmlDocument aDocument)
         {
             int n = 1;
-            while (XmlSignatureUtil.findById(aDocument, "Signature-" + n) != null)
+            while (XmlSignatureUtil.findById(aDocument, "Signature-" + n) != null
+                   || XmlSignatureUtil.findById(aDocument, "Signature-" + n + "-SignedProperties") != null)
                 n++;
             return "Signature-" + n;
         }

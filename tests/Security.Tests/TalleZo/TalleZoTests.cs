@@ -243,6 +243,41 @@ namespace Security.Tests.TalleZo
         }
 
         [Fact]
+        public void GuaranteeThenSerialGuaranteeKeepEveryIdUnique() => WithCard(GuaranteeBody);
+
+        // The guarantee signature takes its Id from cbc:URI but its parts keep the first free base; the
+        // counter-signature must not take that base again.
+        private static void GuaranteeBody()
+        {
+            var card = Prepare();
+            XmlDocument ubl = new XmlDocument();
+            ubl.LoadXml("<Invoice xmlns=\"urn:oasis:names:specification:ubl:schema:xsd:Invoice-2\" xmlns:cac=\"urn:oasis:names:specification:ubl:schema:xsd:CommonAggregateComponents-2\" xmlns:cbc=\"urn:oasis:names:specification:ubl:schema:xsd:CommonBasicComponents-2\" xmlns:ext=\"urn:oasis:names:specification:ubl:schema:xsd:CommonExtensionComponents-2\">"
+                + "<ext:UBLExtensions><ext:UBLExtension><ext:ExtensionContent/></ext:UBLExtension></ext:UBLExtensions><cbc:ID>T1</cbc:ID>"
+                + "<cac:Signature><cac:DigitalSignatureAttachment><cac:ExternalReference><cbc:URI>#Signature_T1</cbc:URI></cac:ExternalReference></cac:DigitalSignatureAttachment></cac:Signature></Invoice>");
+            XmlSigner signer = new XmlSigner();
+            XmlDocument signed = signer.SignGuarantee(ubl, card.Item1.Index, card.Item2.CertificateSerialNumber, Pin);
+            signed = signer.SignSerialGuarantee(signed, card.Item1.Index, card.Item2.CertificateSerialNumber, Pin, true);
+            string[] ids = signed.SelectNodes("//@Id").Cast<XmlAttribute>().Select(a => a.Value).ToArray();
+            Assert.Equal(ids.Length, ids.Distinct().Count());
+            Assert.StartsWith("<ValidationResult type=\"VALID\"", XMLSignature.parse(signed, XmlSigner.createContext()).verify().toXml());
+        }
+
+        [Fact]
+        public void RequirementsLoadTheLicenceTwiceInOneProcess()
+        {
+            using (TalleZoDomain domain = new TalleZoDomain())
+                domain.Run(RequirementsTwiceBody);
+        }
+
+        private static void RequirementsTwiceBody()
+        {
+            Licence.SetLicensedForTests(true);
+            LicenseUtil.setLicensedForTests(true);
+            RequiremenetsHandler.SetRequirements(true);
+            RequiremenetsHandler.SetRequirements(true);
+        }
+
+        [Fact]
         public void ValidatorJudgesCadesContainers() => WithCard(ValidationBody);
 
         private static void ValidationBody()
