@@ -246,10 +246,10 @@ namespace WelroRix
 		public uint m_dwEventState;		// state of reader after state change
 		public uint m_cbAtr;
 		/// <summary>
-		/// The fixed 32-byte buffer matches the PC/SC reader-state ATR field. m_cbAtr tells how
+		/// The fixed 36-byte buffer matches the PC/SC reader-state ATR field. m_cbAtr tells how
 		/// many bytes are valid.
 		/// </summary>
-		[System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst=32)]
+		[System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst=36)]
 		public byte[] m_rgbAtr;				// atr from inserted card
 	}
     #endregion
