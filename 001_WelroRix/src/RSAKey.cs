@@ -456,60 +456,69 @@ namespace WelroRix
                 p[i++] = 0x48;
                 if (tag == 0x92)
                 {
-                    // The template length assumes the component's own tag and length take 2 bytes,
-                    // which requires a component under 128 bytes.
-                    tmp = Conversions.GetBerLen(this.p.Length + 2);
+                    // The template length covers the component's own tag, BER length and value.
+                    tmp = Conversions.GetBerLen(ComponentLen(this.p));
                     Array.Copy(tmp, 0, p, i, tmp.Length);
                     i += tmp.Length;
                     p[i++] = 0x92;
-                    p[i++] = (byte)this.p.Length;
+                    tmp = Conversions.GetBerLen(this.p.Length);
+                    Array.Copy(tmp, 0, p, i, tmp.Length);
+                    i += tmp.Length;
                     Array.Copy(this.p, 0, p, i, this.p.Length);
                     i += this.p.Length;
                 }
                 else if (tag == 0x93)
                 {
-                    tmp = Conversions.GetBerLen(this.q.Length + 2);
+                    tmp = Conversions.GetBerLen(ComponentLen(this.q));
                     Array.Copy(tmp, 0, p, i, tmp.Length);
                     i += tmp.Length;
                     p[i++] = 0x93;
-                    p[i++] = (byte)(this.q.Length);
+                    tmp = Conversions.GetBerLen(this.q.Length);
+                    Array.Copy(tmp, 0, p, i, tmp.Length);
+                    i += tmp.Length;
                     Array.Copy(q, 0, p, i, this.q.Length);
                     i += q.Length;
                 }
                 else if (tag == 0x95)
                 {
-                    tmp = Conversions.GetBerLen(this.dP.Length + 2);
+                    tmp = Conversions.GetBerLen(ComponentLen(this.dP));
                     Array.Copy(tmp, 0, p, i, tmp.Length);
                     i += tmp.Length;
                     p[i++] = 0x95;
-                    p[i++] = (byte)this.dP.Length;
+                    tmp = Conversions.GetBerLen(this.dP.Length);
+                    Array.Copy(tmp, 0, p, i, tmp.Length);
+                    i += tmp.Length;
                     Array.Copy(dP, 0, p, i, dP.Length);
                     i += dP.Length;
                 }
                 else if (tag == 0x96)
                 {
-                    tmp = Conversions.GetBerLen(this.dQ.Length + 2);
+                    tmp = Conversions.GetBerLen(ComponentLen(this.dQ));
                     Array.Copy(tmp, 0, p, i, tmp.Length);
                     i += tmp.Length;
                     p[i++] = 0x96;
-                    p[i++] = (byte)dQ.Length;
+                    tmp = Conversions.GetBerLen(dQ.Length);
+                    Array.Copy(tmp, 0, p, i, tmp.Length);
+                    i += tmp.Length;
                     Array.Copy(dQ, 0, p, i, dQ.Length);
                     i += this.dQ.Length;
                 }
                 else if (tag == 0x94)
                 {
-                    tmp = Conversions.GetBerLen(this.Qinv.Length + 2);
+                    tmp = Conversions.GetBerLen(ComponentLen(this.Qinv));
                     Array.Copy(tmp, 0, p, i, tmp.Length);
                     i += tmp.Length;
                     p[i++] = 0x94;
-                    p[i++] = (byte)this.Qinv.Length;
+                    tmp = Conversions.GetBerLen(this.Qinv.Length);
+                    Array.Copy(tmp, 0, p, i, tmp.Length);
+                    i += tmp.Length;
                     Array.Copy(this.Qinv, 0, p, i, this.Qinv.Length);
                     i += this.Qinv.Length;
                 }
                 else if (tag == 0x81)
                 {
                     // Modulus
-                    tmp = Conversions.GetBerLen(this.n.Length + 2);
+                    tmp = Conversions.GetBerLen(ComponentLen(this.n));
                     Array.Copy(tmp, 0, p, i, tmp.Length);
                     i += tmp.Length;
 
@@ -528,7 +537,7 @@ namespace WelroRix
                 p[i++] = 0x49;
                 if (tag == 0x81)
                 {
-                    tmp = Conversions.GetBerLen(this.n.Length + 2);
+                    tmp = Conversions.GetBerLen(ComponentLen(this.n));
                     Array.Copy(tmp, 0, p, i, tmp.Length);
                     i += tmp.Length;
 
@@ -587,6 +596,11 @@ namespace WelroRix
             Array.Copy(p, 0, sdo, i, len);
             Array.Resize(ref sdo, len + i);
             return sdo;
+        }
+
+        private static int ComponentLen(byte[] v)
+        {
+            return 1 + Conversions.GetBerLen(v.Length).Length + v.Length;
         }
     }
 }

@@ -111,6 +111,16 @@ namespace Security.Tests.WelroRix
             Assert.Equal(pin.SDOUpdate(), read.SDOUpdate());
         }
 
+        // A 1024-bit modulus (128 bytes) takes a two-byte BER length, which the 7F 49 template's length must count.
+        [Fact]
+        public void PublicModulusUpdate_CountsItsBerLength()
+        {
+            byte[] n = new byte[128];
+            n[0] = 0xC1;
+            RSAKey key = new RSAKey(new SdoHeader(0x02, null, 3, -1, -1, -1, new ARR(Hex("CB 03 01 10 00")), null, null), n, new byte[] { 1, 0, 1 }, null, 0);
+            Assert.Equal(Hex("BF A0 02 81 87 7F 49 81 83 81 81 80 C1"), key.SDOUpdate(1, 0x81).Take(13).ToArray());
+        }
+
         // NIST SP 800-38B, AES-128, example 2: K = 2b7e1516..., M = 6bc1bee2... (CMAC(M) = 070a16b4...).
         // RetailMacAES pads M first (ISO 9797-1 method 2, 80 00..00) and CMACs the padded blocks, so
         // the expected value is AES-CMAC(K, M || 80 00..00), computed with Python's cryptography.
