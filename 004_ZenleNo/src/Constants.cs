@@ -210,7 +210,7 @@ namespace ZenleNo
 
         public static void dosyaYaz(SignatureContainer sc, String fileName)
         {
-            FileStream outStream = new FileStream(Constants.getPath(fileName), FileMode.OpenOrCreate);
+            FileStream outStream = new FileStream(Constants.getPath(fileName), FileMode.Create);
             sc.write(outStream);
             outStream.Close();
         }
