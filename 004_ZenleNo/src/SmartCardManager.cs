@@ -24,6 +24,8 @@ namespace ZenleNo
         [MethodImpl(MethodImplOptions.Synchronized)]
         public static SmartCardManager getInstance(Terminals terminal)
         {
+            if (mSCManager != null && selectedTerminal.Name != terminal.Name)
+                mSCManager = null;
             selectedTerminal = terminal;
             if (mSCManager == null)
             {
