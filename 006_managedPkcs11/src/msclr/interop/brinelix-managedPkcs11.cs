@@ -908,10 +908,10 @@ namespace managedPkcs11
             catch (System.Exception e)
             {
                 jException = e;
-                // The caught exception is expected to be a PKCS11Exception. Its ErrorCode becomes
-                // the returned PKCS#11 status, and 0 means the application callback succeeded.
-                pkcs11Ex = (iaik.pkcs.pkcs11.wrapper.PKCS11Exception) jException;
-                rv = ((uint) pkcs11Ex.ErrorCode);
+                // A PKCS11Exception's ErrorCode becomes the returned PKCS#11 status, any other
+                // exception gives CKR_FUNCTION_FAILED, and 0 means the application callback succeeded.
+                pkcs11Ex = jException as iaik.pkcs.pkcs11.wrapper.PKCS11Exception;
+                rv = pkcs11Ex != null ? ((uint) pkcs11Ex.ErrorCode) : 0x00000006u;
             }
 
             return rv;
