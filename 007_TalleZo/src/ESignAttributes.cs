@@ -13,11 +13,11 @@ namespace TalleZo
 
         private List<IAttribute> _optionalAttributes = new List<IAttribute>();
 
-        public List<IAttribute> DefaultAttributes { get { return _defaultAttributes; } }
+        public List<IAttribute> DefaultAttributes { get { _defaultAttributes.RemoveAll(a => a is SigningTimeAttr); _defaultAttributes.Insert(0, new SigningTimeAttr(DateTime.UtcNow)); return _defaultAttributes; } }
 
         /// <summary>
-        /// The signing time is taken once, when this object is created, so every counter signature
-        /// made through the same ESigner carries that same earlier time.
+        /// The signing time is taken again each time DefaultAttributes is read, so every counter signature
+        /// made through the same ESigner carries the time it was made.
         /// </summary>
         private List<IAttribute> _defaultAttributes = new List<IAttribute>()
         {
