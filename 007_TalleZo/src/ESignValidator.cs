@@ -17,6 +17,7 @@ using FileStream = System.IO.FileStream;
 using MemoryStream = System.IO.MemoryStream;
 using SignatureFactory = tr.gov.galrebex.renvevik.esya.api.signature.SignatureFactory;
 using FileMode = System.IO.FileMode;
+using FileAccess = System.IO.FileAccess;
 
 namespace TalleZo
 {
@@ -53,7 +54,7 @@ namespace TalleZo
         {
             ESignValidateResult validateResult;
             // Validate closes the stream too; disposing it again here is harmless.
-            using (Stream file = new FileStream(filePath, FileMode.Open))
+            using (Stream file = new FileStream(filePath, FileMode.Open, FileAccess.Read))
                 validateResult = Validate(file);
             return validateResult;
         }
