@@ -138,9 +138,7 @@ namespace TalleZo
             }
             BaseSignedData bs = new BaseSignedData();
             bs.addContent(SignableContent, includeContent);
-            // This overrides the setting on the shared params object, so it also stays false for
-            // later calls.
-            SignatureParameteres.ValidateCertificateBeforeSigning = false;
+            // Certificate validation follows the setting on the shared params object.
 
             bs.addSigner(GetESignatureTypeObject(signatureType), certificate.SignatureCertificate, signer, signingTimeAttrList, SignatureParameteres.Params);
             return bs.getEncoded();
@@ -206,10 +204,8 @@ namespace TalleZo
             Prepeare(terminalIndex, certificateSerial, password, out terminal, out certificate);
             try
             {
-                // The algorithm name is built as "RSA-with-" plus the enum name, for example
-                // "RSA-with-SHA256", so only RSA keys fit and the enum names must match the card
-                // API's names.
-                var signer = terminal.SmartCard.getSigner(certificate.SignatureCertificate, "RSA-with-" + SignAlgorithm.ToString());
+                // The algorithm name is chosen from the certificate's key type and SignAlgorithm.
+                var signer = terminal.SmartCard.getSigner(certificate.SignatureCertificate, SignerUtil.FindSignatureAlgorithm(certificate.SignatureCertificate, SignAlgorithm));
                 data = SignParallel(signer, certificate, signatureType, DateTime.UtcNow);
             }
             finally
@@ -232,7 +228,7 @@ namespace TalleZo
                 // Parsed before the card signer is built, so non-signed input is rejected while
                 // the session is still closed by finally.
                 BaseSignedData bs = new BaseSignedData(SignableContent.getContentData());
-                var signer = terminal.SmartCard.getSigner(certificate.SignatureCertificate, "RSA-with-" + SignAlgorithm.ToString());
+                var signer = terminal.SmartCard.getSigner(certificate.SignatureCertificate, SignerUtil.FindSignatureAlgorithm(certificate.SignatureCertificate, SignAlgorithm));
                 // This list is never used; the counter signature takes its time from
                 // SignAttributes.DefaultAttributes.
                 List<IAttribute> signingTimeAttrList = new List<IAttribute>();

@@ -77,6 +77,9 @@ namespace Security.Tests.ImzaJobs
             using (ImzaWorld world = new ImzaWorld())
             {
                 world.Isg.Belge("rapor.pdf", TestPdf.WithText("Rapor"));
+                // 007 validates the certificate before a PDF signature: the card's own is a trusted root in its folder
+                Directory.CreateDirectory(Path.Combine(world.Folder, "ESignTemp", "eCerts"));
+                File.WriteAllBytes(Path.Combine(world.Folder, "ESignTemp", "eCerts", "kart.crt"), world.Card.Cert.GetEncoded());
                 world.Run("i-90#p-" + world.Card.Pin + "#k-KAYIT90#d-http://site.example/ibys/rapor.pdf");
 
                 JObject donus = world.Isg.Donusler.Single();
