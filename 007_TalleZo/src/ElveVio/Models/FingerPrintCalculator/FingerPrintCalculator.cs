@@ -59,6 +59,8 @@ namespace ElveVio.Models.FingerPrintCalculator
             }
             catch (Exception)
             {
+                if (calculatorBase.fingerPrintValue == null)
+                    throw;
             }
             return calculatorBase.fingerPrintValue;
         }
