@@ -351,7 +351,8 @@ namespace TalleZo
             byte[] signedData = pdfSigner.Sign(result, password, certificateSerialNumber, terminalIndex);
             using (MemoryStream ms = new MemoryStream())
             {
-                result.EmptySignaturePdfStream.CopyTo(ms);
+                byte[] emptySignaturePdf = ((MemoryStream)result.EmptySignaturePdfStream).ToArray();
+                ms.Write(emptySignaturePdf, 0, emptySignaturePdf.Length);
                 unmergedPdf = UnmergedPdf.Create(signedData, result.DigestData, ms.ToArray());
 
             }
