@@ -146,13 +146,18 @@ namespace TalleZo
         public virtual IDigest GetMessageDigest()
         {
 
-            // Only these two names are matched exactly; any other name, including "SHA256" without
-            // the dash, falls back to SHA-256, which can differ from the OID sent in the request.
-            switch (digestAlgorithm)
+            // SHA-256, SHA-384 and SHA-512 are matched with or without the dash, ignoring case; any
+            // other name falls back to SHA-256, which can differ from the OID sent in the request.
+            switch (digestAlgorithm?.ToUpperInvariant())
             {
                 case "SHA-256":
+                case "SHA256":
                     return new Sha256Digest();
+                case "SHA-384":
+                case "SHA384":
+                    return new Sha384Digest();
                 case "SHA-512":
+                case "SHA512":
                     return new Sha512Digest();
                 default:
                     return new Sha256Digest();
