@@ -16,6 +16,7 @@ namespace TalleZo
             _certificateStatusInfo;
 
         public bool? IsValidationSuccess =>
+            CertificateStatusInfo.getCertificateStatus() == CertificateStatus.VALID &&
             CertificateStatusInfo.getDetails().All(x => x.isSuccessful());
 
 
