@@ -32,9 +32,11 @@ namespace SmartCardSignature
             catch (AbandonedMutexException ex)
             {
                 if (ex.Mutex != null)
+                {
                     ex.Mutex.ReleaseMutex();
-                mutex = Mutex.OpenExisting("EPlatform");
-                mutex.WaitOne();
+                    mutex = Mutex.OpenExisting("EPlatform");
+                    mutex.WaitOne();
+                }
             }
 
 
