@@ -345,9 +345,9 @@ namespace imza
                         log.write("imzalama işlemi başlatılıyor.", false, "", "", "");
 
                         imzalidosya = islemler.eReceteImzala(dosya, pin, islem, RecordCode, isgUrl);
-                        string imzaliDosyaStr = System.Text.Encoding.UTF8.GetString(imzalidosya);
+                        string imzaliDosyaStr = (imzalidosya == null) ? null : System.Text.Encoding.UTF8.GetString(imzalidosya);
                         // Code 250 also keeps a local copy of the signed document.
-                        if (islemKodu == 250) log.imzaliDosyaKaydet(RecordCode, imzaliDosyaStr, imzalidosya);
+                        if (islemKodu == 250 && imzalidosya != null) log.imzaliDosyaKaydet(RecordCode, imzaliDosyaStr, imzalidosya);
                     }
                     else if (islemKodu == 301 || islemKodu == 401 || islemKodu == 501 || islemKodu == 601 || islemKodu == 701 || islemKodu == 801)
                     {
