@@ -131,14 +131,13 @@ namespace imza
             httpWebRequest.ContentType = "application/x-www-form-urlencoded";
             httpWebRequest.Accept = "application/json";
             var postData = string.Format("grant_type=password&username={0}&password={1}",ApiKullanici, ApiParola);
-            // The request stream is opened outside the try, so connection failures propagate to
-            // the caller instead of returning "".
-            using (var streamWriter = new System.IO.StreamWriter(httpWebRequest.GetRequestStream()))
-            {
-                streamWriter.Write(postData);
-            }
+            // Connection failures, like a failed response, return "".
             try
             {
+                using (var streamWriter = new System.IO.StreamWriter(httpWebRequest.GetRequestStream()))
+                {
+                    streamWriter.Write(postData);
+                }
                 var httpResponse = (HttpWebResponse)httpWebRequest.GetResponse();
                 using (var streamReader = new StreamReader(httpResponse.GetResponseStream()))
                 {
@@ -228,11 +227,18 @@ namespace imza
 
             var data = JsonConvert.SerializeObject(sonuc);
 
-            // Connection failures here propagate to the caller and are not logged as a final
-            // result.
-            using (var streamWriter = new System.IO.StreamWriter(httpWebRequest.GetRequestStream()))
+            // Connection failures here are logged as a final result and nothing more is sent.
+            try
             {
-                streamWriter.Write(data);
+                using (var streamWriter = new System.IO.StreamWriter(httpWebRequest.GetRequestStream()))
+                {
+                    streamWriter.Write(data);
+                }
+            }
+            catch (Exception ex)
+            {
+                write("Sonuçlar gönderilirken bir hata oluştu: " + ex.Message + " -" + ex.InnerException, true);
+                return;
             }
 
             try

@@ -59,6 +59,17 @@ namespace Security.Tests.ImzaJobs
         }
 
         [Fact]
+        public void UnreachableCallbackAddress_EndsTheRunWithTheFailureToSend()
+        {
+            using (ImzaWorld world = new ImzaWorld())
+            {
+                world.Run(Medula(world, "101", "http://site.example/ibys/yok"), "webisgUrl", "http://127.0.0.1:" + ProgramRunner.FreePort());
+
+                Assert.EndsWith("Sunucudan token bilgisi alınamadı" + Environment.NewLine, File.ReadAllText(Path.Combine(ImzaWorld.Bin, "temp", "sonuc.txt")));
+            }
+        }
+
+        [Fact]
         public void WithoutAnyCallbackAddress_TheJobRunsAndReportsTheMissingAddress()
         {
             using (ImzaWorld world = new ImzaWorld())
