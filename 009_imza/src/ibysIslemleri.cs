@@ -36,6 +36,7 @@ namespace imza
             System.Net.HttpWebRequest req = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(apiurl + "/token");
 
             req.Method = "POST";
+            req.ContentType = "application/x-www-form-urlencoded";
             req.Accept = "application/json";
 
             using (var stream = new System.IO.StreamWriter(req.GetRequestStream()))
