@@ -17,6 +17,7 @@ namespace SignLib
 
         public ValidationPolicy getValidationPolicy()
         {
+            init();
             return validationPolicy;
         }
 
