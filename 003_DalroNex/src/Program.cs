@@ -354,7 +354,12 @@ namespace DalroNex
                             response.Dispose();
                     }
                 }
-                LOGGER.Debug("SignStamp exception" + exw.InnerException.ToString());
+                LOGGER.Debug("SignStamp exception" + exw.ToString());
+                setExternalParameter.ExternalMethod = "SignStamp";
+                setExternalParameter.Error = exw.Message;
+                setExternalParameter.Result = false;
+                CallSetExternal(setExternalParameter);
+                return false;
 
             }
 
@@ -473,7 +478,12 @@ namespace DalroNex
                             response.Dispose();
                     }
                 }
-                LOGGER.Debug("SignDocumentP4 exception" + exw.InnerException.ToString());
+                LOGGER.Debug("SignDocumentP4 exception" + exw.ToString());
+                setExternalParameter.ExternalMethod = "SignDocumentP4";
+                setExternalParameter.Error = exw.Message;
+                setExternalParameter.Result = false;
+                CallSetExternal(setExternalParameter);
+                return false;
 
             }
 
@@ -621,7 +631,12 @@ namespace DalroNex
                             response.Dispose();
                     }
                 }
-                LOGGER.Debug("SignDocument exception" + exw.InnerException.ToString());
+                LOGGER.Debug("SignDocument exception" + exw.ToString());
+                setExternalParameter.ExternalMethod = "SignDocument";
+                setExternalParameter.Error = exw.Message;
+                setExternalParameter.Result = false;
+                CallSetExternal(setExternalParameter);
+                return false;
 
             }
 
@@ -746,7 +761,12 @@ namespace DalroNex
                                 response.Dispose();
                         }
                     }
-                    LOGGER.Debug("MultiDocumentSignP4 exception" + exw.InnerException.ToString());
+                    LOGGER.Debug("MultiDocumentSignP4 exception" + exw.ToString());
+                    setExternalParameter.ExternalMethod = "MultiDocumentSignP4";
+                    setExternalParameter.Error = exw.Message;
+                    setExternalParameter.Result = false;
+                    CallSetExternal(setExternalParameter);
+                    return false;
 
                 }
             }
@@ -899,7 +919,12 @@ namespace DalroNex
                                 response.Dispose();
                         }
                     }
-                    LOGGER.Debug("MultiDocumentSign exception" + exw.InnerException.ToString());
+                    LOGGER.Debug("MultiDocumentSign exception" + exw.ToString());
+                    setExternalParameter.ExternalMethod = "MultiDocumentSign";
+                    setExternalParameter.Error = exw.Message;
+                    setExternalParameter.Result = false;
+                    CallSetExternal(setExternalParameter);
+                    return false;
 
                 }
             }
@@ -997,7 +1022,7 @@ namespace DalroNex
 
             try
             {
-                signedDocument = KamuSM.BESSign.testSigningTimeAttrSign(@"C:\EESServiceHost\Projects\KamuSM\KEP.TXT", bespin, ess);
+                signedDocument = ess ? KamuSM.BESSign.SignDocumentForKEP(besdocumentPaths, bespin) : KamuSM.BESSign.SignDocument(besdocumentPaths, bespin);
             }
             catch (Exception exi)
             {
@@ -1090,7 +1115,12 @@ namespace DalroNex
                             response.Dispose();
                     }
                 }
-                LOGGER.Debug("BESSigner exception" + exw.InnerException.ToString());
+                LOGGER.Debug("BESSigner exception" + exw.ToString());
+                setExternalParameter.ExternalMethod = "BESSinger";
+                setExternalParameter.Error = exw.Message;
+                setExternalParameter.Result = false;
+                CallSetExternal(setExternalParameter);
+                return false;
 
             }
 

@@ -64,6 +64,7 @@ namespace KamuSMController.Host
                 try
                 {
                     HttpRequestMessage request = new HttpRequestMessage(new HttpMethod(aContext.Request.HttpMethod), aContext.Request.Url);
+                    request.Properties["MS_IsLocal"] = aContext.Request.IsLocal;   // the caller's address, which SignerController.CheckIsLocalCall reads
                     if (aContext.Request.HasEntityBody)
                         request.Content = new StreamContent(aContext.Request.InputStream);
                     HttpResponseMessage response = mWebApi.SendAsync(request, CancellationToken.None).Result;

@@ -53,10 +53,22 @@ namespace KamuSMController
             return bytes;
         }
 
+        private static readonly object externalCallLock = new object();
+
+        private static bool tryBeginExternalCall()
+        {
+            lock (externalCallLock)
+            {
+                if (waitforexternalcall) return false;
+                waitforexternalcall = true;
+                return true;
+            }
+        }
+
         [HttpGet]
         public bool CheckIsLocalCall(bool cilCall)
         {
-            if (Request.RequestUri.Host == "localhost")
+            if (Request.Properties.TryGetValue("MS_IsLocal", out object isLocal) && (bool)isLocal)
                 return true;
             else
                 throw new ArgumentException("Sadece kullanıcı makinasından çağrılabilir");
@@ -100,12 +112,13 @@ namespace KamuSMController
         [HttpGet]
         public bool SignStamp(string tsElementsDescripted, string sdocumentPath, string spin)
         {
+            if (!CheckIsLocalCall(false)) return false;
             if (sdocumentPath.Contains("testisalive")) return true;
 
             if (checkSysaRioTray())
             {
                 int totwait = 0;
-                while (waitforexternalcall)
+                while (!tryBeginExternalCall())
                 {
                     Thread.Sleep(100);
                     totwait++;
@@ -216,7 +229,8 @@ namespace KamuSMController
                         throw new ArgumentException(faultNode[0].InnerText);
                     }
                 }
-                LOGGER.Debug("SignStamp exception" + wex.InnerException.ToString());
+                LOGGER.Debug("SignStamp exception" + wex.ToString());
+                throw new ArgumentException(wex.Message);
             }
 
             return true;
@@ -232,7 +246,7 @@ namespace KamuSMController
             if (checkSysaRioTray())
             {
                 int totwait = 0;
-                while (waitforexternalcall)
+                while (!tryBeginExternalCall())
                 {
                     Thread.Sleep(100);
                     totwait++;
@@ -345,7 +359,8 @@ namespace KamuSMController
                         throw new ArgumentException(faultNode[0].InnerText);
                     }
                 }
-                LOGGER.Debug("SignDocumentP4 exception" + wex.InnerException.ToString());
+                LOGGER.Debug("SignDocumentP4 exception" + wex.ToString());
+                throw new ArgumentException(wex.Message);
             }
 
             return true;
@@ -360,7 +375,7 @@ namespace KamuSMController
             if (checkSysaRioTray())
             {
                 int totwait = 0;
-                while (waitforexternalcall)
+                while (!tryBeginExternalCall())
                 {
                     Thread.Sleep(100);
                     totwait++;
@@ -496,7 +511,8 @@ namespace KamuSMController
                         throw new ArgumentException(faultNode[0].InnerText);
                     }
                 }
-                LOGGER.Debug("SignDocument exception" + wex.InnerException.ToString());
+                LOGGER.Debug("SignDocument exception" + wex.ToString());
+                throw new ArgumentException(wex.Message);
             }
 
             return true;
@@ -511,7 +527,7 @@ namespace KamuSMController
                 if (checkSysaRioTray())
                 {
                     int totwait = 0;
-                    while (waitforexternalcall)
+                    while (!tryBeginExternalCall())
                     {
                         Thread.Sleep(100);
                         totwait++;
@@ -605,7 +621,7 @@ namespace KamuSMController
             if (checkSysaRioTray())
             {
                 int totwait = 0;
-                while (waitforexternalcall)
+                while (!tryBeginExternalCall())
                 {
                     Thread.Sleep(100);
                     totwait++;
@@ -718,7 +734,8 @@ namespace KamuSMController
                             throw new ArgumentException(faultNode[0].InnerText);
                         }
                     }
-                    LOGGER.Debug("MultiSignDocumentP4 exception" + wex.InnerException.ToString());
+                    LOGGER.Debug("MultiSignDocumentP4 exception" + wex.ToString());
+                    throw new ArgumentException(wex.Message);
                 }
             }
             return true;
@@ -731,7 +748,7 @@ namespace KamuSMController
             if (checkSysaRioTray())
             {
                 int totwait = 0;
-                while (waitforexternalcall)
+                while (!tryBeginExternalCall())
                 {
                     Thread.Sleep(100);
                     totwait++;
@@ -864,7 +881,8 @@ namespace KamuSMController
                             throw new ArgumentException(faultNode[0].InnerText);
                         }
                     }
-                    LOGGER.Debug("MultiDocumentSign exception" + wex.InnerException.ToString());
+                    LOGGER.Debug("MultiDocumentSign exception" + wex.ToString());
+                    throw new ArgumentException(wex.Message);
                 }
             }
             return true;
@@ -876,7 +894,7 @@ namespace KamuSMController
             if (checkSysaRioTray())
             {
                 int totwait = 0;
-                while (waitforexternalcall)
+                while (!tryBeginExternalCall())
                 {
                     Thread.Sleep(100);
                     totwait++;
@@ -937,7 +955,7 @@ namespace KamuSMController
             byte[] docBytes;
             try
             {
-                docBytes = KamuSM.BESSign.testSigningTimeAttrSign("C:\\EESServiceHost\\Projects\\KamuSM\\KEP.TXT", bespin,test);
+                docBytes = test ? KamuSM.BESSign.SignDocumentForKEP(besdocumentPaths, bespin) : KamuSM.BESSign.SignDocument(besdocumentPaths, bespin);
             }
             catch (Exception e)
             {
@@ -984,7 +1002,8 @@ namespace KamuSMController
                         throw new ArgumentException(faultNode[0].InnerText);
                     }
                 }
-                LOGGER.Debug("SignDocument exception" + wex.InnerException.ToString());
+                LOGGER.Debug("SignDocument exception" + wex.ToString());
+                throw new ArgumentException(wex.Message);
             }
 
             return true;

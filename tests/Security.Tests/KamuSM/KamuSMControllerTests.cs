@@ -1,6 +1,10 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
 using Org.BouncyCastle.Asn1;
 using Org.BouncyCastle.Asn1.Cms;
 using Org.BouncyCastle.Asn1.Pkcs;
@@ -49,12 +53,25 @@ namespace Security.Tests.KamuSM
         }
 
         [Fact]
-        public void CheckIsLocalCallAcceptsLocalhostAndRefusesAnotherHost()
+        public void CheckIsLocalCallGoesByTheCallersAddress()
         {
             Assert.Equal(new KeyValuePair<int, string>(200, "true"), Call("CheckIsLocalCall?cilCall=true"));
-            KeyValuePair<int, string> remote = KamuSMWorld.Get(mWorld.Host.Replace("localhost", "127.0.0.1") + "GetCurrentCertInfoShort?gccShort=true");
-            Assert.Equal(500, remote.Key);
-            Assert.Contains("Sadece kullanıcı makinasından çağrılabilir", remote.Value);
+            Assert.Equal(new KeyValuePair<int, string>(200, "true"), KamuSMWorld.Get(mWorld.Host.Replace("localhost", "127.0.0.1") + "CheckIsLocalCall?cilCall=true"));
+            // a caller at another address that names localhost as the host is refused
+            Uri host = new Uri(mWorld.Host);
+            using (Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+            {
+                socket.Bind(new IPEndPoint(IPAddress.Parse("127.0.0.2"), 0));
+                socket.Connect(IPAddress.Loopback, host.Port);
+                using (NetworkStream stream = new NetworkStream(socket))
+                {
+                    byte[] request = Encoding.ASCII.GetBytes("GET " + host.AbsolutePath + "CheckIsLocalCall?cilCall=true HTTP/1.1\r\nHost: localhost:" + host.Port + "\r\nConnection: close\r\n\r\n");
+                    stream.Write(request, 0, request.Length);
+                    string answer = new StreamReader(stream).ReadToEnd();
+                    Assert.StartsWith("HTTP/1.1 500", answer);
+                    Assert.Contains("Sadece kullanıcı makinasından çağrılabilir", answer);
+                }
+            }
         }
 
         [Fact]
@@ -126,22 +143,10 @@ namespace Security.Tests.KamuSM
         }
 
         [Fact]
-        public void BESSingerSignsTheKepFile()
+        public void BESSingerSignsTheDocumentGiven()
         {
-            // the controller reads C:\EESServiceHost\Projects\KamuSM\KEP.TXT: under Mono a file of that name in the working folder
-            string work = ProgramRunner.NewTempDir();
-            Directory.CreateDirectory(Path.Combine(work, "C:", "EESServiceHost", "Projects", "KamuSM")); // the same path under MONO_IOMAP
-            File.WriteAllText(Path.Combine(work, @"C:\EESServiceHost\Projects\KamuSM\KEP.TXT"), "KEP message");
-            string previous = Directory.GetCurrentDirectory();
-            Directory.SetCurrentDirectory(work);
-            try
-            {
-                Assert.Equal("true", Call("BESSinger?besdocumentPaths=" + KamuSMWorld.Q(mWorld.DocumentUrl("kep.txt")) + "&bespin=" + KamuSMWorld.Pin).Value);
-            }
-            finally
-            {
-                Directory.SetCurrentDirectory(previous);
-            }
+            File.WriteAllText(Path.Combine(mWorld.Folder, "docs", "kep.txt"), "KEP message");
+            Assert.Equal("true", Call("BESSinger?besdocumentPaths=" + KamuSMWorld.Q(mWorld.DocumentUrl("kep.txt")) + "&bespin=" + KamuSMWorld.Pin).Value);
             BaseSignedData signedData = new BaseSignedData(mWorld.Received("kep.txt"));
             Assert.Equal(ESignatureType.TYPE_BES, signedData.getSignerList()[0].getType());
             Assert.Equal("KEP message", System.Text.Encoding.UTF8.GetString(signedData.getContent()));
