@@ -164,6 +164,9 @@ namespace DrasaRex
 					selectedIndex = askOption(null, null, cardTerminals, "Okuyucu Listesi", new[] {
 						"Tamam"
 					});
+					if (selectedIndex < 0) {
+						return;
+					}
 					selectedSlot = cardTerminals[selectedIndex];
 				}
 
@@ -1158,12 +1161,7 @@ namespace DrasaRex
 				this.AddRowRich("Başlangıç tarihi", c.getNotBefore().ToString());
 				this.AddRowRich("Bitiş tarihi", c.getNotAfter().ToString());
 				this.AddRowRich("Seri No", c.getSerialNumber().ToString());
-				string cSonuc = "";
-				if (this.mCertSerialNumber != c.getSerialNumber().ToString()) {
-					cSonuc = modDrasaRex.validateCert(c, DateTime.UtcNow);
-				} else {
-					cSonuc = "";
-				}
+				string cSonuc = modDrasaRex.validateCert(c, DateTime.UtcNow);
 				if (cSonuc == "") {
 					this.btnImza.Enabled = true;
 					this.mCertSerialNumber = c.getSerialNumber().ToString();
@@ -1325,6 +1323,7 @@ namespace DrasaRex
 						lblDurum.ForeColor = System.Drawing.Color.Red;
 						MessageBox.Show(lblDurum.Text);
 						addSignerSuccessful = false;
+						bTst = false;
 					}
 
 					if (addSignerSuccessful == true) {
@@ -1346,7 +1345,7 @@ namespace DrasaRex
 				lblDurum.Text = "İmzalama İşlemi Başarılı.";
 
 				iniSonuc.WriteValue("imza", "serino", mSignatureCert.getSerialNumber().ToString());
-				iniSonuc.WriteValue("imza", "serino2", modDrasaRex.Encrypt(txtPin.Tag.ToString()));
+				iniSonuc.WriteValue("imza", "serino2", "");
 				iniSonuc.WriteValue("imza", "sontar", DateTime.Now.ToString());
 				iniSonuc.WriteValue("imza", "imzatar", this.SignTime.ToLocalTime().ToString());
 				iniSonuc.WriteValue("imza", "owner", mCertOwner);
@@ -1369,6 +1368,7 @@ namespace DrasaRex
 			iniSonuc = new modDrasaRex.IniFile(modDrasaRex.tmpDir + "\\imzasonuc.ini");
 			if (chkSerbest.Checked == true) {
 				iniSonuc.WriteValue("imza", "serbest", "yes");
+				txtPin.Text = Conversions.ToString(txtPin.Tag);
 				txtPin.ReadOnly = false;
 				txtPin.Focus();
 			} else {

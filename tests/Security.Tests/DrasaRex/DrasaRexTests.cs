@@ -157,6 +157,18 @@ namespace Security.Tests.DrasaRex
         }
 
         [Fact]
+        public void KeyboardModeAfterKeypadDigitsSignsWithTheTypedPin()
+        {
+            string[] files = Files();
+
+            List<string> messages = Show(files, f => { TypePin(f, token.Pin); f.chkSerbest.Checked = true; f.btnImza.PerformClick(); f.Close(); });
+
+            Assert.Empty(messages);
+            Assert.Equal("OK", modDrasaRex.strSonuc);
+            Assert.Equal("OK", Result("imzasonuc.ini", "sonuc"));
+        }
+
+        [Fact]
         public void WrongPinIsReportedAndSignsNothing()
         {
             string[] files = Files();
