@@ -59,6 +59,11 @@ namespace tr.gov.galrebex.renvevik.esya.asn.cms
 				array_.Add(elem);
 			}
 			
+			if (explicitTagging && seqLen == Asn1Status.INDEFLEN)
+			{
+				MatchTag(buffer, Asn1Tag.EOC);
+			}
+			
 			// An empty SEQUENCE yields a zero-length array, not null.
 			elements = new Certificate[array_.Count];
 			Asn1Util.ToArray(array_, elements);
