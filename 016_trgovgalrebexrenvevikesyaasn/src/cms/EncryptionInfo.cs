@@ -66,6 +66,8 @@ namespace tr.gov.galrebex.renvevik.esya.asn.cms {
 			}
 			else
 			throw new Asn1MissingRequiredException(buffer);
+			if (explicitTagging && elemLen == Asn1Status.INDEFLEN)
+				MatchTag(buffer, Asn1Tag.EOC);
 		}
 
 		// Encode
