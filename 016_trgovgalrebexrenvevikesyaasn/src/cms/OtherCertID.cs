@@ -76,6 +76,11 @@ namespace tr.gov.galrebex.renvevik.esya.asn.cms
 				issuerSerial = new IssuerSerial();
 				issuerSerial.Decode(buffer, true, lenHolder.mValue);
 			}
+
+			if (explicitTagging && totalLength == Asn1Status.INDEFLEN)
+			{
+				MatchTag(buffer, Asn1Tag.EOC);
+			}
 		}
 
 		public override int Encode(Asn1BerEncodeBuffer buffer, bool explicitTagging)
