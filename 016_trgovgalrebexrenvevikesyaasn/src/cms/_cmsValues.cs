@@ -128,8 +128,8 @@ namespace tr.gov.galrebex.renvevik.esya.asn.cms
 		public static readonly int[] id_aa_ets_longTermValidation = {0, 4, 0, 1733, 2, 2};
 		public static readonly int[] id_aa_er_internal = {1, 2, 840, 113549, 1, 9, 16, 2, 49};
 		public static readonly int[] id_aa_er_external = {1, 2, 840, 113549, 1, 9, 16, 2, 50};
-		public static readonly int[] id_aa_ets_attrCertificateRefs = {1, 2, 840, 113549, 1, 9, 16, 2, 28};
-		public static readonly int[] id_aa_ets_attrRevocationRefs = {1, 2, 840, 113549, 1, 9, 16, 2, 29};
+		public static readonly int[] id_aa_ets_attrCertificateRefs = {1, 2, 840, 113549, 1, 9, 16, 2, 44};
+		public static readonly int[] id_aa_ets_attrRevocationRefs = {1, 2, 840, 113549, 1, 9, 16, 2, 45};
 		public static readonly int[] id_aa_contentIdentifier = {1, 2, 840, 113549, 1, 9, 16, 2, 7};
 		public static readonly int[] id_aa_contentReference = {1, 2, 840, 113549, 1, 9, 16, 2, 10};
 		public static readonly int[] id_aa_contentHint = {1, 2, 840, 113549, 1, 9, 16, 2, 4};
