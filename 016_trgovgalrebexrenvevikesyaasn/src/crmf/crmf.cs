@@ -261,9 +261,10 @@ namespace tr.gov.galrebex.renvevik.esya.asn.crmf
 			if (!context.Expired ()) {
 				Asn1Tag tag = buffer.PeekTag ();
 
-				// pop is a choice of constructed context tags [0] to [3]. Any other tag leaves pop
-				// null and falls through to the regInfo check.
-				if (tag.Equals (128, 32, 0) ||
+				// pop is a choice of context tags [0] to [3], where [0] may be primitive. Any other
+				// tag leaves pop null and falls through to the regInfo check.
+				if (tag.Equals (128, 0 , 0) ||
+					tag.Equals (128, 32, 0) ||
 					tag.Equals (128, 32, 1) ||
 					tag.Equals (128, 32, 2) ||
 					tag.Equals (128, 32, 3)) {
