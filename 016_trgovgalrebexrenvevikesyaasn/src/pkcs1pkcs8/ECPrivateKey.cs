@@ -118,16 +118,16 @@ namespace tr.gov.galrebex.renvevik.esya.asn.pkcs1pkcs8
                 this.parameters = new Asn1OpenType();
                 this.parameters.Decode(buffer, true, 0);
             }
-            // Context-specific, primitive tag [1]. The bit string is decoded without its own tag
-            // because [1] replaces it.
-            if (context.MatchElemTag(128, 0, 1, elemLen, true))
+            // Context-specific, constructed tag [1]. The bit string is decoded with its own tag
+            // inside the [1] wrapper.
+            if (context.MatchElemTag(128, 32, 1, elemLen, true))
             {
                 int forIndefLenParam;
                 // Records the byte count before decoding so the bytes actually read can be
                 // compared with the declared length.
                 forIndefLenParam = buffer.ByteCount;
                 this.publicKey = new Asn1BitString();
-                this.publicKey.Decode(buffer, false, elemLen.mValue);
+                this.publicKey.Decode(buffer, true, elemLen.mValue);
                 // A length of -9999 marks indefinite-length encoding, where no byte count can be
                 // compared. Any other mismatch means the content did not fill the declared length
                 // exactly.
@@ -151,9 +151,9 @@ namespace tr.gov.galrebex.renvevik.esya.asn.pkcs1pkcs8
             int explicitLength;
             if ((this.publicKey != null))
             {
-                explicitLength = this.publicKey.Encode(buffer, false);
-                // Writes the [1] tag and length around the untagged bit string, mirroring Decode.
-                explicitLength = (explicitLength + buffer.EncodeTagAndLength(128, 0, 1, explicitLength));
+                explicitLength = this.publicKey.Encode(buffer, true);
+                // Writes the [1] tag and length around the tagged bit string, mirroring Decode.
+                explicitLength = (explicitLength + buffer.EncodeTagAndLength(128, 32, 1, explicitLength));
                 encodedLength = (encodedLength + explicitLength);
             }
             if ((this.parameters != null))
