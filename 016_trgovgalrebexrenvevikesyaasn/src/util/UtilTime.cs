@@ -26,13 +26,14 @@ namespace tr.gov.galrebex.renvevik.esya.asn.util
 					{
 						case (Time._UTCTIME):
 							time = (Asn1UTCTime)aTime.GetElement();
-							if (time.Year % 100 >= 50)
+							int year = time.Year;
+							if (year % 100 >= 50)
 							{
-								time.Year -= 100;
+								year -= 100;
 							}
 							// The UTC flag sets the DateTime kind; a non-UTC value is treated as
 							// local. Either way the result comes back in local time.
-							return new DateTime(time.Year, time.Month, time.Day, time.Hour, time.Minute, time.Second, time.UTC ? DateTimeKind.Utc : DateTimeKind.Local).ToLocalTime();
+							return new DateTime(year, time.Month, time.Day, time.Hour, time.Minute, time.Second, time.UTC ? DateTimeKind.Utc : DateTimeKind.Local).ToLocalTime();
 						case (Time._GENERALTIME):
 							time = (Asn1GeneralizedTime)aTime.GetElement();
 							return new DateTime(time.Year, time.Month, time.Day, time.Hour, time.Minute, time.Second, time.UTC ? DateTimeKind.Utc : DateTimeKind.Local).ToLocalTime();
@@ -57,7 +58,7 @@ namespace tr.gov.galrebex.renvevik.esya.asn.util
 			Time time = new Time();
 			DateTime value = aaCal.Value;
 			value = value.ToUniversalTime();
-			if (value.Year > 1949)
+			if (value.Year < 1950 || value.Year > 2049)
 			{
 				Asn1GeneralizedTime t = new Asn1GeneralizedTime();
 				try

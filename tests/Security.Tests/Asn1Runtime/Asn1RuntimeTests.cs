@@ -110,6 +110,8 @@ namespace Security.Tests.Asn1Runtime
             asn.x509.Validity v = Decode(new asn.x509.Certificate(), Cert.GetEncoded()).tbsCertificate.validity;
             Assert.Equal(new DateTime(1999, 12, 31, 23, 0, 0), asn.util.UtilTime.timeToDate(v.notBefore).Value.ToUniversalTime());
             Assert.Equal(new DateTime(2049, 1, 1), asn.util.UtilTime.timeToDate(v.notAfter).Value.ToUniversalTime());
+            // read again (a certificate's dates are read each time they are asked for): the same century
+            Assert.Equal(new DateTime(1999, 12, 31, 23, 0, 0), asn.util.UtilTime.timeToDate(v.notBefore).Value.ToUniversalTime());
         }
     }
 }
