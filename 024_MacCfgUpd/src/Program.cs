@@ -37,9 +37,9 @@ namespace MacCfgUpd
                 // code never runs. If several files are given, the last one wins.
                 if (!flag && System.IO.File.Exists(fullName))
                 {
-                    // A relative path makes the Uri constructor throw, so the file must be given
-                    // as an absolute path.
-                    Uri uri = new Uri(fullName);
+                    // The path is made absolute first, because the Uri constructor rejects a
+                    // relative path.
+                    Uri uri = new Uri(System.IO.Path.GetFullPath(fullName));
                     href = uri.AbsoluteUri;
                     Assembly assem = Assembly.ReflectionOnlyLoadFrom(fullName);
                     if (assem != null)
@@ -102,6 +102,11 @@ namespace MacCfgUpd
                Console.WriteLine("Install and uninstall can not use same time.");
                return; 
             }
+            if (install && name == string.Empty)
+            {
+                Console.WriteLine("No assembly file given to install.");
+                return;
+            }
             if (!install && !unistall)
             {
                 Console.WriteLine("Assembly Info : ");
@@ -124,9 +129,9 @@ namespace MacCfgUpd
             doc.Load(path);
             // If the runtime element is absent, runtimeNode is null and the next line throws.
             XmlNode runtimeNode = doc.SelectSingleNode("//configuration/runtime");
-            // The first child of runtime is taken as the binding container, and its xmlns decides
-            // the namespace used for every lookup and every new element.
-            XmlNode bindingsNode = runtimeNode.FirstChild;
+            // The first assemblyBinding element under runtime is taken as the binding container,
+            // and its xmlns decides the namespace used for every lookup and every new element.
+            XmlNode bindingsNode = runtimeNode.SelectSingleNode("*[local-name()='assemblyBinding']");
             if (bindingsNode != null)
             {
                 XmlAttribute ns = (XmlAttribute)bindingsNode.Attributes["xmlns"];
@@ -161,9 +166,8 @@ namespace MacCfgUpd
             XmlNode idnode = runtimeNode.SelectSingleNode(nodePath + "[" + name2 + version2 + token2 + "]", NSManager);
             XmlNode dnode = null;
             // The first lookup matches on name, version and token. It falls back to culture and
-            // architecture matching when nothing is found, or when the found identity has a
-            // following sibling in its dependentAssembly.
-            if (idnode == null || idnode.NextSibling != null)
+            // architecture matching when nothing is found.
+            if (idnode == null)
             {
                 string culture2 = string.IsNullOrEmpty(culture) ? "" : "and "
                    + Program.toLower("@culture") + "='" + culture + "' ";
@@ -234,7 +238,7 @@ namespace MacCfgUpd
             {
                 XmlAttribute attrib = null;              
 
-                // When runtime has no children, a new assemblyBinding element is created in
+                // When runtime has no assemblyBinding element, a new one is created in
                 // namespace id. The xmlns attribute built here is never appended, because the
                 // element's namespace already serialises it.
                 if (bindingsNode == null)

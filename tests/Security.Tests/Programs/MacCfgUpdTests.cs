@@ -48,6 +48,15 @@ namespace Security.Tests.Programs
         }
 
         [Fact]
+        public void InstallTakesAnAssemblyNamedFromTheWorkingFolder()
+        {
+            string cfgDir = MakeConfigDir();
+            string dll = ProgramRunner.PathOf("elvoTrawsSms.dll");
+            ProgramRunner.Run("MacCfgUpd.exe", Path.GetDirectoryName(dll), new Dictionary<string, string> { { "MONO_CFG_DIR", cfgDir } }, "elvoTrawsSms.dll", "/i");
+            Assert.Equal(new System.Uri(dll).AbsoluteUri, CodeBases(cfgDir)[0].Attributes["href"].Value);
+        }
+
+        [Fact]
         public void InstallAndUninstallTogetherAreRefused()
         {
             string cfgDir = MakeConfigDir();
