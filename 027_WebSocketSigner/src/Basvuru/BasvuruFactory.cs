@@ -127,7 +127,10 @@ namespace WebSocketSigner.Basvuru
             }
 
             basvuruTemel.Vkn = (string)jo["VKN"];
-            basvuruTemel.Tckn = (string)jo["TCKN"];
+            if (!(basvuruTemel is EAPortalBasvuru))
+            {
+                basvuruTemel.Tckn = (string)jo["TCKN"];
+            }
             basvuruTemel.System = (string)jo["PLATFORM"];
 
             return basvuruTemel;
