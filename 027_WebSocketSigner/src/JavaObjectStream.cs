@@ -233,7 +233,7 @@ namespace WebSocketSigner
                     read = l - n;
                 }
 
-                response.Read(buf, 0, read);
+                ReadExactly(response, buf, 0, read);
                 Buffer.BlockCopy(buf, 0, s, n, read);
                 n += read;
             }
@@ -251,7 +251,7 @@ namespace WebSocketSigner
             response.Read(buf, 0, 2);
             ushort l = (ushort)(getShort(buf, 0) & 0xFFFF);
             byte[] bytStr = new byte[l];
-            response.Read(bytStr, 0, l);
+            ReadExactly(response, bytStr, 0, l);
             response.Read(buf, 0, _serialVersionUIDLength);
             handles.Add(Encoding.UTF8.GetString(bytStr));
             byte flags = (byte)response.ReadByte();
@@ -262,13 +262,13 @@ namespace WebSocketSigner
             bool isArray = itemType == _objectTypeCode;
             response.Read(buf, 0, 2);
             l = (ushort)(getShort(buf, 0) & 0xFFFF);
-            response.Read(buf, 0, l);//Field name
+            ReadExactly(response, buf, 0, l);//Field name
             // Skips the string tag in front of the field's class name.
             response.ReadByte();
             response.Read(buf, 0, 2);
             //read class name
             l = (ushort)(getShort(buf, 0) & 0xFFFF);
-            response.Read(buf, 0, l);//Field name
+            ReadExactly(response, buf, 0, l);//Field name
             response.ReadByte();//end block data tag
             response.ReadByte();//null			
 
@@ -295,7 +295,7 @@ namespace WebSocketSigner
             response.Read(buf, 0, 2);
             l = (ushort)(getShort(buf, 0) & 0xFFFF);
             bytStr = new byte[l];
-            response.Read(buf, 0, l);
+            ReadExactly(response, buf, 0, l);
             // The name passes through buf, so it must fit in its 2048 bytes.
             Buffer.BlockCopy(buf, 0, bytStr, 0, l);
             handles.Add(Encoding.UTF8.GetString(bytStr));
