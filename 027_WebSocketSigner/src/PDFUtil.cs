@@ -754,7 +754,7 @@ namespace WebSocketSigner
             innerTable.AddCell(new Paragraph(form.KanuniMerkez, fontNormal));
 
             innerTable.AddCell(new Paragraph("Mali Rapor Dönemi :", fontNormal));
-            // Only codes "1", "2" and "3" add a value cell: daily, every ten days and monthly.
+            // Codes "1", "2" and "3" print daily, every ten days and monthly; any other code gets an empty value cell.
             switch (form.Donem)
             {
                 case "1":
@@ -765,6 +765,9 @@ namespace WebSocketSigner
                     break;
                 case "3":
                     innerTable.AddCell(new Paragraph("AYLIK", fontNormal));
+                    break;
+                default:
+                    innerTable.AddCell(new Paragraph("", fontNormal));
                     break;
             }
 
@@ -917,7 +920,7 @@ namespace WebSocketSigner
             innerTable.AddCell(new Paragraph(form.Ulke, fontNormal));
             innerTable.AddCell(new Paragraph("Kesilecek Belge Türü :", fontNormal));
             // "12" is the combined code for e-archive invoice plus producer receipt. Only these
-            // four codes add a value cell.
+            // four codes print a document type; any other code gets an empty value cell.
             switch (form.BelgeTip)
             {
                 case "1":
@@ -931,6 +934,9 @@ namespace WebSocketSigner
                     break;
                 case "12":
                     innerTable.AddCell(new Paragraph("E-Arşiv Fatura ve Müstahsil Makbuzu", fontNormal));
+                    break;
+                default:
+                    innerTable.AddCell(new Paragraph("", fontNormal));
                     break;
             }
             innerTable.AddCell(new Paragraph("Uygulama Başlama Tarihi : ", fontNormal));
