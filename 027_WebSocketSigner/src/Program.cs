@@ -9,8 +9,7 @@ namespace WebSocketSigner
         [STAThread]
         static void Main(string[] args)
         {
-            System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Ssl3
-                | System.Net.SecurityProtocolType.Tls
+            System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls
                 | System.Net.SecurityProtocolType.Tls11
                 | System.Net.SecurityProtocolType.Tls12
                 | System.Net.SecurityProtocolType.Tls13;
