@@ -79,6 +79,7 @@ namespace WebSocketSigner
             }
 
             imzalanacakVeri = metin;
+            imzaliVeri = null;
             SignerUtils.SignData(ESignerManager.GetInstance(), System.Text.Encoding.UTF8.GetBytes(metin), this.SignDataCallback);
             if (imzaliVeri != null)
             {
@@ -297,7 +298,7 @@ namespace WebSocketSigner
             try
             {
                 Imzwssession.SendToClient(PdfDosyasiAl());
-                if (pdfDataList.Count > 0)
+                if (pdfDataList.Count > 0 && pdfDataList.Count == Convert.ToInt32(SignInvParameters["xmlCount"]))
                 {
                     Imzwssession.SendToClient(PdfDosyasiGonder());
 
@@ -582,7 +583,7 @@ namespace WebSocketSigner
             try
             {
                 Imzwssession.SendToClient(XmlDosyasiAl());
-                if (xmlDataList.Count > 0)
+                if (xmlDataList.Count > 0 && xmlDataList.Count == Convert.ToInt32(SignInvParameters["xmlCount"]))
                 {
                     Imzwssession.SendToClient(XmlDosyasiGonder());
 

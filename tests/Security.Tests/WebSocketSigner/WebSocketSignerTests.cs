@@ -254,6 +254,18 @@ namespace Security.Tests.WebSocketSigner
 
             Send(new { method = "setParameterFinished", serverBase = Base, kullaniciId = "kullanici1", docType = 1, xmlCount = 1, xmlData0 = "x&FTR2&yok.xml" });
             Assert.Equal("hataGoster('Belge bulunamadı: yok.xml')", Receive());
+
+            // The second of two is missing: the first one fetched is neither signed on its own nor sent back.
+            File.Delete(Path.Combine(mProgram.Portal.Folder, "received", "fatura.xml"));
+            Send(new { method = "setParameterFinished", serverBase = Base, kullaniciId = "kullanici1", docType = 1, xmlCount = 2, xmlData0 = "x&FTR1&fatura.xml", xmlData1 = "x&FTR2&yok.xml" });
+            Assert.Equal("hataGoster('Belge bulunamadı: yok.xml')", Receive());
+            // The signing window closes with no card dialog (one that opens is cancelled, as a user would, and fails the test).
+            TerminalLoginForm dialog = null;
+            SignerProgram.WaitFor(() => (dialog = Application.OpenForms.OfType<TerminalLoginForm>().FirstOrDefault(f => f.Visible)) != null
+                || !Application.OpenForms.OfType<LoadingForm>().Any(f => f.Visible));
+            dialog?.Invoke(new Action(dialog.Close));
+            Assert.Null(dialog);
+            Assert.False(File.Exists(Path.Combine(mProgram.Portal.Folder, "received", "fatura.xml")));
         }
 
         [Fact]
