@@ -531,6 +531,8 @@ namespace SignLib
                 catch (tr.gov.galrebex.renvevik.esya.api.cmssignature.validation.CertificateValidationException e)
                 {
                     System.Console.WriteLine(e.getCertStatusInfo().getDetailedMessage());
+                    SmartCardManager.getInstance().logout();
+                    throw;
                 }
                 SmartCardManager.getInstance().logout();
 
@@ -652,6 +654,8 @@ namespace SignLib
                 catch (tr.gov.galrebex.renvevik.esya.api.cmssignature.validation.CertificateValidationException e)
                 {
                     System.Console.WriteLine(e.getCertStatusInfo().getDetailedMessage());
+                    SmartCardManager.getInstance().logout();
+                    throw;
                 }
                 SmartCardManager.getInstance().logout();
 
@@ -746,6 +750,8 @@ namespace SignLib
             catch (tr.gov.galrebex.renvevik.esya.api.cmssignature.validation.CertificateValidationException e)
             {
                 System.Console.WriteLine(e.getCertStatusInfo().getDetailedMessage());
+                SmartCardManager.getInstance().logout();
+                throw;
             }
             SmartCardManager.getInstance().logout();
 

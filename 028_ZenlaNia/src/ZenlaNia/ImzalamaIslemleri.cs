@@ -96,8 +96,8 @@ namespace ZenlaNia
 
             tr.gov.galrebex.renvevik.esya.api.common.crypto.BaseSigner _imzalayan = SmartCardManager.getInstance().getSigner(ImzalamaIslemleri.SmartCardPin, _certificate);
 
-            // A certificate validation failure is written to the console and not rethrown. The
-            // method still logs out and returns the encoding.
+            // A certificate validation failure is written to the console, the card is logged out
+            // and the exception is rethrown.
             try
             {
                 _destekVerisi.addSigner(ESignatureType.TYPE_BES, _certificate, _imzalayan, null, param);
@@ -105,6 +105,8 @@ namespace ZenlaNia
             catch (CertificateValidationException e)
             {
                 Console.WriteLine(e.getCertStatusInfo().getDetailedMessage());
+                SmartCardManager.getInstance().logout();
+                throw;
             }
             // Logs out after signing so the card session opened with the PIN does not stay open
             // for later calls.
