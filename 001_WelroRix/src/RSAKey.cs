@@ -170,12 +170,12 @@ namespace WelroRix
                 tmp[i++] = 0x4D;
                 tmp[i++] = 0x00;
             }
-            if (keyType == 0)
+            if (keyType == SdoHeader.RSAPrivate)
             {
                 tmp[i++] = 0xBF;
                 tmp[i++] = 0x90;
             }
-            else if (keyType == 1)
+            else if (keyType == SdoHeader.RSAPublic)
             {
                 tmp[i++] = 0xBF;
                 tmp[i++] = 0xA0;
@@ -211,7 +211,7 @@ namespace WelroRix
                 }
             }
             // The 9E field is only written for keyType 0.
-            if (keyType == 0)
+            if (keyType == SdoHeader.RSAPrivate)
             {
                 tmp[i++] = 0x9E;
                 tmp[i++] = 0x01;
@@ -277,7 +277,7 @@ namespace WelroRix
             tmp[sdoLen] = (byte)(i - sdoLen - 1);
 
             // SDO header SecretKey icin uretilirken;
-            if (keyType == 0 && !op)
+            if (keyType == SdoHeader.RSAPrivate && !op)
             {
                 // The list form needs all six private components, because their lengths are
                 // encoded from them.
@@ -323,7 +323,7 @@ namespace WelroRix
                 tmp[sdoLen] = (byte)(i - sdoLen - 1);
             }
             // SDO Header public key icin uretilirken;
-            else if (keyType == 1 && !op)
+            else if (keyType == SdoHeader.RSAPublic && !op)
             {
                 if (n == null || e == null)
                     throw new DalraraException(0x2001);
@@ -440,16 +440,16 @@ namespace WelroRix
 
             // SDO Instance
             byte[] sdo = new byte[512];
-            if (keyType == 0)
+            if (keyType == SdoHeader.RSAPrivate)
                 sdo[0] = 0xBF;
-            else if (keyType == 1)
+            else if (keyType == SdoHeader.RSAPublic)
                 sdo[0] = 0xBF;
             else
                 throw new DalraraException(0x2001);
             sdo[2] = header.keyID;
 
             byte[] tmp;
-            if (keyType == 0)
+            if (keyType == SdoHeader.RSAPrivate)
             {
                 sdo[1] = 0x90;
                 p[i++] = 0x7F;
@@ -530,7 +530,7 @@ namespace WelroRix
                     i += n.Length;
                 }
             }
-            else if (keyType == 1)
+            else if (keyType == SdoHeader.RSAPublic)
             {
                 sdo[1] = 0xA0;
                 p[i++] = 0x7F;

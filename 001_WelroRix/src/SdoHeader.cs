@@ -55,13 +55,13 @@ namespace WelroRix
 			 if (sdo.Length < 6)
 				 throw new DalraraException(0x2001);
 			if (sdo[1] == (byte)0x8A)
-				 keyType = 2;
+				 keyType = Symmetric;
 			 else if(sdo[1] == (byte)0x90)
-				 keyType = 0;
+				 keyType = RSAPrivate;
 			 else if(sdo[1] == (byte)0xA0)
-				 keyType = 1;
+				 keyType = RSAPublic;
 			 else if(sdo[1] == (byte)0x81)
-				 keyType = 3;
+				 keyType = PinType;
 			 else
 				 throw new DalraraException (0x2001);
 
@@ -100,12 +100,12 @@ namespace WelroRix
 						  break;
 					 // Try counters are read only for symmetric keys and PINs. For other key types
 					 // the tag is skipped.
-					 case (byte)0x9A:  if ((keyType != 2)&&(keyType != 3)) break; //MaxTry
+					 case (byte)0x9A:  if ((keyType != Symmetric)&&(keyType != PinType)) break; //MaxTry
 
 										CheckValueLength(sdo[i+1], 1);
 										maxTryCount = sdo[i+2];
 										break;
-					 case (byte)0x9B:   if ((keyType != 2)&&(keyType != 3)) break; //RemTry
+					 case (byte)0x9B:   if ((keyType != Symmetric)&&(keyType != PinType)) break; //RemTry
 
 										CheckValueLength(sdo[i+1], 1);
 										mRemTryCount = sdo[i+2];
@@ -124,7 +124,7 @@ namespace WelroRix
 										break;//remUsageCount
 
 					 // Honoured only for RSA private keys.
-					 case (byte)0x9E: if (keyType != 0) break; //nonRepFlag
+					 case (byte)0x9E: if (keyType != RSAPrivate) break; //nonRepFlag
 
 										CheckValueLength(sdo[i+1], 1);
 										nonRepFlag = sdo[i+2];
