@@ -245,13 +245,13 @@ namespace TalleZo
         public static MemoryStream AddLtv(Stream src)
         {
             MemoryStream outStream = new MemoryStream();
-            PdfReader reader1 = new PdfReader(src);
-            PdfStamper stp = new PdfStamper(reader1, outStream, '\0', true);
+            PdfReader reader = new PdfReader(src);
+            PdfStamper stp = new PdfStamper(reader, outStream, '\0', true);
 
             foreach (string name in stp.AcroFields.GetSignatureNames())
             {
                 PdfPKCS7 pkcs7 = stp.AcroFields.VerifySignature(name);
-                OcspClientBouncyCastle ocspClient = new OcspClientBouncyCastle(new OcspVerifier(new LtvVerifier(reader1), null));
+                OcspClientBouncyCastle ocspClient = new OcspClientBouncyCastle(new OcspVerifier(new LtvVerifier(reader), null));
                 CrlClientOnline crlClient = new CrlClientOnline(pkcs7.SignCertificateChain);
 
                 stp.LtvVerification.AddVerification(
@@ -266,7 +266,7 @@ namespace TalleZo
             // Close or nothing is written.
             stp.LtvVerification.Merge();
             stp.Close();
-            reader1.Close();
+            reader.Close();
             return new MemoryStream(outStream.ToArray());
 
         }
@@ -384,14 +384,14 @@ namespace TalleZo
             unsignedPdfStream.Position = 0;
             PdfSigner pdfSigner = new PdfSigner();
             EmptySignatureResult result = null;
-            using (MemoryStream ss = new MemoryStream())
+            using (MemoryStream targetStream = new MemoryStream())
             {
-                result = pdfSigner.CreateEmptySignature(unsignedPdfStream, ss, cert.OwnerName, addESignedText, location, page);
+                result = pdfSigner.CreateEmptySignature(unsignedPdfStream, targetStream, cert.OwnerName, addESignedText, location, page);
                 byte[] signedData = pdfSigner.Sign(result, password, certificateSerialNumber, terminalIndex);
                 // The stream is copied into a new one because the prepared stream is left at its
                 // end after writing.
-                MemoryStream ssss = new MemoryStream(((MemoryStream)result.EmptySignaturePdfStream).ToArray());
-                return pdfSigner.CreateSignedPdf(signedData, ssss);
+                MemoryStream emptySignaturePdf = new MemoryStream(((MemoryStream)result.EmptySignaturePdfStream).ToArray());
+                return pdfSigner.CreateSignedPdf(signedData, emptySignaturePdf);
             }
 
 
