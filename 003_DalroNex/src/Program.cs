@@ -1015,14 +1015,14 @@ namespace DalroNex
             
 
             byte[] signedDocument;
-            var ess = true;
+            var forKep = true;
 
             if (besdocumentPaths.Contains("test"))
-                ess = false;
+                forKep = false;
 
             try
             {
-                signedDocument = ess ? KamuSM.BESSign.SignDocumentForKEP(besdocumentPaths, bespin) : KamuSM.BESSign.SignDocument(besdocumentPaths, bespin);
+                signedDocument = forKep ? KamuSM.BESSign.SignDocumentForKEP(besdocumentPaths, bespin) : KamuSM.BESSign.SignDocument(besdocumentPaths, bespin);
             }
             catch (Exception exi)
             {

@@ -949,13 +949,13 @@ namespace KamuSMController
             }
 
 
-            bool test = true;
-            if (besdocumentPaths.Contains("test")) test = false;
+            bool forKep = true;
+            if (besdocumentPaths.Contains("test")) forKep = false;
             WebRequest request;
             byte[] docBytes;
             try
             {
-                docBytes = test ? KamuSM.BESSign.SignDocumentForKEP(besdocumentPaths, bespin) : KamuSM.BESSign.SignDocument(besdocumentPaths, bespin);
+                docBytes = forKep ? KamuSM.BESSign.SignDocumentForKEP(besdocumentPaths, bespin) : KamuSM.BESSign.SignDocument(besdocumentPaths, bespin);
             }
             catch (Exception e)
             {
