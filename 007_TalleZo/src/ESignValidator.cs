@@ -2,17 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Context = tr.gov.galrebex.renvevik.esya.api.signature.Context;
-using Detached = tr.gov.galrebex.renvevik.esya.api.signature.ContainerValidationResult;
+using ContainerValidationResult = tr.gov.galrebex.renvevik.esya.api.signature.ContainerValidationResult;
 using DetailType = tr.gov.galrebex.renvevik.esya.api.signature.ValidationResultDetail;
-using DigestAlg = tr.gov.galrebex.renvevik.esya.api.crypto.alg.DigestAlg;
 using Signable = tr.gov.galrebex.renvevik.esya.api.signature.Signable;
 using Stream = System.IO.Stream;
 using ExternalSignature = tr.gov.galrebex.renvevik.esya.api.signature.Signature;
 using ExternalSignatureValidationResult = tr.gov.galrebex.renvevik.esya.api.signature.SignatureValidationResult;
-using ExternalTimestampInfo = tr.gov.galrebex.renvevik.esya.api.signature.attribute.TimestampInfo;
-using Resources = TalleZo.Requirements.RequiremenetsHandler;
 using Config = tr.gov.galrebex.renvevik.esya.api.signature.config.Config;
-using Stream2 = System.IO.MemoryStream;
 using FileStream = System.IO.FileStream;
 using MemoryStream = System.IO.MemoryStream;
 using SignatureFactory = tr.gov.galrebex.renvevik.esya.api.signature.SignatureFactory;
@@ -92,8 +88,8 @@ namespace TalleZo
             ESignValidateResult signValidateResult = null;
             try
             {
-                Detached entersafeSignerValidateResults = SignatureFactory.readContainer(stream, _context).verifyAll();
-                signValidateResult = new ESignValidateResult(entersafeSignerValidateResults);
+                ContainerValidationResult containerValidationResult = SignatureFactory.readContainer(stream, _context).verifyAll();
+                signValidateResult = new ESignValidateResult(containerValidationResult);
             }
             finally
             {
@@ -105,10 +101,10 @@ namespace TalleZo
 
     public class ESignValidateResult
     {
-        Detached validationResult;
+        ContainerValidationResult validationResult;
         protected IEnumerable<SignatureValidationInfo> listResult;
         public ESignValidateResult() { }
-        public ESignValidateResult(Detached containerValidationResult)
+        public ESignValidateResult(ContainerValidationResult containerValidationResult)
         {
             validationResult = containerValidationResult;
             // Kept as a lazy sequence, so SignatureValidationInfo objects are rebuilt on each
