@@ -101,7 +101,7 @@ namespace tr.gov.galrebex.renvevik.esya.asn.x509
         {
             int encodingLength = explicitTagging ? MatchTag(buffer, Asn1Tag.SEQUENCE) : implicitLength;
 
-            ArrayList xxx_array = new System.Collections.ArrayList();
+            ArrayList elementList = new System.Collections.ArrayList();
             Asn1BerDecodeContext context = new Asn1BerDecodeContext(buffer, encodingLength);
             int elmt_num = 0;
             // Elements are read until the content length given to the context is used up; each
@@ -112,11 +112,11 @@ namespace tr.gov.galrebex.renvevik.esya.asn.x509
                 element = new AccessDescription();
                 element.Decode(buffer, true, elmt_num);
 
-                xxx_array.Add(element);
+                elementList.Add(element);
             }
 
-            this.elements = new AccessDescription[xxx_array.Count];
-            Asn1Util.ToArray(xxx_array, this.elements);
+            this.elements = new AccessDescription[elementList.Count];
+            Asn1Util.ToArray(elementList, this.elements);
 
             // The size check runs after decoding, so a SEQUENCE with no elements is fully read
             // before the constraint exception is thrown.
@@ -152,10 +152,10 @@ namespace tr.gov.galrebex.renvevik.esya.asn.x509
             // Prints each element as name[i] at the same level, with no enclosing braces.
             if (this.elements != null)
             {
-                for (int xxx_c = 0; xxx_c < this.elements.Length; xxx_c++)
+                for (int i = 0; i < this.elements.Length; i++)
                 {
-                    string elmt_name = _varName + "[" + xxx_c.ToString() + "]";
-                    this.elements[xxx_c].Print(_out, elmt_name, _level);
+                    string elmt_name = _varName + "[" + i.ToString() + "]";
+                    this.elements[i].Print(_out, elmt_name, _level);
                 }
             }
         }
