@@ -390,7 +390,6 @@ namespace SignLib
                 // Example: C:\r\a.xml is copied to C:\r\a.tmp, and the signature is later written
                 // to C:\r\a.xml.xsig.
                 signedEReceteFilePath = a + "\\" + Path.ChangeExtension(file.Name, ".tmp");
-                var te = signedEReceteFilePath;
                 File.WriteAllBytes(signedEReceteFilePath, tempbyte);
 
                 signature.addDocument(signedEReceteFilePath, null, true);
