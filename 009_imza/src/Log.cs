@@ -62,14 +62,14 @@ namespace imza
         public void write(string log, bool exitProgram = false, string islemkodu = "", string kayitkodu = "", string isgurl = "")
         {
             string logdir = ESigner.logdir;
-            string str7 = "[" + DateTime.Now + "] -" + log + Environment.NewLine;
+            string line = "[" + DateTime.Now + "] -" + log + Environment.NewLine;
             if (string.IsNullOrEmpty(logdir))
                 logdir = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + "\\temp\\";
 
             // islemlog.txt and loglar.txt get the same line. The separator below goes only to
             // loglar.txt.
-            File.AppendAllText(logdir + "\\islemlog.txt", str7);
-            File.AppendAllText(logdir + "\\loglar.txt", str7);
+            File.AppendAllText(logdir + "\\islemlog.txt", line);
+            File.AppendAllText(logdir + "\\loglar.txt", line);
           
             if (exitProgram)
             {
@@ -77,7 +77,7 @@ namespace imza
                 File.AppendAllText(logdir + "\\loglar.txt", Environment.NewLine);
 
                 // sonuc.txt receives only final, program-ending messages.
-                File.AppendAllText(logdir + "\\sonuc.txt", str7);
+                File.AppendAllText(logdir + "\\sonuc.txt", line);
 
                 // This calls back into SunucuyaGonder, whose own write calls pass no isgurl, so
                 // the calls do not loop.
