@@ -756,9 +756,9 @@ namespace TalleZo
             if (signature.SignatureType < SignatureType.XadES_T)
                 signatures.Add(signature);
 
-            var signatures2 = signature.AllCounterSignatures?.Where(x => x.SignatureType < SignatureType.XadES_T);
-            if (signatures2 != null)
-                signatures.AddRange(signatures2);
+            var counterSignatures = signature.AllCounterSignatures?.Where(x => x.SignatureType < SignatureType.XadES_T);
+            if (counterSignatures != null)
+                signatures.AddRange(counterSignatures);
 
             // Fails when every signature already has at least a timestamp, instead of writing an
             // unchanged document.
