@@ -227,22 +227,13 @@ namespace imza
 
             var data = JsonConvert.SerializeObject(sonuc);
 
-            // Connection failures here are logged as a final result and nothing more is sent.
+            // Connection failures, like a failed response, are logged as a final result.
             try
             {
                 using (var streamWriter = new System.IO.StreamWriter(httpWebRequest.GetRequestStream()))
                 {
                     streamWriter.Write(data);
                 }
-            }
-            catch (Exception ex)
-            {
-                write("Sonuçlar gönderilirken bir hata oluştu: " + ex.Message + " -" + ex.InnerException, true);
-                return;
-            }
-
-            try
-            {
                 var httpResponse = (HttpWebResponse)httpWebRequest.GetResponse();
                 string result;
                 using (var streamReader = new StreamReader(httpResponse.GetResponseStream()))
