@@ -129,7 +129,6 @@ namespace KamuSMController
                     }
                 }
 
-                waitforexternalcall = true;
                 externalCallParameters = new ExternalCallParameters();
                 externalCallParameters.DocumentPath = sdocumentPath;
                 externalCallParameters.Pin = spin;
@@ -257,7 +256,6 @@ namespace KamuSMController
                     }
                 }
 
-                waitforexternalcall = true;
                 externalCallParameters = new ExternalCallParameters();
                 externalCallParameters.DocumentPath = documentPathP4;
                 externalCallParameters.Pin = pinP4;
@@ -386,7 +384,6 @@ namespace KamuSMController
                     }
                 }
 
-                waitforexternalcall = true;
                 externalCallParameters = new ExternalCallParameters();
                 externalCallParameters.DocumentPath = documentPath;
                 externalCallParameters.Pin = pin;
@@ -538,7 +535,6 @@ namespace KamuSMController
                         }
                     }
 
-                    waitforexternalcall = true;
                     externalCallParameters = new ExternalCallParameters();
                     externalCallParameters.DocumentPath = "";
                     externalCallParameters.Pin = "";
@@ -632,7 +628,6 @@ namespace KamuSMController
                     }
                 }
 
-                waitforexternalcall = true;
 
                 externalCallParameters = new ExternalCallParameters();
                 externalCallParameters.DocumentPath = mdocumentPathsP4.Replace(",", "+++");
@@ -759,7 +754,6 @@ namespace KamuSMController
                     }
                 }
 
-                waitforexternalcall = true;
 
                 externalCallParameters = new ExternalCallParameters();
                 externalCallParameters.DocumentPath = mdocumentPaths.Replace(",", "+++");
@@ -905,7 +899,6 @@ namespace KamuSMController
                     }
                 }
 
-                waitforexternalcall = true;
                 externalCallParameters = new ExternalCallParameters();
                 externalCallParameters.DocumentPath = besdocumentPaths;
                 externalCallParameters.Pin = bespin;
