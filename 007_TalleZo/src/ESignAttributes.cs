@@ -19,9 +19,6 @@ namespace TalleZo
         /// The signing time is taken again each time DefaultAttributes is read, so every counter signature
         /// made through the same ESigner carries the time it was made.
         /// </summary>
-        private List<IAttribute> _defaultAttributes = new List<IAttribute>()
-        {
-            new SigningTimeAttr(DateTime.UtcNow)
-        };
+        private List<IAttribute> _defaultAttributes = new List<IAttribute>();
     }
 }

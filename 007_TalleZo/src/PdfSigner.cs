@@ -349,13 +349,7 @@ namespace TalleZo
 
             EmptySignatureResult result = pdfSigner.CreateEmptySignature(unsignedPdfStream, cert.OwnerName, false, null);
             byte[] signedData = pdfSigner.Sign(result, password, certificateSerialNumber, terminalIndex);
-            using (MemoryStream ms = new MemoryStream())
-            {
-                byte[] emptySignaturePdf = ((MemoryStream)result.EmptySignaturePdfStream).ToArray();
-                ms.Write(emptySignaturePdf, 0, emptySignaturePdf.Length);
-                unmergedPdf = UnmergedPdf.Create(signedData, result.DigestData, ms.ToArray());
-
-            }
+            unmergedPdf = UnmergedPdf.Create(signedData, result.DigestData, ((MemoryStream)result.EmptySignaturePdfStream).ToArray());
 
             return new MemoryStream(unmergedPdf.UnmergedPdfData);
         }
