@@ -1,4 +1,5 @@
 using Newtonsoft.Json;
+using Newtonsoft.Json.Serialization;
 using System;
 
 namespace ZenleNo
@@ -15,8 +16,20 @@ namespace ZenleNo
                 DefaultValueHandling = DefaultValueHandling.Include,
                 TypeNameHandling = TypeNameHandling.All,
                 Formatting = Formatting.None,
-                TypeNameAssemblyFormat=System.Runtime.Serialization.Formatters.FormatterAssemblyStyle.Simple
+                TypeNameAssemblyFormat=System.Runtime.Serialization.Formatters.FormatterAssemblyStyle.Simple,
+                SerializationBinder = new OwnTypesBinder()
             };
+        }
+
+        // Type names read from JSON may name only this program's own types.
+        private class OwnTypesBinder : DefaultSerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                if (assemblyName != typeof(JsonConverterUtil).Assembly.GetName().Name)
+                    throw new JsonSerializationException(typeName + ", " + assemblyName);
+                return base.BindToType(assemblyName, typeName);
+            }
         }
 
         public string Serialize(object obj)
