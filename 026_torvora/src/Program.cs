@@ -18,7 +18,7 @@ namespace torvora
 {
     class Program
     {
-        private static string updatePath = "http://www.updates.example/apps/torvora";
+        private static string updatePath = "https://www.updates.example/apps/torvora";
 
         [DllImport("user32.dll")]
         public static extern IntPtr FindWindow(string lpClassName,string lpWindowName);
