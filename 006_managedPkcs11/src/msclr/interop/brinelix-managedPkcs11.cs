@@ -347,7 +347,7 @@ namespace managedPkcs11
     /// </summary>
     public class InitArgs
     {
-        public static uint callJCreateMutex(object pMutex)
+        public static uint callJCreateMutex(out object pMutex)
         {
             object mutex = null;
             System.Exception jException;
