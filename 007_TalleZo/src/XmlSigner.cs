@@ -411,9 +411,8 @@ namespace TalleZo
 
             try
             {
-                // No timestamp configuration is used for counter-signing, so the tsConfig and upgrade
-                // arguments have no effect in this method.
-                Context context = createContext(null);
+                // The counter-signature is time-stamped with tsConfig when upgrade is set.
+                Context context = createContext(tsConfig);
             
                 XmlNodeList ref_xmlNodeList = document.GetElementsByTagName(signatureReferenceTag);
                 if (ref_xmlNodeList == null || ref_xmlNodeList.Count != 1)
@@ -488,6 +487,8 @@ namespace TalleZo
                 counterSignature.QualifyingProperties.SignedSignatureProperties.SignerRole = signerRole;
                 var signer = terminal.SmartCard.getSigner(signCertificate.SignatureCertificate, SignerUtil.FindSignatureAlgorithm(signCertificate.SignatureCertificate, DigestAlgorithms.SHA256));
                 counterSignature.sign(signer);
+                if (upgrade)
+                    counterSignature.upgrade(SignatureType.XadES_T);
 
                 // The counter-signature is added inside the existing signature, so the owning document
                 // is returned rather than a copy.

@@ -226,7 +226,7 @@ namespace Security.Tests.TalleZo
         }
 
         [Fact]
-        public void XadesSerialSignaturesTwiceInOneProcess() => WithCard(XadesSerialBody);
+        public void XadesSerialSignaturesTwiceInOneProcess() => WithCard(XadesSerialBody, 18465);
 
         // Each counter-signature logs the card in: the second fails unless the first logged out and closed.
         private static void XadesSerialBody()
@@ -237,8 +237,12 @@ namespace Security.Tests.TalleZo
             signed = new XmlSigner().Sign(signed, card.Item1.Index, card.Item2.CertificateSerialNumber, Pin);
             for (int i = 0; i < 2; i++)
                 signed = new XmlSigner().SignSerial(signed, card.Item1.Index, card.Item2.CertificateSerialNumber, Pin);
+            // With upgrade and a time-stamp configuration the counter-signature is time-stamped.
+            XmlDocument tsConfig = new XmlDocument { InnerXml = "<timestamp-server url=\"http://127.0.0.1:18465/\"/>" };
+            signed = new XmlSigner().SignSerial(signed, card.Item1.Index, card.Item2.CertificateSerialNumber, Pin, "oa:Signature", true, new tr.gov.galrebex.renvevik.esya.api.xmlsignature.config.TimestampConfig(tsConfig.DocumentElement));
             XMLSignature parsed = XMLSignature.parse(signed, XmlSigner.createContext());
-            Assert.Equal(2, parsed.AllCounterSignatures.Count);
+            Assert.Equal(3, parsed.AllCounterSignatures.Count);
+            Assert.Equal(tr.gov.galrebex.renvevik.esya.api.xmlsignature.SignatureType.XadES_T, parsed.AllCounterSignatures.Last().SignatureType);
             Assert.StartsWith("<ValidationResult type=\"VALID\"", parsed.verify().toXml());
         }
 
