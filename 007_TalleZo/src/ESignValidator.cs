@@ -114,8 +114,7 @@ namespace TalleZo
         }
 
         /// <summary>
-        /// Merged results have no container result, so IsValid throws NullReferenceException on
-        /// them; callers must judge validity through SignatureValidationResults.
+        /// Merged results have no container result; IsValid judges them by their signatures' results.
         /// </summary>
         public ESignValidateResult(IEnumerable<ESignValidateResult> resulstForMerge)
         {
@@ -126,7 +125,7 @@ namespace TalleZo
         /// <summary>
         /// Zero matches ValidationResultType.Valid.
         /// </summary>
-        public virtual bool IsValid => validationResult.getResultType() == 0;
+        public virtual bool IsValid => validationResult != null ? validationResult.getResultType() == 0 : listResult.All(x => x.Result == SignatureValidationInfo.ValidationResultType.Valid);
     }
 
     public class SignatureValidationInfo

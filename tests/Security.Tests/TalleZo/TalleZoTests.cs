@@ -292,6 +292,9 @@ namespace Security.Tests.TalleZo
             Assert.True(result.IsValid, string.Join("; ", result.SignatureValidationResults.Select(r => r.ToString())));
             signature[signature.Length - 10] ^= 0x55;
             Assert.False(new ESignValidator().ValidateFile(signature).IsValid);
+            ESignValidateResult invalid = new ESignValidator().ValidateFile(signature);
+            Assert.True(new ESignValidateResult(new[] { result }).IsValid);
+            Assert.False(new ESignValidateResult(new[] { result, invalid }).IsValid);
         }
 
         [Fact]
