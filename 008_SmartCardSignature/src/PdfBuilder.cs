@@ -279,9 +279,7 @@ namespace SmartCardSignature
             cell.Colspan = 2;
             table.AddCell(cell);
 
-            // This label always gets a value cell only when basvuruTipi matches one of the cases
-            // below. For any other value no value cell is added, and every following label and
-            // value cell moves one position.
+            // Another basvuruTipi gets an empty value cell, so the following cells keep their places.
             table.AddCell(new Paragraph("Başvuru Tipi :", fontNormal));
             switch (eFaturaBasvuruModel.PdfElements.basvuruTipi)
             {
@@ -302,6 +300,9 @@ namespace SmartCardSignature
                     break;
                 case 56:
                     table.AddCell(new Paragraph("Portal 01.07.1", fontNormal));
+                    break;
+                default:
+                    table.AddCell(new Paragraph("", fontNormal));
                     break;
 
             }

@@ -198,12 +198,12 @@ namespace Security.Tests.SmartCardAgent
             Assert.Equal(500, mAgent.Send("GET", "getcertificatedata").Item1);
         }
 
-        private object EFatura(int aCertificateId)
+        private object EFatura(int aCertificateId, int aBasvuruTipi = 0)
         {
             return new
             {
                 SmartCardModel = new { PinCode = mAgent.Card.Pin, CertificateId = aCertificateId },
-                PdfElements = new { fileName = "GIB2026000001", mukellefTipi = "Gercek", basvuruTipi = 0, tckn = "11111111111", ad = "Ayşe", soyad = "Yılmaz", adresi = "İstanbul", mukellefTelNo = "2120000000", mukellefEmail = "ayse@example.com" }
+                PdfElements = new { fileName = "GIB2026000001", mukellefTipi = "Gercek", basvuruTipi = aBasvuruTipi, tckn = "11111111111", ad = "Ayşe", soyad = "Yılmaz", adresi = "İstanbul", mukellefTelNo = "2120000000", mukellefEmail = "ayse@example.com" }
             };
         }
 
@@ -218,6 +218,10 @@ namespace Security.Tests.SmartCardAgent
             Tuple<PdfReader, X509Certificate> pdf = SignedPdf(answer.Item2);
             Assert.Equal(mAgent.Second, pdf.Item2);
             Assert.Contains("T.C. Kimlik Numarası", Text(pdf.Item1));
+
+            // An application type outside the listed ones leaves its value empty; the next label stays in the first column.
+            answer = mAgent.Send("POST", "efaturapdf", EFatura(index, 9));
+            Assert.Matches(@"1 0 0 1 38 [\d.]+ Tm\s+/F1 12 Tf\s+\(T\.C\. Kimlik Numarası :\)Tj", Text(SignedPdf(answer.Item2).Item1));
         }
 
         [Fact]
