@@ -82,7 +82,7 @@ namespace WebSocketSigner.Basvuru
                 edBasvuru.IrtibatCepNo = (string)jo["IRT_CEP"];
                 edBasvuru.IrtibatEPosta = (string)jo["IRT_EPOSTA"];
                 
-                string[] yazilimBilgi = ((string)jo["YAZILIM"]).Split(new char[] { '#', '#' });
+                string[] yazilimBilgi = ((string)jo["YAZILIM"]).Split(new string[] { "##" }, StringSplitOptions.None);
                 edBasvuru.YazilimUreticiAd = yazilimBilgi[0];
                 edBasvuru.YazilimAd = yazilimBilgi[1];
                 edBasvuru.Versiyon_surum_no = yazilimBilgi[2];

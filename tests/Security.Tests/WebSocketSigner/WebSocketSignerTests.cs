@@ -288,6 +288,8 @@ namespace Security.Tests.WebSocketSigner
             sent = JsonConvert.DeserializeObject<Dictionary<string, object>>(Receive());
             Assert.Equal(true, sent["success"]);
             Assert.StartsWith("Başvurunuz alındı: EVRAK-", (string)sent["msg"]);
+            List<object> edefter = mProgram.Portal.Received.Last(r => r.Value[0] as string == "EDEFTER_KAYDET").Value;
+            Assert.Equal(new object[] { "Uretici", "Yazilim", "1.0" }, edefter.Skip(8).Take(3));
         }
 
         [Fact]
