@@ -541,9 +541,10 @@ namespace SignLib
 
                 System.IO.File.WriteAllText(signedEReceteFilePath, encoded);
 
-                // Sign's result is ignored, so a failure there still returns sonuc true with the
-                // Base64 CMS in msj.
-                this.Sign(signedEReceteFilePath, pinno, smartCardManager);
+                // A failure of Sign is handed back as it is.
+                IslemSonuc xmlSonuc = this.Sign(signedEReceteFilePath, pinno, smartCardManager);
+                if (!xmlSonuc.sonuc)
+                    return xmlSonuc;
                 // Sign writes name.xml.xsig from name.tmp, so deleting the .tmp file leaves only
                 // the XML-signed output.
                 File.Delete(signedEReceteFilePath);
@@ -662,7 +663,9 @@ namespace SignLib
 
                 tr.gov.galrebex.renvevik.esya.asn.util.AsnIO.dosyayaz(signed, signedEReceteFilePath);
 
-                this.Sign(signedEReceteFilePath, pinno, smartCardManager);
+                IslemSonuc xmlSonuc = this.Sign(signedEReceteFilePath, pinno, smartCardManager);
+                if (!xmlSonuc.sonuc)
+                    return xmlSonuc;
 
                 islemsonuc.sonuc = true;
                 return islemsonuc;
